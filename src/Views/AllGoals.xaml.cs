@@ -1,0 +1,266 @@
+using League_edition.Entities.cEntityGames;
+using League_edition.Helpers;
+using Microsoft.Maui.ApplicationModel;
+using Newtonsoft.Json;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net.Http;
+using Plugin.MauiMTAdmob.Controls;
+
+namespace League_edition.Views;
+
+public partial class AllGoals : ContentPage
+{
+	public AllGoals()
+	{
+		InitializeComponent();
+
+		_FlagTop.BackgroundColor = App._ColorFlag1;
+		_FlagMid.BackgroundColor = App._ColorFlag2;
+		_FlagBot.BackgroundColor = App._ColorFlag3;
+        _TextForm.TextColor = App._ColorFlag1;
+        _LogoApp.Source = App._AppLogo;
+
+        // Each language sets its own title; an unlisted code keeps the text from the markup.
+        if (App._AppLang == "PT")
+        {
+            _TextForm.Text = "Europa Golos";
+        }
+        if (App._AppLang == "ES")
+        {
+            _TextForm.Text = "Europa Goles";
+        }
+        if (App._AppLang == "DE")
+        {
+            _TextForm.Text = "Tabelle";
+        }
+        if (App._AppLang == "EN")
+        {
+            _TextForm.Text = "Europe Gols";
+        }
+        if (App._AppLang == "FR")
+        {
+            _TextForm.Text = "Classement";
+        }
+        if (App._AppLang == "IT")
+        {
+            _TextForm.Text = "Calcio Tutti Gol";
+        }
+
+        // Either the local ad image or a 50-high banner is shown; the banner stack keeps its 60
+        // height from the markup.
+        if (App._AdsLocal == true)
+        {
+            Ads_Local();
+        }
+        else
+        {
+            MTAdView adView = new MTAdView();
+            adView.AdsId = App._AppAdsId;
+            adView.HeightRequest = 50;
+            StackAds.Add(adView);
+        }
+        // LoadGames is async void, so the constructor does not wait for it and the page appears
+        // while the fetch runs.
+        LoadGames();
+    }
+
+    private void Ads_Local()
+    {
+        localadsimage.Source = App._AdsImage;
+        StackAds.IsVisible = false;
+        StackLocalAds.IsVisible = true;
+    }
+    async void ImageButton_Clicked(System.Object sender, System.EventArgs e)
+    {
+        await Navigation.PopAsync();
+    }
+
+    private void localadsimage_Clicked(System.Object sender, System.EventArgs e)
+    {
+
+    }
+
+    public async void LoadGames()
+    {
+        // Clearing the source first means a reload shows an empty list with the spinner until the
+        // new data arrives.
+        _ListaJogos.ItemsSource = null;
+        ActivityIndicator2.IsRunning = true;
+        ActivityIndicator2.IsVisible = true;
+
+        try
+        {
+            using (HttpClient client = new HttpClient())
+            {
+                // Thread.Sleep blocks the calling thread for a second before the request; since
+                // this runs from the constructor, it holds the page before the first await.
+                System.Threading.Thread.Sleep(1000);
+                List<Fixture> newsCollection = new List<Fixture>();
+                string strH2HURL = "https://webservice2.api.example/api/Report/GetLatestHighLights?_Credencials=YOUR_CREDENTIALS&_League=0";
+                var locationsJson = await client.GetStringAsync(@strH2HURL);
+                newsCollection = JsonConvert.DeserializeObject<List<Fixture>>(locationsJson, new JsonSerializerSettings { NullValueHandling = NullValueHandling.Ignore });
+
+                // DeserializeObject returns null when the body is the JSON literal null, so
+                // Count() would throw here and the catch would swallow it with the spinner still
+                // running.
+                if (newsCollection.Count() == 0)
+                {
+                    // An empty list returns before the spinner is stopped, so the indicator stays
+                    // visible and the list stays cleared.
+                    return;
+                }
+
+                if (newsCollection.Count() > 0)
+                {
+                    for (int i = 0; i < newsCollection.Count(); i++)
+                    {
+                        // The liga checks are independent ifs, so a code that matches none keeps
+                        // whatever league name and flag the service sent, and each mapping sets
+                        // contry_img (bound in the row) and copies it to imagem.
+                        if (newsCollection[i].liga == ("PPL") || newsCollection[i].liga == ("PSL"))
+                        {
+                            newsCollection[i].contry_img = "portugalflag.png";
+                            newsCollection[i].leagueName = ("Primeira Liga");
+                            newsCollection[i].imagem = newsCollection[i].contry_img;
+                        }
+                        if (newsCollection[i].liga == ("PL"))
+                        {
+                            newsCollection[i].contry_img = "englandflag.png";
+                            newsCollection[i].leagueName = ("Premier League");
+                            newsCollection[i].imagem = newsCollection[i].contry_img;
+                        }
+                        if (newsCollection[i].liga == ("ELC"))
+                        {
+                            newsCollection[i].contry_img = "englandflag.png";
+                            newsCollection[i].leagueName = ("Championship");
+                            newsCollection[i].imagem = newsCollection[i].contry_img;
+                        }
+                        if (newsCollection[i].liga == ("EFL1"))
+                        {
+                            newsCollection[i].contry_img = "englandflag.png";
+                            newsCollection[i].leagueName = ("League One");
+                            newsCollection[i].imagem = newsCollection[i].contry_img;
+                        }
+                        if (newsCollection[i].liga == ("PD"))
+                        {
+                            newsCollection[i].contry_img = "spainflag.png";
+                            newsCollection[i].leagueName = ("La Liga");
+                            newsCollection[i].imagem = newsCollection[i].contry_img;
+                        }
+                        if (newsCollection[i].liga == ("PD2"))
+                        {
+                            newsCollection[i].contry_img = "spainflag.png";
+                            newsCollection[i].leagueName = ("La Liga 2");
+                            newsCollection[i].imagem = newsCollection[i].contry_img;
+                        }
+                        if (newsCollection[i].liga == ("SA"))
+                        {
+                            newsCollection[i].contry_img = "italyflag.png";
+                            newsCollection[i].leagueName = ("Italy - Serie A");
+                            newsCollection[i].imagem = newsCollection[i].contry_img;
+                        }
+                        if (newsCollection[i].liga == ("BL1"))
+                        {
+                            newsCollection[i].contry_img = "germanyflag.png";
+                            newsCollection[i].leagueName = ("Bundesliga ");
+                            newsCollection[i].imagem = newsCollection[i].contry_img;
+                        }
+                        if (newsCollection[i].liga == ("BSA") || newsCollection[i].liga == ("BSB"))
+                        {
+                            newsCollection[i].contry_img = "brasil_R.gif";
+                            newsCollection[i].leagueName = ("Brazil - Série A");
+                            newsCollection[i].imagem = newsCollection[i].contry_img;
+                        }
+                        if (newsCollection[i].liga == ("DED"))
+                        {
+                            newsCollection[i].contry_img = "holanda_R.gif";
+                            newsCollection[i].leagueName = ("Holland - Eredivisie");
+                            newsCollection[i].imagem = newsCollection[i].contry_img;
+                        }
+                        if (newsCollection[i].liga == ("FL1"))
+                        {
+                            newsCollection[i].contry_img = "franceflag.png";
+                            newsCollection[i].leagueName = ("Ligue 1 ");
+                            newsCollection[i].imagem = newsCollection[i].contry_img;
+                        }
+                        if (newsCollection[i].liga == ("MLS"))
+                        {
+                            newsCollection[i].contry_img = "eua.png";
+                            newsCollection[i].leagueName = ("MLS - EUA/CAN");
+                            newsCollection[i].imagem = newsCollection[i].contry_img;
+                        }
+                        if (newsCollection[i].liga == ("MX1"))
+                        {
+                            newsCollection[i].contry_img = "mexico.png";
+                            newsCollection[i].leagueName = ("Mexico ");
+                            newsCollection[i].imagem = newsCollection[i].contry_img;
+                        }
+                        if (newsCollection[i].liga == ("CHI"))
+                        {
+                            newsCollection[i].contry_img = "china.gif";
+                            newsCollection[i].leagueName = ("China ");
+                            newsCollection[i].imagem = newsCollection[i].contry_img;
+                        }
+                        if (newsCollection[i].liga == ("SAP"))
+                        {
+                            newsCollection[i].contry_img = "saudi.gif";
+                            newsCollection[i].leagueName = ("S.Arabia ");
+                            newsCollection[i].imagem = newsCollection[i].contry_img;
+                        }
+
+                        // Substring(0, 5) assumes every fixture has a time string of at least five
+                        // characters; a shorter or null value throws, and the catch leaves the
+                        // whole list unshown rather than skipping one fixture.
+                        newsCollection[i]._time = newsCollection[i]._time.Substring(0, 5);
+                        // For example a date "12/05" and a time "20:45:00" give "12/05 20:45"; the
+                        // date label binds to _date, so the combined text is what the row shows.
+                        newsCollection[i]._date = newsCollection[i]._date + " " + newsCollection[i]._time;
+                        // The score is built from the two goal counts, for example 2 and 1 give
+                        // "2-1", and is bound to the result label.
+                        newsCollection[i].gameResult = newsCollection[i].finalgolosmarcados.ToString() + "-" + newsCollection[i].finalgolossofridos.ToString();
+                    }
+                }
+
+                // ItemsSource and the spinner are set after awaits without switching threads
+                // explicitly; the continuation relies on the awaited call resuming on the UI
+                // context.
+                _ListaJogos.ItemsSource = newsCollection;
+                ActivityIndicator2.IsRunning = false;
+                ActivityIndicator2.IsVisible = false;
+            }
+        }
+        catch (System.Exception)
+        {
+        }
+    }
+
+    private void ListNewsGrid_SelectionChanged(object sender, SelectionChangedEventArgs e)
+    {
+    }
+
+    private async void ImageButton_Clicked_1(object sender, System.EventArgs e)
+    {
+        ImageButton imgbtn = new ImageButton();
+        imgbtn = (Microsoft.Maui.Controls.ImageButton)sender;
+
+        Fixture tipster = new Fixture();
+        // The row's binding context is the Fixture the item template was created for, so the cast
+        // depends on ItemsSource holding Fixture objects.
+        tipster = (Fixture)imgbtn.BindingContext;
+
+        // Only an empty string is skipped; a null or relative link makes the Uri constructor
+        // throw, and nothing catches it in this async void handler.
+        if (tipster.Linkvideo != "")
+        {
+            Uri uri = new Uri(tipster.Linkvideo);
+
+            // These options are built but not passed; OpenAsync below uses SystemPreferred mode.
+            BrowserLaunchOptions op = new BrowserLaunchOptions();
+            op.LaunchMode = Microsoft.Maui.ApplicationModel.BrowserLaunchMode.External;
+            op.TitleMode = Microsoft.Maui.ApplicationModel.BrowserTitleMode.Default;
+
+            await Microsoft.Maui.ApplicationModel.Browser.OpenAsync(uri, Microsoft.Maui.ApplicationModel.BrowserLaunchMode.SystemPreferred);
+        }
+    }
+}
