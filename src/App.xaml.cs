@@ -81,6 +81,10 @@ public partial class App : Application
     /// </summary>
     public static int _utctime { get; set; } = 0;
 
+    // Services: base addresses of the data services and of the news feed
+    public static string _AppDataUrl { get; set; } = "https://webservice.example/";
+    public static string _AppNewsUrl { get; set; } = "https://news.google.com/";
+
     // Ads ID (Android)
     public static string _AppAdsId { get; set; } = "ca-app-pub-0000000000000000/0000000000";
     /// <summary>

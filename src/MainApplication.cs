@@ -1,8 +1,6 @@
 using System;
 using Android;
 using Android.App;
-using Android.OS;
-using Android.Content.Res;
 using Android.Gms.Ads;
 using Android.Runtime;
 using Plugin.MauiMTAdmob;

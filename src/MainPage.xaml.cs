@@ -3,7 +3,6 @@ using CommunityToolkit.Maui.Core;
 using League_edition.Entities;
 using League_edition.ViewModel;
 using League_edition.Views;
-using League_edition.Services;
 using Newtonsoft.Json;
 using Plugin.MauiMTAdmob;
 using Plugin.MauiMTAdmob.Controls;
@@ -861,7 +860,7 @@ namespace League_edition
                 {
                     // The league code, language and version are appended without URL encoding. A
                     // value that contains & or spaces would therefore change the query.
-                    var uri = "https://config.example/Api/Dados/getips?_Credentials=YOUR_CREDENTIALS&_IdApp=&_IfIp=&_App=" + _App + "&_Lang=" + _Lang + "&_Version=" + _Version;
+                    var uri = App._AppDataUrl + "Api/Dados/getips?_Credentials=YOUR_CREDENTIALS&_IdApp=&_IfIp=&_App=" + _App + "&_Lang=" + _Lang + "&_Version=" + _Version;
                     string response = await client.GetStringAsync(uri);
 
                     // Null JSON members are skipped, so any field that is absent keeps its default

@@ -2,7 +2,6 @@
 
 namespace League_edition
 {
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Android.Build.Tasks", "13.1.99.94")]
     public partial class Resource
     {
 

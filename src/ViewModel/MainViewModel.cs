@@ -556,18 +556,18 @@ namespace League_edition.ViewModel
             // search when _Find is non-empty. Because the topic step blanks _Find, the topic feed
             // wins over search. For example, PL with EN and an empty theme searches
             // q=premierleague followed by the en-US culturet.
-            url = "https://news.google.com/rss?" + culturet;
+            url = App._AppNewsUrl + "rss?" + culturet;
             if (_Theme != null)
             {
                 if (_Theme != "")
                 {
-                   url = "https://news.google.com/rss/headlines/section/topic/" + _Theme + "?" + culturet;
+                   url = App._AppNewsUrl + "rss/headlines/section/topic/" + _Theme + "?" + culturet;
                     _Find = "";
                 }
             }
             if(_Find !=null)
             { if (_Find != "")
-            url = "https://news.google.com/rss/search?q=" + _Find + "&"+ culturet;}
+            url = App._AppNewsUrl + "rss/search?q=" + _Find + "&"+ culturet;}
 
                 try
                 {

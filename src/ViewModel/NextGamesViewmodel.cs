@@ -1,6 +1,5 @@
-using League_edition.Entities.cEntityLeague;
 using System.Collections.ObjectModel;
-using League_edition.Entities.cEntityGames;
+using static League_edition.Entities.cEntityGames;
 using System.ComponentModel;
 using Command = Microsoft.Maui.Controls.Command;
 using System.Windows.Input;
@@ -157,7 +156,7 @@ namespace League_edition.ViewModel
 
 					using (var client = new HttpClient())
 					{
-						var uri = "https://webservice.sportsdata.example/api/Content/GetMyNextGamesByDate?_GameDate=" + _now + "&LeagueId=" + _algo + "&_Utc=" + _utc.ToString();
+						var uri = App._AppDataUrl + "api/Content/GetMyNextGamesByDate?_GameDate=" + _now + "&LeagueId=" + _algo + "&_Utc=" + _utc.ToString();
 						using (HttpResponseMessage response = await client.GetAsync(uri))
 						{
 							if (!response.IsSuccessStatusCode)

@@ -6,7 +6,6 @@ using System.ComponentModel;
 using System.Linq;
 using System.Net.Http;
 using System.Threading.Tasks;
-using Xamarin.Google.UserMessagingPlatform;
 using Command = Microsoft.Maui.Controls.Command;
 using ICommand = System.Windows.Input.ICommand;
 using Color = Microsoft.Maui.Graphics.Color;
@@ -211,7 +210,7 @@ namespace League_edition.ViewModel
                 {
                     string uri = null;
                     // Null filter values are joined in as empty strings.
-                    uri = "https://webservice2.example/api/Content/ListPlayers" +
+                    uri = App._AppDataUrl + "api/Content/ListPlayers" +
                         "?_Entidade=" + 0 +
                         "&_Credencials=" + "YOUR_CREDENTIALS" +
                         "&_Position=" + _position +

@@ -8,10 +8,9 @@ using System.ComponentModel;
 using CommunityToolkit.Mvvm.ComponentModel;
 using System.Collections.ObjectModel;
 using League_edition.Entities;
-using League_edition.Entities.cGroup;
 using System.Net.Http;
 using Newtonsoft.Json;
-using League_edition.Entities.cEntityGames;
+using static League_edition.Entities.cEntityGames;
 
 namespace League_edition.ViewModel
 {
@@ -226,16 +225,16 @@ namespace League_edition.ViewModel
 
                     if (_Action == 1)
                     {
-                        _link = "https://webservice.scores.example/api/Bet/GetAllTeamGames?_ClubHome=" + _Club + "&_Season=" + _Epoca;
+                        _link = App._AppDataUrl + "api/Bet/GetAllTeamGames?_ClubHome=" + _Club + "&_Season=" + _Epoca;
                     }
                     else if (_Action == 2)
                     {
-                        _link = "https://webservice.scores.example/api/Bet/GetAllTeamGamesHome?_ClubHome=" + _Club + "&_Season=" + _Epoca;
+                        _link = App._AppDataUrl + "api/Bet/GetAllTeamGamesHome?_ClubHome=" + _Club + "&_Season=" + _Epoca;
                     }
                     else
                     {
                         // Reached for 3 and for any value other than 1 or 2.
-                        _link = "https://webservice.scores.example/api/Bet/GetAllTeamGamesAway?_ClubHome=" + _Club + "&_Season=" + _Epoca;
+                        _link = App._AppDataUrl + "api/Bet/GetAllTeamGamesAway?_ClubHome=" + _Club + "&_Season=" + _Epoca;
                     }
 
                     response = await client.GetStringAsync(_link);

@@ -9,7 +9,6 @@ using System.Net.Http;
 
 
 #if __ANDROID__
-using Android.Util;
 using Application = Android.App.Application;
 #endif
 
@@ -24,12 +23,10 @@ using Microcharts;
 using SkiaSharp;
 
 using League_edition.Entities;
-using League_edition.View;
+using static League_edition.Entities.cEntityGames;
 
 using System.Windows;
 using System.ComponentModel.DataAnnotations;
-using League_edition.Model;
-using League_edition.Model.ModelEntities;
 using CommunityToolkit.Mvvm.ComponentModel;
 
 namespace League_edition.ViewModel
@@ -667,7 +664,7 @@ namespace League_edition.ViewModel
             try
             {
                 using var client = new HttpClient();
-                var getemp = "https://webservice2.statsapi.example/Api/Report/GetAllGameStats?_Home=" + _Club + "&_Away=" + _Club2 +  "&_League=" + _Liga + "&_Credencials=";
+                var getemp = App._AppDataUrl + "Api/Report/GetAllGameStats?_Home=" + _Club + "&_Away=" + _Club2 +  "&_League=" + _Liga + "&_Credencials=";
                 var content = await client.GetStringAsync(getemp);
                 _GlobalGameStat = JsonConvert.DeserializeObject<cEntityGlobalGameStatistics>(content, new JsonSerializerSettings { NullValueHandling = NullValueHandling.Ignore });
                 decimal _valueteam = _GlobalGameStat.home_team_value;
@@ -1480,7 +1477,7 @@ namespace League_edition.ViewModel
             try
             {
                 using var client = new HttpClient();
-                var getemp = "https://webservice1.statsapi.example/api/Report/GetStatsGame?_IdGame=" + this._IdGame;
+                var getemp = App._AppDataUrl + "api/Report/GetStatsGame?_IdGame=" + this._IdGame;
                 var content = await client.GetStringAsync(getemp);
                 League_edition.Entities.cEntityGames.Fixture _fixture = JsonConvert.DeserializeObject<League_edition.Entities.cEntityGames.Fixture>(content, new JsonSerializerSettings { NullValueHandling = NullValueHandling.Ignore });
 

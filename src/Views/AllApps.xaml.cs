@@ -140,7 +140,7 @@ namespace League_edition.Views
                 {
                     string FullLinkCall = "";
 
-                    FullLinkCall = "https://webservice.example/api/Content/GetAllApps?" + "_Credencials=YOUR_CREDENTIALS";
+                    FullLinkCall = App._AppDataUrl + "api/Content/GetAllApps?" + "_Credencials=YOUR_CREDENTIALS";
 
                     string _AllApps = await client.GetStringAsync(FullLinkCall);
 

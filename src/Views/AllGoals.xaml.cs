@@ -1,5 +1,4 @@
-using League_edition.Entities.cEntityGames;
-using League_edition.Helpers;
+using static League_edition.Entities.cEntityGames;
 using Microsoft.Maui.ApplicationModel;
 using Newtonsoft.Json;
 using System.Collections.Generic;
@@ -97,7 +96,7 @@ public partial class AllGoals : ContentPage
                 // this runs from the constructor, it holds the page before the first await.
                 System.Threading.Thread.Sleep(1000);
                 List<Fixture> newsCollection = new List<Fixture>();
-                string strH2HURL = "https://webservice2.api.example/api/Report/GetLatestHighLights?_Credencials=YOUR_CREDENTIALS&_League=0";
+                string strH2HURL = App._AppDataUrl + "api/Report/GetLatestHighLights?_Credencials=YOUR_CREDENTIALS&_League=0";
                 var locationsJson = await client.GetStringAsync(@strH2HURL);
                 newsCollection = JsonConvert.DeserializeObject<List<Fixture>>(locationsJson, new JsonSerializerSettings { NullValueHandling = NullValueHandling.Ignore });
 

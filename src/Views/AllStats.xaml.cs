@@ -1,4 +1,3 @@
-using League_edition.Models;
 using Microsoft.Maui;
 using Microsoft.Maui.Controls;
 

@@ -1,11 +1,7 @@
-using League_edition.ViewModels;
 using League_edition.Entities;
 using Microsoft.Maui.Graphics;
 using Microsoft.Maui.Controls.Shapes;
-using League_edition.PopUp;
-using Plugin.MauiMtAdmob;
 using SkiaSharp;
-using SkiaSharp.Views.Maui;
 using Newtonsoft.Json;
 
 namespace League_edition.Views;
@@ -141,7 +137,7 @@ public partial class GameStatistic : ContentPage
 
             // The game id and period are both sent as query values, so the same endpoint serves
             // all three periods.
-            string url = "https://webservice.stats.example/api/Content/GetGameData?_IdGame=" + _LocalGameId.ToString() + "&_Parte=" + _Parte.ToString() + "&_Credencials=YOUR_CREDENTIALS";
+            string url = App._AppDataUrl + "api/Content/GetGameData?_IdGame=" + _LocalGameId.ToString() + "&_Parte=" + _Parte.ToString() + "&_Credencials=YOUR_CREDENTIALS";
 
             string content = await _Client.GetStringAsync(url);
 

@@ -2,7 +2,6 @@ using System.Collections.ObjectModel;
 using System.Collections.Generic;
 using System.Linq;
 using System;
-using CommunityToolkit.Maui.Views;
 using Newtonsoft.Json;
 using System.Net.Http.Headers;
 using League_edition.Views;
@@ -346,7 +345,7 @@ public partial class Jornadas : ContentPage
             using (var client = new HttpClient())
             {
                 // string con parametros
-                string stringurl = "https://api.league-data.example/api/Content/GetLeagueCalendar?_League=" + wrkliga.ToString() + "&_Epoca=" + _StatEpoca + "&_Credencials=YOUR_API_CREDENTIALS";
+                string stringurl = App._AppDataUrl + "api/Content/GetLeagueCalendar?_League=" + wrkliga.ToString() + "&_Epoca=" + _StatEpoca + "&_Credencials=YOUR_API_CREDENTIALS";
 
                 var httpResponse = await client.GetStringAsync(stringurl);
 
@@ -519,7 +518,7 @@ public partial class Jornadas : ContentPage
             using (var client = new HttpClient())
             {
                 // string con parametros
-                string stringurl = "https://api.league-data.example/api/Bet/GetMyGamesLeague?day=" + _Day + "&liga=" + _Liga + "&epoca=" + _Epoca;
+                string stringurl = App._AppDataUrl + "api/Bet/GetMyGamesLeague?day=" + _Day + "&liga=" + _Liga + "&epoca=" + _Epoca;
 
                 var httpResponse = await client.GetStringAsync(stringurl);
 

@@ -1,6 +1,5 @@
 namespace League_edition.Views;
 
-using City_Mapping;
 
 public partial class NewsShow : ContentPage
 {

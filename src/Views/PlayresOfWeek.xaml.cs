@@ -1,4 +1,3 @@
-using CommunityToolkit.Maui.Views;
 using League_edition.Entities;
 using Newtonsoft.Json;
 using System;
@@ -113,7 +112,7 @@ public partial class PlayresOfWeek : ContentPage
 
             using HttpClient client = new HttpClient();
 
-            string __URL = "https://webservice2.example/api/Content/GetTopPlayersByDay?_League=" +  _Liga + "&_Day=" + _Day + "&_RequestType=0&_Season=" + _Epoca + "&_Credencials=YOUR_CREDENTIALS";
+            string __URL = App._AppDataUrl + "api/Content/GetTopPlayersByDay?_League=" +  _Liga + "&_Day=" + _Day + "&_RequestType=0&_Season=" + _Epoca + "&_Credencials=YOUR_CREDENTIALS";
             var content = await client.GetStringAsync(__URL);
             List<cEntityTopPlayers> post = JsonConvert.DeserializeObject<List<cEntityTopPlayers>>(content);
             // Row parity sets the colours: odd indexes get a WhiteSmoke background and even ones

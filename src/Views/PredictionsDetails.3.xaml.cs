@@ -1,11 +1,8 @@
-using League_edition.Models;
 using League_edition.Views;
 using Microsoft.Maui;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Controls.Internals;
-using Plugin.MauiMtAdmob;
 using System.Net.NetworkInformation;
-using CommunityToolkit.Maui.Core.Extensions;
 using SkiaSharp;
 using Microcharts;
 using Microsoft.Maui.Layouts;

@@ -1,6 +1,3 @@
-using CommunityToolkit.Maui.Views;
-using League_edition.Models;
-using League_edition.ViewModels;
 using Microsoft.Maui.Controls.Internals;
 
 namespace League_edition.Views;

@@ -13,7 +13,7 @@ namespace League_edition.Views;
 [XamlCompilation(XamlCompilationOptions.Compile)]
 public partial class PredictionsDetails : ContentPage
 {
-	public PredictionsDetails(Entities.Fixture _Data)
+	public PredictionsDetails(Entities.cEntityGames.Fixture _Data)
 	{
 		// InitializeComponent creates the named controls, so every access to them below depends on
 		// it running first.
@@ -609,7 +609,7 @@ public partial class PredictionsDetails : ContentPage
     {
         if (e.CurrentSelection.Count() > 0)
         {
-            Entities.Fixture _Datasend = e.CurrentSelection[0] as Entities.Fixture;
+            Entities.cEntityGames.Fixture _Datasend = e.CurrentSelection[0] as Entities.cEntityGames.Fixture;
             // When both half flags are 0 there is no match sheet to open. The alert exists only
             // for PT, BR, EN and ES, so in other languages the tap shows nothing. The selection is
             // not cleared on this path.

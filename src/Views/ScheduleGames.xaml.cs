@@ -154,7 +154,7 @@ public partial class ScheduleGames : ContentPage
             // Only the round number is converted to text explicitly; the league code is placed
             // into the query as it stands, and the season is 0 on the first load, before the
             // calendar has set one.
-            var jsonData = await httpClient.GetStringAsync($"https://webservice.matchdata.example/api/Bet/GetMyGamesLeague?day={_Day.ToString()}&liga={_Liga}&epoca={_Epoca}");
+            var jsonData = await httpClient.GetStringAsync($"{App._AppDataUrl}api/Bet/GetMyGamesLeague?day={_Day.ToString()}&liga={_Liga}&epoca={_Epoca}");
             var _ListGames = JsonConvert.DeserializeObject<cEntityGames.cjogosdia>(jsonData);
             // Each fixture is reshaped for display in place, so the list bound to ListViewGames1
             // holds these edited values. A null fixtures list or a date or time shorter than five
@@ -226,7 +226,7 @@ public partial class ScheduleGames : ContentPage
             string _LigaAct = App._AppLiga;
             
             using HttpClient httpClient = new HttpClient();
-            var jsonData = await httpClient.GetStringAsync($"https://webservice.matchdata.example/api/Content/GetLeagueCalendar?_League={_LigaAct}&_Epoca={_StatEpoca.ToString()}&_Credencials=YOUR_API_CREDENTIALS");
+            var jsonData = await httpClient.GetStringAsync($"{App._AppDataUrl}api/Content/GetLeagueCalendar?_League={_LigaAct}&_Epoca={_StatEpoca.ToString()}&_Credencials=YOUR_API_CREDENTIALS");
             var _ListGames = JsonConvert.DeserializeObject<List<cEntityLeagueCalendar>>(jsonData);
             // Only the first call fills the season picker and takes the first listed season as
             // _StatEpoca. Later calls, made after a season change, reuse the existing picker
@@ -429,7 +429,7 @@ public partial class ScheduleGames : ContentPage
             IsBusy = true;
             ActivityIndicator2.IsRunning = true;
             using HttpClient httpClient = new HttpClient();
-            var jsonData = await httpClient.GetStringAsync($"https://webservice.matchdata.example/api/Content/GetTopPlayersByDay?_League={_Liga}&_Day={_Day}&_RequestType=0&_Season={_Epoca}&_Credencials=YOUR_API_CREDENTIALS");
+            var jsonData = await httpClient.GetStringAsync($"{App._AppDataUrl}api/Content/GetTopPlayersByDay?_League={_Liga}&_Day={_Day}&_RequestType=0&_Season={_Epoca}&_Credencials=YOUR_API_CREDENTIALS");
             var _ListGames = JsonConvert.DeserializeObject<List<cEntityTopPlayers>>(jsonData);
             for (int i = 0; i < _ListGames.Count(); i++)
             {

@@ -1,5 +1,4 @@
 using System;
-using League_edition.clsDados;
 using League_edition.Entities;
 using Microsoft.Maui.Controls;
 

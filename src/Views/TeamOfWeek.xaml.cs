@@ -97,7 +97,7 @@ public partial class TeamOfWeek : ContentPage
             string APIResult = string.Empty;
             // Values are concatenated without URL encoding. For example, season 5, league "X" and
             // day 12 give "...GetWeekTeam?_Season=5&_League=X&_Day=12".
-            APIResult = $"https://webservice.example/api/Report/GetWeekTeam?_Season=" + _Season + "&_League=" + _League + "&_Day=" + _Day;
+            APIResult = $"{App._AppDataUrl}api/Report/GetWeekTeam?_Season=" + _Season + "&_League=" + _League + "&_Day=" + _Day;
             string response = await client.GetStringAsync(APIResult);
 
             ////Get Array Json

@@ -1,7 +1,6 @@
 using Plugin.MauiMTAdmob;
 using Plugin.MauiMTAdmob.Controls;
 using League_edition.ViewModel;
-using Java.Util;
 using League_edition.Entities;
 
 namespace League_edition.Views;

@@ -118,7 +118,7 @@ public partial class TeamsList : ContentPage
                 string _URL;
 
 
-                _URL = "https://webservice.example/api/Content/ListLigueTeams?_Entidade=" +
+                _URL = App._AppDataUrl + "api/Content/ListLigueTeams?_Entidade=" +
                  _Liga + "&_Credencials=YOUR_API_CREDENTIALS";
 
 

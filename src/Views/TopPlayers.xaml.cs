@@ -8,7 +8,6 @@ using Newtonsoft.Json;
 using Microsoft.Maui.Controls;
 using Plugin.MauiMTAdmob.Controls;
 using Microsoft.Maui.Controls.Shapes;
-using CommunityToolkit.Maui.Views;
 using CommunityToolkit.Mvvm.Messaging;
 namespace League_edition.Views;
 using CommunityToolkit.Maui;
@@ -193,7 +192,7 @@ public partial class TopPlayers : ContentPage
 
             using (HttpClient client = new HttpClient())
             {
-                string _URI5 = "https://webservice1.leaguestats.example/api/Content/GetLeagueSeasons?_League=" + _SelctedLeague + "&_Credencials=YOUR_CREDENTIALS";
+                string _URI5 = App._AppDataUrl + "api/Content/GetLeagueSeasons?_League=" + _SelctedLeague + "&_Credencials=YOUR_CREDENTIALS";
                 var content = await client.GetStringAsync(_URI5);
                 var _contentPlayerTopInfo = JsonConvert.DeserializeObject<List<cEntityAvalilableSeasons>>(content);
 

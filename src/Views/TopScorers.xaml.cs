@@ -1,6 +1,5 @@
 using League_edition.ViewModel;
 using League_edition.Entities;
-using SkiaSharp.Views.Maui.Controls;
 using Microsoft.Maui.Controls;
 using Microcharts;
 using SkiaSharp;

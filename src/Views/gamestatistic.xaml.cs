@@ -44,7 +44,7 @@ public partial class GameStatistic : ContentPage
             using (var client = new HttpClient())
             {
 
-                string _FinalUrl = "https://webservice.scorehub.example/api/content/GetGameData?_GameId=" + _IdGame.ToString() + "&_Credencials=YOUR_CREDENTIALS";
+                string _FinalUrl = App._AppDataUrl + "api/content/GetGameData?_GameId=" + _IdGame.ToString() + "&_Credencials=YOUR_CREDENTIALS";
 
                 var _Contents = await client.GetStringAsync(_FinalUrl);
 

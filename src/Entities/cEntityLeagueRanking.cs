@@ -1,0 +1,6 @@
+namespace League_edition.Entities
+{
+    public class cEntityLeagueRanking
+    {
+    }
+}
