@@ -1,6 +1,7 @@
 // Stand-in for the app's outside data services and news feed (they can't be had here): an
 // ASP.NET Core server bound to 127.0.0.1. Each answer is computed from the data files in data/
 // and the request's query; credentials in the query are not checked.
+using System.Reflection;
 using System.Text.Json;
 
 namespace DataService;
@@ -25,20 +26,15 @@ public static partial class DataServer
         var data = LeagueData.Load(Path.Combine(AppContext.BaseDirectory, "data"));
         builder.Services.AddSingleton(data);
         var app = builder.Build();
-        foreach (var map in Routes)
-            map(app, data);
+        // Each area of the app adds its paths in a Map* method of its own Routes*.cs file.
+        foreach (var map in typeof(DataServer).GetMethods(BindingFlags.Static | BindingFlags.NonPublic).Where(m => m.Name.StartsWith("Map")))
+            map.Invoke(null, new object[] { app, data });
         app.StartAsync().GetAwaiter().GetResult();
         return app;
     }
 
     /// <summary>The base address the server listens on, e.g. http://127.0.0.1:41234/.</summary>
     public static string BaseAddress(this WebApplication app) => app.Urls.First().TrimEnd('/') + "/";
-
-    // Each area of the app adds its paths here (see the Routes*.cs files).
-    static readonly List<Action<WebApplication, LeagueData>> Routes = new()
-    {
-        MapNews,
-    };
 
     static IResult Json(object value) => Results.Json(value, new JsonSerializerOptions { PropertyNamingPolicy = null });
 }

@@ -16,11 +16,17 @@ public class LeagueData
 
     static readonly JsonSerializerOptions Options = new() { PropertyNameCaseInsensitive = true };
 
+    public string Folder { get; set; } = "";
+
     static List<T> Read<T>(string folder, string name) =>
         JsonSerializer.Deserialize<List<T>>(File.ReadAllText(Path.Combine(folder, name)), Options) ?? new();
 
+    /// <summary>Reads another data file of this folder, for an area that keeps its own data.</summary>
+    public List<T> Read<T>(string name) => Read<T>(Folder, name);
+
     public static LeagueData Load(string folder) => new()
     {
+        Folder = folder,
         Leagues = Read<League>(folder, "leagues.json"),
         Teams = Read<Team>(folder, "teams.json"),
         Players = Read<Player>(folder, "players.json"),
