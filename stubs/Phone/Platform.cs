@@ -1,6 +1,6 @@
 // Stand-in for MAUI's platform layer on a phone, which the plain net10.0 build of MAUI lacks: a
 // dispatcher, named font sizes, app and device info ("Android"), preferences kept in memory, and
-// a browser that prints the address it is asked to open.
+// a browser that prints the address it is asked to open, and the part of a list that scrolls it.
 using System.Reflection;
 using Microsoft.Maui;
 using Microsoft.Maui.ApplicationModel;
@@ -144,6 +144,14 @@ public static class Platform
         public void Set<T>(string key, T value, string? sharedName = null) => _values[Key(key, sharedName)] = value;
         public T Get<T>(string key, T defaultValue, string? sharedName = null) =>
             _values.TryGetValue(Key(key, sharedName), out var v) && v is T t ? t : defaultValue;
+    }
+
+    /// <summary>The platform's part of a list: MAUI's ItemsView.ScrollTo only scrolls a list that
+    /// has one, and on a phone every list shown has.</summary>
+    public class ListHandler : Microsoft.Maui.Handlers.ViewHandler<ItemsView, object>
+    {
+        public ListHandler() : base(new PropertyMapper<ItemsView, ListHandler>()) { }
+        protected override object CreatePlatformView() => new();
     }
 
     class PhoneBrowser : IBrowser

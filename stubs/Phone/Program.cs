@@ -185,6 +185,11 @@ public static class Program
                 tokens.Add($"<web {(web.Source as UrlWebViewSource)?.Url}>");
                 return;
             case ItemsView items:
+                if (items.Handler == null)
+                {
+                    items.Handler = new Platform.ListHandler();
+                    items.ScrollToRequested += (_, e) => Console.WriteLine($"[list scrolls to item {e.Index}]");
+                }
                 Rows(items, items.ItemsSource, items.ItemTemplate, tokens, item =>
                 {
                     if (items is SelectableItemsView s && s.SelectionMode != SelectionMode.None)
