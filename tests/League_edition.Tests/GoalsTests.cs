@@ -1,0 +1,127 @@
+using League_edition.Entities;
+using League_edition.Views;
+using Microsoft.Maui.Controls;
+using Xunit;
+using static League_edition.Entities.cEntityGames;
+
+namespace League_edition.Tests;
+
+public class GoalsTests
+{
+    // A row of the list as its ItemTemplate draws it for the item, and the control of type T in it.
+    static T InRow<T>(CollectionView list, object item) where T : Element
+    {
+        var row = (View)list.ItemTemplate.CreateContent();
+        row.BindingContext = item;
+        return row.GetVisualTreeDescendants().OfType<T>().First();
+    }
+
+    static List<Fixture> LoadGoals(out AllGoals page)
+    {
+        StandIn.Start("SA", "IT");
+        page = new AllGoals();
+        var list = page.FindByName<CollectionView>("_ListaJogos");
+        StandIn.WaitFor(() => list.ItemsSource != null);
+        return ((IEnumerable<Fixture>)list.ItemsSource).ToList();
+    }
+
+    [Fact]
+    public void Goals_show_the_highlights_of_both_leagues_newest_first_with_league_flag_date_teams_and_result()
+    {
+        var goals = LoadGoals(out _);
+        var finished = StandIn.Data.Fixtures.Where(f => f.Finished).ToList();
+        Assert.Equal(finished.Count, goals.Count);
+        Assert.Equal(new[] { "Italy - Serie A", "Premier League" }, goals.Select(g => g.leagueName).Distinct().OrderBy(n => n));
+        Assert.All(goals.Where(g => g.liga == "SA"), g => Assert.Equal("italyflag.png", g.contry_img));
+        Assert.All(goals.Where(g => g.liga == "PL"), g => Assert.Equal("englandflag.png", g.contry_img));
+
+        var first = goals[0];
+        var f = finished.Where(x => x.Day == finished.Max(y => y.Day)).OrderBy(x => x.Time).Last();
+        Assert.Equal(f.Id, first.idgame);
+        Assert.Equal(StandIn.Data.DateOf(f).ToString("dd/MM") + " " + f.Time, first._date);
+        Assert.Equal(StandIn.Data.Team(f.Home).Name, first.homeTeamName);
+        Assert.Equal(StandIn.Data.Team(f.Away).Name, first.awayTeamName);
+        Assert.Equal(f.HomeGoals + "-" + f.AwayGoals, first.gameResult);
+    }
+
+    [Fact]
+    public void The_video_button_opens_the_highlight_link_and_does_nothing_without_one()
+    {
+        var goals = LoadGoals(out var page);
+        var list = page.FindByName<CollectionView>("_ListaJogos");
+        var opened = Phone.Platform.OpenedLinks.Count;
+
+        InRow<ImageButton>(list, goals[1]).SendClicked();
+        StandIn.WaitFor(() => Phone.Platform.OpenedLinks.Count == opened + 1);
+        Assert.Equal(goals[1].Linkvideo, Phone.Platform.OpenedLinks.Last());
+
+        goals[2].Linkvideo = "";
+        InRow<ImageButton>(list, goals[2]).SendClicked();
+        Thread.Sleep(200);
+        Assert.Equal(opened + 1, Phone.Platform.OpenedLinks.Count);
+    }
+
+    [Fact]
+    public void Goals_from_a_service_that_cannot_be_reached_leave_the_list_empty_with_the_spinner()
+    {
+        StandIn.Start();
+        App._AppDataUrl = "http://127.0.0.1:1/";
+        var page = new AllGoals();
+        Thread.Sleep(500);
+        Assert.Null(page.FindByName<CollectionView>("_ListaJogos").ItemsSource);
+        Assert.True(page.FindByName<ActivityIndicator>("ActivityIndicator2").IsRunning);
+    }
+
+    [Fact]
+    public void More_apps_lists_the_apps_and_a_tap_opens_its_store_page()
+    {
+        StandIn.Start("SA", "EN");
+        var page = new AllApps();
+        var list = page.FindByName<CollectionView>("ListNewsGrid");
+        StandIn.WaitFor(() => list.ItemsSource != null);
+        var apps = ((IEnumerable<cEntityAppSettings>)list.ItemsSource).ToList();
+        Assert.Equal(3, apps.Count);
+        Assert.All(apps, a => Assert.False(string.IsNullOrEmpty(a.App_appname)));
+
+        list.SelectedItem = apps[1];
+        StandIn.WaitFor(() => Phone.Platform.OpenedLinks.LastOrDefault() == "https://play.google.com/store/apps/details?id=" + apps[1].App_Package);
+    }
+
+    [Fact]
+    public void Rate_opens_from_the_menu_and_its_button_opens_this_apps_store_page()
+    {
+        StandIn.Start("SA", "PT");
+        var main = new MainPage();
+        var nav = new NavigationPage(main);
+        var menu = main.FindByName<CollectionView>("Listbanner");
+        StandIn.WaitFor(() => ((IEnumerable<cEntityBanner>)menu.ItemsSource).Any(b => b.cId == 11));
+        var tile = ((IEnumerable<cEntityBanner>)menu.ItemsSource).First(b => b.cId == 11);
+        InRow<ImageButton>(menu, tile).SendClicked();
+        StandIn.WaitFor(() => nav.CurrentPage is PageRate);
+
+        var rate = (PageRate)nav.CurrentPage;
+        var button = rate.FindByName<Button>("_BtRate");
+        Assert.Equal(tile.cText, button.Text);
+        button.SendClicked();
+        StandIn.WaitFor(() => Phone.Platform.OpenedLinks.LastOrDefault() == "https://play.google.com/store/apps/details?id=" + Microsoft.Maui.ApplicationModel.AppInfo.Current.PackageName);
+    }
+
+    [Fact]
+    public void The_pages_no_menu_opens_build_and_open()
+    {
+        StandIn.Start("SA", "EN");
+        var news = new AllNews();
+        var nav = new NavigationPage(news);
+        var list = news.FindByName<CollectionView>("ListNewsGrid");
+        StandIn.WaitFor(() => list.ItemsSource is System.Collections.IEnumerable items && items.Cast<cEntityNews>().Any() && !((ViewModel.MainViewModel)news.BindingContext).IsRefreshing);
+        var story = ((IEnumerable<cEntityNews>)list.ItemsSource).First();
+        Assert.False(story.HasError);
+        list.SelectedItem = story;
+        StandIn.WaitFor(() => Phone.Platform.OpenedLinks.LastOrDefault() == story.NewsLink);
+
+        nav.PushAsync(new NewsShow(story.NewsLink)).Wait();
+        Assert.Equal(story.NewsLink, ((UrlWebViewSource)nav.CurrentPage.FindByName<WebView>("navegador").Source).Url);
+        nav.PushAsync(new AllStats()).Wait();
+        Assert.IsType<AllStats>(nav.CurrentPage);
+    }
+}
