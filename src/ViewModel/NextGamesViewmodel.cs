@@ -113,7 +113,7 @@ namespace League_edition.ViewModel
 				// Setting pt-BR here makes DateTime.Parse below read _date in day-month-year
 				// order, and applies to every later ToString in this run.
 				System.Threading.Thread.CurrentThread.CurrentCulture = culture;
-				var _erros = new cjogosdia();
+				var _erros = new cjogosdia { fixtures = new List<Fixture>() };
 				cjogosdia? _jogos = null;
 				// Today's local date as day-month-year with dashes, which is the form the
 				// _GameDate query parameter is sent in.
@@ -550,6 +550,8 @@ namespace League_edition.ViewModel
 				}
 				finally
 				{
+					// The error item, if any, is what the list shows.
+					foreach (var _erro in _erros.fixtures) _ListGames.Add(_erro);
 					// Clearing _IsFirstRun here is what lets LoadCommand trigger later refreshes.
 					_IsRunning = false;
 					IsRefreshing = false;
