@@ -522,7 +522,7 @@ public partial class Jornadas : ContentPage
 
                 var httpResponse = await client.GetStringAsync(stringurl);
 
-                var cjogosdia = JsonConvert.DeserializeObject<cjogosdia>(httpResponse);
+                var cjogosdia = JsonConvert.DeserializeObject<cEntityGames.cjogosdia>(httpResponse);
 
                 for (int i = 0; i < cjogosdia.fixtures.Count(); i++)
                 {

@@ -10,6 +10,20 @@ namespace League_edition.Views;
 
 public partial class GameStatistic : ContentPage
 {
+    double _LocalGameId;
+
+    public GameStatistic(double _IdGame)
+    {
+        InitializeComponent();
+
+        _LocalGameId = _IdGame;
+
+        _FlagTop.BackgroundColor = App._ColorFlag1;
+        _FlagMid.BackgroundColor = App._ColorFlag2;
+        _FlagBot.BackgroundColor = App._ColorFlag3;
+
+        GetGameStats(_IdGame);
+    }
 
     /// <summary>
     /// Loads one match by id and builds the whole page from it: header, pitch line-ups, starter and
