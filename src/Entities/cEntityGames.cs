@@ -43,6 +43,7 @@ namespace League_edition.Entities
             public string derrotascasa { get; set; }
             public string empatescasa { get; set; }
             public string ErrorDescription { get; set; }
+            public Color FgPrevisao { get; set; }
             public int finalgolosmarcados { get; set; }
             public string finalgolosmarcadosalfa { get; set; }
             public int finalgolossofridos { get; set; }
@@ -58,6 +59,7 @@ namespace League_edition.Entities
             public string homeTeamName { get; set; }
             public string homeTeamName_Logo { get; set; }
             public int idcasa { get; set; }
+            public int idExterno { get; set; }
             public int idfora { get; set; }
             public int idgame { get; set; }
             public string imagem { get; set; }
@@ -85,6 +87,7 @@ namespace League_edition.Entities
             public decimal Oddx2 { get; set; }
             public string prevgolosa { get; set; }
             public string prevgolosh { get; set; }
+            public string previsao { get; set; }
             public string previsaoAlfa { get; set; }
             public string resultado { get; set; }
             public int status { get; set; }

@@ -1,5 +1,6 @@
 using League_edition.Entities;
 using League_edition.ViewModel;
+using static League_edition.Entities.cEntityGames;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Controls.Compatibility;
 using Microsoft.Maui.Graphics;
@@ -117,7 +118,7 @@ public partial class Predictions : ContentPage
         if (vm != null)
         {
             //Loading ALL
-            vm._DataGame = calendario.Date.ToString("dd-MM-yyyy"); ;
+            vm._DataGame = calendario.Date?.ToString("dd-MM-yyyy"); ;
             vm._League = (string)selleague.SelectedItem;
             vm._Tips = (string)seltip.SelectedItem;
             vm._OddFormat = (string)selodds.SelectedItem;
@@ -167,13 +168,13 @@ public partial class Predictions : ContentPage
                 // here keeps one date change to a single reload.
                 if (seltip.SelectedIndex > 0)
                 {
-                    vm._DataGame = calendario.Date.ToString("dd-MM-yyyy"); ;
+                    vm._DataGame = calendario.Date?.ToString("dd-MM-yyyy"); ;
                     seltip.SelectedIndex = 0;
 
                     return;
                 }
 
-                vm._DataGame = calendario.Date.ToString("dd-MM-yyyy"); ;
+                vm._DataGame = calendario.Date?.ToString("dd-MM-yyyy"); ;
                 vm._Isbusy1 = true;
 
             }
@@ -192,8 +193,9 @@ public partial class Predictions : ContentPage
             if (vm != null)
             {
                 vm._TipParam = (string)seltip.SelectedItem;
-                // Unlike LoadGames, this sends only the tip and leaves the date, league and odds
-                // format as they were.
+                vm._OddFormat = (string)selodds.SelectedItem;
+                // Unlike LoadGames, this sends only the tip and odds format and leaves the date and
+                // league as they were.
                 vm._LoadDataFromDb = 0;
                 vm.IsFromCombo = true;
 

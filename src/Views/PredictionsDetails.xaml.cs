@@ -13,6 +13,17 @@ namespace League_edition.Views;
 [XamlCompilation(XamlCompilationOptions.Compile)]
 public partial class PredictionsDetails : ContentPage
 {
+	// The match's game id, league, team ids, logos and names, and whether its statistics loaded.
+	int _PubGameId;
+	string _LocalLiga;
+	int _Team1;
+	int _Team2;
+	string _LogoHome;
+	string _LogoAway;
+	string _Team1Name;
+	string _Team2Name;
+	int _IsLoadStat = 0;
+
 	public PredictionsDetails(Entities.cEntityGames.Fixture _Data)
 	{
 		// InitializeComponent creates the named controls, so every access to them below depends on
