@@ -1,0 +1,130 @@
+using League_edition.ViewModel;
+using League_edition.Views;
+using Microsoft.Maui.Controls;
+using Microsoft.Maui.Graphics;
+using Xunit;
+using static League_edition.Entities.cEntityGames;
+
+namespace League_edition.Tests;
+
+public class PredictionsTests
+{
+    static void Tap(Page page, string name) => ((IButtonController)page.FindByName<Button>(name)).SendClicked();
+
+    /// <summary>The Predictions page as menu tile 1 opens it, after its first load.</summary>
+    static (Predictions page, PredictionsViewModel vm, NavigationPage nav) Open()
+    {
+        StandIn.Start("SA", "IT");
+        var page = new Predictions();
+        var nav = new NavigationPage(page);
+        var vm = (PredictionsViewModel)page.BindingContext;
+        StandIn.WaitFor(() => !vm.IsRefreshing && vm._ListNewsShow.Count > 0);
+        return (page, vm, nav);
+    }
+
+    static void PickDate(Predictions page, PredictionsViewModel vm, int days)
+    {
+        page.FindByName<DatePicker>("calendario").Date = DateTime.Today.AddDays(days);
+        StandIn.WaitFor(() => !vm.IsRefreshing);
+    }
+
+    [Fact]
+    public void A_day_lists_its_matches_with_league_time_teams_prediction_and_odds_and_a_day_without_is_empty()
+    {
+        var (page, vm, _) = Open();
+        var rows = vm._ListNewsShow.ToList();
+        Assert.Equal(new[] { "15:00", "18:00", "20:45" }, rows.Select(r => r._time));
+        var first = rows[0];
+        Assert.Equal(("Serie A", "italyflag.png"), (first.leagueName, first.contry_img));
+        Assert.Equal(("Napoli Vesuvio", "Aurora Milano"), (first.homeTeamName, first.awayTeamName));
+        Assert.Equal(("2", "2", "X", "3.61"), (first.casagolosmarcadosAlfa, first.casagolossofridosAlfa, first.previsaoAlfa, first.textodd));
+
+        PickDate(page, vm, 1);
+        Assert.Empty(vm._ListNewsShow);
+    }
+
+    [Fact]
+    public void The_tip_keeps_the_games_it_covers_and_quotes_its_odd_in_the_chosen_format()
+    {
+        var (page, vm, _) = Open();
+        var tip = page.FindByName<Picker>("seltip");
+        var odds = page.FindByName<Picker>("selodds");
+
+        tip.SelectedIndex = 1; // Home Win
+        var row = Assert.Single(vm._ListNewsShow);
+        Assert.Equal(("Roma Tiberina", "1", "3.63"), (row.homeTeamName, row.previsaoAlfa, row.textodd));
+        odds.SelectedIndex = 1;
+        Assert.Equal("+263", row.textodd);
+        odds.SelectedIndex = 2;
+        Assert.Equal("263/100", row.textodd);
+
+        tip.SelectedIndex = 4; // Home or Draw: the 1 and the two X games, at the 1X odd
+        odds.SelectedIndex = 1;
+        Assert.Equal(new[] { "1X", "1X", "1X" }, vm._ListNewsShow.Select(r => r.previsaoAlfa));
+        Assert.Equal(new[] { "-", "-164", "-385" }, vm._ListNewsShow.Select(r => r.textodd)); // an odd of 0.99 has no quote
+
+        // A new day with a tip set puts the tip back to All Tips and lists that day.
+        PickDate(page, vm, 7);
+        Assert.Equal(0, tip.SelectedIndex);
+        Assert.Equal(3, vm._ListNewsShow.Count);
+        Assert.All(vm._ListNewsShow, r => Assert.Equal(DateTime.Today.AddDays(7).ToString("dd-MM-yyyy"), r._date));
+        Assert.Equal(new[] { "1", "1", "1" }, vm._ListNewsShow.Select(r => r.previsaoAlfa));
+    }
+
+    [Fact]
+    public void A_match_without_statistics_stays_and_another_opens_its_details()
+    {
+        var (page, vm, nav) = Open();
+        var list = page.FindByName<CollectionView>("ListViewtodaygames");
+
+        PickDate(page, vm, -21); // the first round: no earlier games, so no statistics
+        Assert.All(vm._ListNewsShow, r => Assert.Equal(0, r.idExterno));
+        list.SelectedItem = vm._ListNewsShow[0];
+        Assert.Same(page, nav.CurrentPage);
+
+        PickDate(page, vm, -7);
+        list.SelectedItem = vm._ListNewsShow[0];
+        StandIn.WaitFor(() => nav.CurrentPage is PredictionsDetails);
+        Assert.Equal("Aurora Milano", nav.CurrentPage.FindByName<Label>("nometeam1").Text);
+    }
+
+    [Fact]
+    public void Details_show_form_averages_games_odds_and_statistics_and_open_table_team_and_game()
+    {
+        var (page, vm, nav) = Open();
+        Fixture game = vm._ListNewsShow[0]; // Napoli Vesuvio (3) - Aurora Milano (1)
+        var details = new PredictionsDetails(game);
+        nav.PushAsync(details).Wait();
+        var stats = (ViewStatAViewModel)details.BindingContext;
+        StandIn.WaitFor(() => !stats.IsBusy && stats.ListViewGames.Count > 0);
+
+        Assert.Equal(("Napoli Vesuvio", "Aurora Milano"), (details.FindByName<Label>("nometeam1").Text, details.FindByName<Label>("nometeam2").Text));
+        Assert.StartsWith("584", details.FindByName<Label>("_TeamHomeValue").Text);
+        Assert.Equal(("4-3", "46%", "48%"), (stats.HomeL1, stats.HomePossesion1, stats.AwayPossesion1));
+        Assert.Equal(Colors.Green, stats.BoxHomeL1BackgroundColor);
+        Assert.Equal(2, stats.ListViewGames.Count);       // Napoli's home games
+        Assert.Single(stats.ListViewGamesAway);            // Aurora's away games
+        Assert.Equal(" 1 - " + 1.46m, details.FindByName<Button>("_BtHomeWin").Text);
+
+        Tap(details, "btnodds");
+        Assert.True(details.FindByName<VisualElement>("EcrDois").IsVisible);
+        StandIn.WaitFor(() => stats.Chart5 != null);
+        Assert.Equal(new[] { 33f, 0f, 33f }, stats.Chart1.Entries.Select(e => e.Value));
+
+        Tap(details, "btnjogos");
+        Assert.True(details.FindByName<VisualElement>("EcrTres").IsVisible);
+        Tap(details, "AwayGamesBtn");
+        Assert.Equal("Firenze Viola", Assert.Single(stats.ListViewGames).awayTeamName);
+        Tap(details, "AwayGamesBtn1");
+        Assert.Equal(2, stats.ListViewGamesAway.Count);  // Aurora's home games
+
+        Tap(details, "btnclassifica");
+        StandIn.WaitFor(() => nav.CurrentPage is Classification);
+        nav.PopAsync().Wait();
+        Tap(details, "AllGamesBtn");
+        StandIn.WaitFor(() => nav.CurrentPage is TeamPage);
+        nav.PopAsync().Wait();
+        details.FindByName<CollectionView>("ListViewGames").SelectedItem = stats.ListViewGames[0];
+        StandIn.WaitFor(() => nav.CurrentPage is GameStatistic);
+    }
+}
