@@ -81,7 +81,7 @@ public class GoalsTests
         StandIn.WaitFor(() => list.ItemsSource != null);
         var apps = ((IEnumerable<cEntityAppSettings>)list.ItemsSource).ToList();
         Assert.Equal(3, apps.Count);
-        Assert.All(apps, a => Assert.False(string.IsNullOrEmpty(a.App_appname)));
+        Assert.Equal(apps[1].App_appname, InRow<Label>(list, apps[1]).Text);
 
         list.SelectedItem = apps[1];
         StandIn.WaitFor(() => Phone.Platform.OpenedLinks.LastOrDefault() == "https://play.google.com/store/apps/details?id=" + apps[1].App_Package);
