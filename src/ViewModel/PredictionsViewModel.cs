@@ -61,7 +61,9 @@ namespace League_edition.ViewModel
 			}
 		}
 
-		bool _isfirstrun = true;
+		// Set while a load runs. Setting IsRefreshing makes the RefreshView run LoadCommand, which
+		// must not start a second load then.
+		bool _isloading;
 
 		public PredictionsViewModel()
 		{
@@ -70,8 +72,8 @@ namespace League_edition.ViewModel
 
 		private void LetsGo()
 		{
-			// A pull to refresh reloads the day from the service once the first load has run.
-			if (!_isfirstrun)
+			// A pull to refresh reloads the day from the service.
+			if (!_isloading)
 			{
 				_LoadDataFromDb = 1;
 				_Isbusy1 = true;
@@ -95,6 +97,7 @@ namespace League_edition.ViewModel
 		public async void GetPredictions()
 		{
 			_Isbusy1 = false;
+			_isloading = true;
 			IsRefreshing = true;
 			_ListNewsShow.Clear();
 
@@ -186,9 +189,9 @@ namespace League_edition.ViewModel
 			}
 			finally
 			{
+				_isloading = false;
 				IsRefreshing = false;
 				IsFromCombo = false;
-				_isfirstrun = false;
 			}
 		}
 
