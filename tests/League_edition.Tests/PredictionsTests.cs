@@ -89,12 +89,12 @@ public class PredictionsTests
     }
 
     [Fact]
-    public void Details_show_form_averages_games_odds_and_statistics_and_open_table_team_and_game()
+    public async Task Details_show_form_averages_games_odds_and_statistics_and_open_table_team_and_game()
     {
         var (page, vm, nav) = Open();
         Fixture game = vm._ListNewsShow[0]; // Napoli Vesuvio (3) - Aurora Milano (1)
         var details = new PredictionsDetails(game);
-        nav.PushAsync(details).Wait();
+        await nav.PushAsync(details);
         var stats = (ViewStatAViewModel)details.BindingContext;
         StandIn.WaitFor(() => !stats.IsBusy && stats.ListViewGames.Count > 0);
 
@@ -120,10 +120,10 @@ public class PredictionsTests
 
         Tap(details, "btnclassifica");
         StandIn.WaitFor(() => nav.CurrentPage is Classification);
-        nav.PopAsync().Wait();
+        await nav.PopAsync();
         Tap(details, "AllGamesBtn");
         StandIn.WaitFor(() => nav.CurrentPage is TeamPage);
-        nav.PopAsync().Wait();
+        await nav.PopAsync();
         details.FindByName<CollectionView>("ListViewGames").SelectedItem = stats.ListViewGames[0];
         StandIn.WaitFor(() => nav.CurrentPage is GameStatistic);
     }
