@@ -48,7 +48,13 @@ public static class Program
             }
         }) { IsBackground = true }.Start();
 
-        Loop.Settled = () => { Show(window); Console.Write("> "); ready.Release(); };
+        Loop.Settled = () =>
+        {
+            try { Show(window); }
+            catch (Exception e) { Console.WriteLine($"[page cannot be drawn] {e.GetType().Name}: {e.Message}"); }
+            Console.Write("> ");
+            ready.Release();
+        };
         Loop.Run();
     }
 
@@ -223,7 +229,9 @@ public static class Program
         {
             var row = new List<string>();
             var chosen = template is DataTemplateSelector selector ? selector.SelectTemplate(item, list) : template;
-            var content = chosen?.CreateContent();
+            object? content;
+            try { content = chosen?.CreateContent(); }
+            catch (Exception e) { tokens.Add($"  (row cannot be drawn: {e.Message})"); continue; }
             var view = content is ViewCell cell ? cell.View : content as View;
             if (view != null)
             {
@@ -260,12 +268,20 @@ public static class Program
             }
         }
 
-        /// <summary>Runs posted work until none has come for the quiet time.</summary>
+        /// <summary>Runs posted work until none has come for the quiet time and no async work the
+        /// app began in the last seconds (an await on a delay or a load) is still under way.</summary>
         public void Pump(TimeSpan quiet)
         {
-            var end = DateTime.UtcNow.AddSeconds(5);
-            while (DateTime.UtcNow < end && _queue.TryTake(out var work, quiet)) Do(work);
+            var end = DateTime.UtcNow.AddSeconds(6);
+            while (DateTime.UtcNow < end)
+                if (_queue.TryTake(out var work, quiet)) Do(work);
+                else if (!Busy) return;
         }
+
+        readonly List<DateTime> _running = new();
+        bool Busy { get { lock (_running) return _running.Any(t => DateTime.UtcNow - t < TimeSpan.FromSeconds(4)); } }
+        public override void OperationStarted() { lock (_running) _running.Add(DateTime.UtcNow); }
+        public override void OperationCompleted() { lock (_running) if (_running.Count > 0) _running.RemoveAt(_running.Count - 1); }
 
         static void Do((SendOrPostCallback Callback, object? State) work)
         {

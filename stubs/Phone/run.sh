@@ -4,8 +4,8 @@
 set -euo pipefail
 cd "$(dirname "$0")/../.."
 port="${PORT:-5080}"
-dotnet build stubs/Phone -nologo -v q >&2
-dotnet build stubs/DataService -nologo -v q >&2
+dotnet build stubs/Phone -nologo -v q -clp:ErrorsOnly >&2
+dotnet build stubs/DataService -nologo -v q -clp:ErrorsOnly >&2
 dotnet stubs/DataService/bin/Debug/net10.0/DataService.dll "http://127.0.0.1:$port" >/dev/null &
 server=$!
 trap 'kill $server' EXIT
