@@ -78,6 +78,7 @@ public static class Program
                     if (wants != kind) { Console.WriteLine($"[{n}] takes '{kind}', not '{verb}'"); break; }
                     act(words);
                     break;
+                case "tap" or "pick" or "date" or "type": Console.WriteLine($"no [{words.ElementAtOrDefault(1)}] on this page"); break;
                 default: Console.WriteLine("commands: tap N, pick N INDEX, date N yyyy-MM-dd, type N TEXT, back, show, quit"); break;
             }
         }
