@@ -208,7 +208,9 @@ namespace League_edition.ViewModel
         /// </summary>
         async void LoadGames()
         {
-            _Isbusy1 = true;
+            // Raising _Isbusy1 makes the RefreshView run LoadCommand4, which is then the one load;
+            // going on here as well listed the buttons' games twice.
+            if (!_Isbusy1) { _Isbusy1 = true; return; }
             _DoSearch = false;
             ListViewClubGames.Clear();
 

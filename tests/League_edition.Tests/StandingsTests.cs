@@ -1,0 +1,132 @@
+using League_edition.Entities;
+using League_edition.ViewModel;
+using League_edition.Views;
+using Microsoft.Maui.Controls;
+using Microsoft.Maui.Graphics;
+using Xunit;
+using static League_edition.Entities.cEntityGames;
+
+namespace League_edition.Tests;
+
+public class StandingsTests
+{
+    static void Tap(Page page, string name) => ((IButtonController)page.FindByName<Button>(name)).SendClicked();
+
+    static NextGamesViewmodel NextGames()
+    {
+        var page = new NextGames();
+        var vm = (NextGamesViewmodel)page.BindingContext;
+        StandIn.WaitFor(() => !vm._IsFirstRun);
+        return vm;
+    }
+
+    [Fact]
+    public void Next_games_list_todays_league_games_with_date_round_teams_and_prediction()
+    {
+        StandIn.Start("SA", "IT");
+        var games = NextGames()._ListGames;
+        Assert.Equal(new[] { "Napoli Vesuvio", "Roma Tiberina", "Genova Lanterna" }, games.Select(g => g.homeTeamName));
+        Assert.Equal("Aurora Milano", games[0].awayTeamName);
+        Assert.All(games, g => Assert.StartsWith(DateTime.Today.ToString("dd-MM-yyyy") + " ", g._date));
+        Assert.All(games, g => Assert.Equal("Giornata  4", g.resultado));
+        Assert.Equal(new[] { "22 - 41%", "10 - 53%", "11 - 67%" }, games.Select(g => g.textresult));
+        Assert.All(games, g => Assert.Equal(("-", "-", ""), (g.finalgolosmarcadosalfa, g.finalgolossofridosalfa, g.gameBet)));
+    }
+
+    [Fact]
+    public void Next_games_show_the_error_item_when_the_service_fails_and_nothing_on_a_day_without_games()
+    {
+        StandIn.Start("XX", "EN");
+        var failed = Assert.Single(NextGames()._ListGames);
+        Assert.Equal("Something went wrong !!!", failed.homeTeamName);
+
+        // Nine hours ahead, today's kick-offs fall on tomorrow.
+        StandIn.Start("SA", "EN");
+        App._utctime = 9;
+        try { Assert.Empty(NextGames()._ListGames); }
+        finally { App._utctime = 0; }
+    }
+
+    [Fact]
+    public void Standings_are_ordered_by_points_for_total_home_and_away_mark_the_games_teams_and_open_a_team()
+    {
+        StandIn.Start("SA", "EN");
+        var page = new Classification("SA", 3, 1);
+        var nav = new NavigationPage(page);
+        var vm = (ClassificationViewModel)page.BindingContext;
+        List<Tables> Table() { StandIn.WaitFor(() => !vm.IsRefreshing && vm.ListViewPlayer.Count == 6); return vm.ListViewPlayer.ToList(); }
+
+        var total = Table();
+        Assert.Equal(new[] { 6, 5, 4, 1, 2, 3 }, total.Select(t => t.team.id));
+        Assert.Equal(new[] { 7, 6, 4, 3, 3, 3 }, total.Select(t => t.points));
+        var genova = total[0];
+        Assert.Equal((3, 2, 1, 0, 8, 3), (genova.playedGames, genova.won, genova.draw, genova.lost, genova.goalsFor, genova.goalsAgainst));
+        Assert.Equal(("W", "D", "W", null), (genova.result_1, genova.result_2, genova.result_3, genova.result_4));
+        Assert.Equal(Colors.Orange, genova.cBgColorGame2);
+        Assert.Equal(new[] { 1, 3 }, total.Where(t => t.cBgColor == Colors.LightYellow).Select(t => t.team.id).Order());
+
+        Tap(page, "_BtnHome");
+        Assert.Equal(new[] { 5, 6, 2, 3, 1, 4 }, Table().Select(t => t.team.id));
+        Tap(page, "_BtnAway");
+        var away = Table();
+        Assert.Equal(new[] { 6, 4, 5, 1, 3, 2 }, away.Select(t => t.team.id));
+        Assert.All(away, t => Assert.Equal(t.playedGames, t.won + t.draw + t.lost));
+
+        page.FindByName<CollectionView>("ListViewGames").SelectedItem = away[1];
+        StandIn.WaitFor(() => nav.CurrentPage is TeamPage);
+        Assert.Equal("Torino Granata", nav.CurrentPage.FindByName<Label>("_TeamName").Text);
+        nav.PopAsync().Wait();
+        Tap(page, "_BtnGames");
+        StandIn.WaitFor(() => nav.CurrentPage is Jornadas);
+    }
+
+    [Fact]
+    public void Teams_list_the_league_clubs_and_a_club_shows_its_games_all_home_away_and_its_players()
+    {
+        StandIn.Start("SA", "EN");
+        var list = new TeamsList();
+        var nav = new NavigationPage(list);
+        var clubs = list.FindByName<CollectionView>("ListViewPlayer");
+        StandIn.WaitFor(() => clubs.ItemsSource != null);
+        var teams = ((IEnumerable<cEntityTeams>)clubs.ItemsSource).ToList();
+        Assert.Equal(6, teams.Count);
+        Assert.Equal(("Aurora Milano", "team1_big.png", "372.59 M€"), (teams[0].team_name, teams[0].team_big_logo, teams[0].team_value));
+        Assert.Equal("Value of players on 2026-12-01", teams[0].team_descri);
+
+        clubs.SelectedItem = teams[0];
+        StandIn.WaitFor(() => nav.CurrentPage is TeamPage);
+        var page = (TeamPage)nav.CurrentPage;
+        var vm = (TeamPageViewModel)page.BindingContext;
+        List<Fixture> Games() { StandIn.WaitFor(() => !vm._Isbusy1 && vm.ListViewClubGames.Count > 0); return vm.ListViewClubGames.ToList(); }
+
+        var all = Games();
+        Assert.Equal(5, all.Count);
+        // Aurora lost 0-3 at home, lost 3-2 away, won 3-0 at home; the two to come have no letter.
+        Assert.Equal(new[] { "L", "L", "W", null, null }, all.Select(g => g.textodd));
+        Assert.Equal(("0 - 3", "(0-3)", Colors.Red), (all[0].gameResult, all[0].textresult, all[0].corcasa));
+        Assert.Equal(DateTime.Today.ToString("dd/MM"), all[3]._date);
+        Tap(page, "btnhomegames");
+        Assert.All(Games(), g => Assert.Equal(1, g.idcasa));
+        Tap(page, "btnawaygames");
+        Assert.Equal(new[] { 4, 10 }, Games().Select(g => g.idgame));
+
+        // A game still to play has no statistics; a played one opens them.
+        var games = page.FindByName<CollectionView>("ListViewClubGames");
+        // Off the test's context: the alert it awaits never closes here, and xunit would wait for it.
+        Task.Run(() => games.SelectedItem = vm.ListViewClubGames[1]).Wait();
+        Thread.Sleep(200);
+        Assert.IsType<TeamPage>(nav.CurrentPage);
+        games.SelectedItem = vm.ListViewClubGames[0];
+        StandIn.WaitFor(() => nav.CurrentPage is GameStatistic);
+        nav.PopAsync().Wait();
+
+        Tap(page, "btnplayers");
+        StandIn.WaitFor(() => nav.CurrentPage is TeamPlayers);
+        var squad = (TeamPlayersViewModel)nav.CurrentPage.BindingContext;
+        StandIn.WaitFor(() => !squad.IsRefreshing && squad.ListViewPlayer.Count > 0);
+        Assert.Equal(14, squad.ListViewPlayer.Count);
+        Assert.All(squad.ListViewPlayer, p => Assert.Equal("Aurora Milano", p.clube));
+        nav.CurrentPage.FindByName<CollectionView>("ListViewPlayer").SelectedItem = squad.ListViewPlayer[0];
+        StandIn.WaitFor(() => nav.CurrentPage is PlayerPage);
+    }
+}
