@@ -145,6 +145,10 @@ public class ScheduleTests
         Assert.Equal(players.Select(p => decimal.Parse(p.player_stats, System.Globalization.CultureInfo.InvariantCulture)).OrderByDescending(r => r),
             players.Select(p => decimal.Parse(p.player_stats, System.Globalization.CultureInfo.InvariantCulture)));
         Assert.Equal(new[] { Colors.White, Colors.WhiteSmoke }, players.Take(2).Select(p => p.cBgColor));
+        var row = (View)Named<CollectionView>(best, "ListViewTopPlayer").ItemTemplate.CreateContent();
+        row.BindingContext = players[1];
+        row.GetVisualTreeDescendants().OfType<Button>().Single().SendClicked();
+        StandIn.WaitFor(() => nav.CurrentPage is PlayerPage p && p.BindingContext == players[1]);
 
         Named<Button>(page, "btnequipaj").SendClicked();
         StandIn.WaitFor(() => nav.Navigation.ModalStack.LastOrDefault() is TeamOfWeek);
