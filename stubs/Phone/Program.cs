@@ -74,8 +74,7 @@ public static class Program
                     break;
                 case var verb when int.TryParse(words.ElementAtOrDefault(1), out var n) && n >= 1 && n <= Targets.Count:
                     var (kind, act) = Targets[n - 1];
-                    var wants = verb switch { "tap" => "tap", "pick" => "pick", "date" => "date", "type" => "type", _ => "?" };
-                    if (wants != kind) { Console.WriteLine($"[{n}] takes '{kind}', not '{verb}'"); break; }
+                    if (verb != kind) { Console.WriteLine($"[{n}] takes '{kind}', not '{verb}'"); break; }
                     act(words);
                     break;
                 case "tap" or "pick" or "date" or "type": Console.WriteLine($"no [{words.ElementAtOrDefault(1)}] on this page"); break;
