@@ -13,9 +13,12 @@ public static class StandIn
 
     public static DataService.LeagueData Data => (DataService.LeagueData)_server!.Services.GetService(typeof(DataService.LeagueData))!;
 
-    /// <summary>Starts the stand-in if needed and resets the league, language and ad state.</summary>
+    /// <summary>Starts the stand-in if needed and sets the league and language.</summary>
     public static void Start(string league = "SA", string lang = "IT")
     {
+        // xunit waits for every async void started under its context, and a page's alert never
+        // completes here: the app's work runs without that context, as on the phone.
+        SynchronizationContext.SetSynchronizationContext(null);
         if (_server == null)
         {
             Phone.Platform.Install();
