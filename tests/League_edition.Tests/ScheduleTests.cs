@@ -45,6 +45,10 @@ public class ScheduleTests
         Assert.Equal(new[] { 1, 2, 3, 4, 5 }, calendar.Select(c => c.games_day));
         Assert.Equal(new[] { 4 }, calendar.Where(c => c.bgcolor == Colors.White).Select(c => c.games_day));
         Assert.Equal("Giornata(4)", Named<Label>(page, "_TextForm").Text);
+        var chip = (View)Named<CollectionView>(page, "Listbanner").ItemTemplate.CreateContent();
+        chip.BindingContext = calendar[3];
+        Assert.Equal(new[] { "4", data.DateOf(data.Fixtures.First(f => f.League == "SA" && f.Round == 4)).ToString("dd/MM") },
+            chip.GetVisualTreeDescendants().OfType<Label>().Select(l => l.Text));
         var today = Items<Fixture>(page, "ListViewGames1");
         Assert.Equal(data.Fixtures.Where(f => f.League == "SA" && f.Round == 4).Select(f => f.Id), today.Select(g => g.idgame));
 
