@@ -37,6 +37,12 @@ public class LeagueData
     public DateTime DateOf(Fixture f) => Today.AddDays(f.Day);
     public Team Team(int id) => Teams.First(t => t.Id == id);
     public IEnumerable<Player> PlayersOf(int teamId) => Players.Where(p => p.TeamId == teamId);
+
+    /// <summary>A league's seasons, newest first: its current one and any its fixtures hold.</summary>
+    public IEnumerable<int> SeasonsOf(string? league) =>
+        Fixtures.Where(f => f.League == league).Select(f => f.Season)
+            .Concat(Leagues.Where(l => l.Code == league).Select(l => l.Season))
+            .Distinct().OrderByDescending(s => s);
 }
 
 public class League

@@ -25,9 +25,7 @@ public static partial class DataServer
 
         // The players' figures are those of their league's current season; fixtures may add others.
         app.MapGet("/api/Content/GetLeagueSeasons", (string? _League) =>
-            Json(data.Fixtures.Where(f => f.League == _League).Select(f => f.Season)
-                .Concat(data.Leagues.Where(l => l.Code == _League).Select(l => l.Season))
-                .Distinct().OrderByDescending(s => s)
+            Json(data.SeasonsOf(_League)
                 .Select(s => new { season = s.ToString(CultureInfo.InvariantCulture) })));
 
         app.MapGet("/api/Content/GetTopScorers", (string? _League) =>

@@ -15,9 +15,7 @@ public static partial class DataServer
         {
             var season = ScheduleArea.Season(data, _League, _Epoca);
             var games = data.Fixtures.Where(f => f.League == _League && f.Season == season).ToList();
-            var seasons = data.Fixtures.Where(f => f.League == _League).Select(f => f.Season)
-                .Concat(data.Leagues.Where(l => l.Code == _League).Select(l => l.Season))
-                .Distinct().OrderByDescending(s => s)
+            var seasons = data.SeasonsOf(_League)
                 .Select(s => new { season = s.ToString(CultureInfo.InvariantCulture) }).ToList();
             var current = games.Where(f => !f.Finished).Select(f => f.Round).DefaultIfEmpty(games.Select(f => f.Round).DefaultIfEmpty(0).Max()).Min();
             return Json(games.GroupBy(f => f.Round).OrderBy(g => g.Key).Select(g => new
