@@ -1,3 +1,6 @@
+using CommunityToolkit.Maui;
+using Plugin.MauiMTAdmob;
+
 namespace League_edition;
 
 public static class MauiProgram
@@ -5,7 +8,9 @@ public static class MauiProgram
     public static MauiApp CreateMauiApp()
     {
         var builder = MauiApp.CreateBuilder();
-        builder.UseMauiApp<App>();
+        builder.UseMauiApp<App>()
+            .UseMauiCommunityToolkit()
+            .UseMauiMTAdmob();
         return builder.Build();
     }
 }

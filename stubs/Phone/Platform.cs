@@ -1,13 +1,16 @@
 // Stand-in for MAUI's platform layer on a phone, which the plain net10.0 build of MAUI lacks: a
 // dispatcher, named font sizes, app and device info ("Android"), preferences kept in memory, and
-// a browser that prints the address it is asked to open, and the part of a list that scrolls it.
+// a browser that prints the address it is asked to open, the part of a list that scrolls it, and
+// the window's and pages' platform part, which shows the app's alerts until their button is tapped.
 using System.Reflection;
+using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Maui;
 using Microsoft.Maui.ApplicationModel;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Controls.Internals;
 using Microsoft.Maui.Devices;
 using Microsoft.Maui.Dispatching;
+using Microsoft.Maui.Handlers;
 using Microsoft.Maui.Storage;
 
 namespace Phone;
@@ -22,6 +25,9 @@ public static class Platform
     /// <summary>Called with each address the browser is asked to open.</summary>
     public static Action<string>? LinkOpened { get; set; }
 
+    /// <summary>The alerts on the screen, the newest last: each stays until one of its buttons is tapped.</summary>
+    public static List<AlertArguments> Alerts { get; } = new();
+
     public static void Install()
     {
         if (_installed) return;
@@ -32,6 +38,74 @@ public static class Platform
         SetInternal(typeof(DeviceInfo), "SetCurrent", new PhoneDeviceInfo());
         SetInternal(typeof(Preferences), "SetDefault", new PhonePreferences());
         SetInternal(typeof(Browser), "SetDefault", new PhoneBrowser());
+    }
+
+    /// <summary>Shows the window as a phone does: the window, the pages of its navigation and each
+    /// modal page get their platform part. MAUI then hands a shown page's alerts to the window,
+    /// whose services hold the dialog that the screen shows (MAUI's key for it).</summary>
+    public static void Show(Window window)
+    {
+        var services = new ServiceCollection()
+            .AddKeyedSingleton("Microsoft.Maui.Controls.DisplayAlert", (Func<Page, AlertArguments, Task<bool>>)OpenAlert)
+            .BuildServiceProvider();
+        var context = new MauiContext(services);
+        window.Handler = new PhoneWindowHandler(context);
+        window.ModalPushing += (_, e) => Attach(e.Modal, context);
+        Attach(window.Page!, context);
+    }
+
+    /// <summary>Taps an alert's button: true for its accept button, false for its cancel button.</summary>
+    public static void CloseAlert(bool accept)
+    {
+        AlertArguments alert;
+        lock (Alerts)
+        {
+            alert = Alerts[^1];
+            Alerts.RemoveAt(Alerts.Count - 1);
+        }
+        alert.SetResult(accept);
+    }
+
+    static Task<bool> OpenAlert(Page page, AlertArguments alert)
+    {
+        lock (Alerts) Alerts.Add(alert);
+        return alert.Result.Task;
+    }
+
+    static void Attach(Page page, IMauiContext context)
+    {
+        if (page.Handler == null)
+            page.Handler = page is NavigationPage ? new PhoneNavigationHandler(context) : new PhonePageHandler(context);
+        if (page is TabbedPage tabs)
+            foreach (var child in tabs.Children) Attach(child, context);
+    }
+
+    class PhoneWindowHandler : ElementHandler<Window, object>
+    {
+        public PhoneWindowHandler(IMauiContext context) : base(new PropertyMapper<Window, PhoneWindowHandler>()) => SetMauiContext(context);
+        protected override object CreatePlatformElement() => new();
+    }
+
+    class PhonePageHandler : ViewHandler<Page, object>
+    {
+        public PhonePageHandler(IMauiContext context) : base(new PropertyMapper<Page, PhonePageHandler>()) => SetMauiContext(context);
+        protected override object CreatePlatformView() => new();
+    }
+
+    /// <summary>Shows the pages of each navigation request, then tells the NavigationPage that it is
+    /// done, which raises the pages' navigation events.</summary>
+    class PhoneNavigationHandler : ViewHandler<NavigationPage, object>
+    {
+        public PhoneNavigationHandler(IMauiContext context) : base(new PropertyMapper<NavigationPage, PhoneNavigationHandler>(),
+            new CommandMapper<NavigationPage, PhoneNavigationHandler> { [nameof(IStackNavigation.RequestNavigation)] = Navigate }) => SetMauiContext(context);
+        protected override object CreatePlatformView() => new();
+
+        static void Navigate(PhoneNavigationHandler handler, NavigationPage page, object? request)
+        {
+            var stack = ((NavigationRequest)request!).NavigationStack;
+            foreach (var shown in stack.OfType<Page>()) Attach(shown, handler.MauiContext!);
+            ((IStackNavigation)page).NavigationFinished(stack);
+        }
     }
 
     static void SetInternal(Type type, string method, object value) =>

@@ -35,6 +35,7 @@ public static class Program
         application.OnCreate();
         var app = (Application)Microsoft.Maui.MauiApplication.Current!.Application!;
         var window = (Window)((Microsoft.Maui.IApplication)app).CreateWindow(null!);
+        Platform.Show(window);
 
         var ready = new SemaphoreSlim(0);
         new Thread(() =>
@@ -108,6 +109,14 @@ public static class Program
             ((IPageController)page).SendAppearing();
         }
         Targets.Clear();
+        // An open alert is what the screen shows until one of its buttons is tapped.
+        if (Platform.Alerts.LastOrDefault() is { } alert)
+        {
+            var text = string.IsNullOrEmpty(alert.Title) ? alert.Message : $"{alert.Title}: {alert.Message}";
+            var buttons = (alert.Accept != null ? Tap($"({alert.Accept})", () => Platform.CloseAlert(true)) + " " : "")
+                + Tap($"({alert.Cancel})", () => Platform.CloseAlert(false));
+            return $"[alert] {text}  {buttons}";
+        }
         var lines = new List<string> { $"== {(string.IsNullOrWhiteSpace(page.Title) ? page.GetType().Name : page.Title)} ({page.GetType().Name}) ==" };
         foreach (var item in page.ToolbarItems)
             lines.Add(Tap($"(toolbar {item.Text ?? FileOf(item.IconImageSource)})", () => ((IMenuItemController)item).Activate()));

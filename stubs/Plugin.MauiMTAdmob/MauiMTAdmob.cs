@@ -3,9 +3,17 @@
 // (SetInterstitialLoaded, CloseInterstitial) may change that.
 using System;
 using Microsoft.Maui.Controls;
+using Microsoft.Maui.Hosting;
 
 namespace Plugin.MauiMTAdmob
 {
+    // Stands in for the package's UseMauiMTAdmob, which registers the ad view's handler; MTAdView
+    // here is a plain ContentView, so the builder is handed on as it is.
+    public static class MauiMTAdmobExtensions
+    {
+        public static MauiAppBuilder UseMauiMTAdmob(this MauiAppBuilder builder) => builder;
+    }
+
     public static class CrossMauiMTAdmob
     {
         public static MauiMTAdmob Current { get; } = new MauiMTAdmob();

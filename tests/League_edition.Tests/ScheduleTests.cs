@@ -165,7 +165,7 @@ public class ScheduleTests
             new[] { ("KeeperName", "KeeperTeam"), ("DefLeftName", "DefLeftTeam"), ("MedLeftName", "MedLefTeam"), ("AvcLeftName", "AvcLefTeam") }.Select(Position));
         Assert.Contains(Named<Label>(team, "KeeperTeam").Text, teams);
 
-        // Its "no results" alert never closes (no window): nothing must wait for the page's load.
+        // Its "no results" alert waits for a window that this page is not in: nothing must wait for the page's load.
         SynchronizationContext.SetSynchronizationContext(null);
         var unplayed = new PlayresOfWeek(4, "SA", 2026);
         StandIn.WaitFor(() => Named<CollectionView>(unplayed, "ListViewTopPlayer").ItemsSource != null);

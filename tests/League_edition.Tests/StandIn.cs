@@ -16,8 +16,8 @@ public static class StandIn
     /// <summary>Starts the stand-in if needed and sets the league and language.</summary>
     public static void Start(string league = "SA", string lang = "IT")
     {
-        // xunit waits for every async void started under its context, and a page's alert never
-        // completes here: the app's work runs without that context, as on the phone.
+        // xunit waits for every async void started under its context, and a page's alert completes
+        // only when a shown window's alert is closed: the app's work runs without that context, as on the phone.
         SynchronizationContext.SetSynchronizationContext(null);
         if (_server == null)
         {

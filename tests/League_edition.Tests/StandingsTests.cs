@@ -112,7 +112,7 @@ public class StandingsTests
 
         // A game still to play has no statistics; a played one opens them.
         var games = page.FindByName<CollectionView>("ListViewClubGames");
-        // Off the test's context: the alert it awaits never closes here, and xunit would wait for it.
+        // Off the test's context: the alert it awaits waits for a window that this page is not in, and xunit would wait for it.
         Task.Run(() => games.SelectedItem = vm.ListViewClubGames[1]).Wait();
         Thread.Sleep(200);
         Assert.IsType<TeamPage>(nav.CurrentPage);

@@ -12,8 +12,8 @@ namespace League_edition.Tests;
 
 public class StartTests : IDisposable
 {
-    // xunit waits at a test's end for every async void begun under its context; LoadAdds never
-    // ends after an alert (no window shows it), so the page runs with no context, as on the phone
+    // xunit waits at a test's end for every async void begun under its context; LoadAdds waits on
+    // an alert that only a shown window closes, so the page runs with no context, as on the phone
     // where nothing waits for it.
     // As Android starts it: MainApplication -> MauiProgram.CreateMauiApp -> App -> NavigationPage(MainPage).
     static (NavigationPage Nav, MainPage Page) Start(string league, string lang)
@@ -71,13 +71,22 @@ public class StartTests : IDisposable
     }
 
     [Theory]
-    [InlineData("BL1", "DE")] // banned in every language
-    [InlineData("FL1", "FR")] // this version (1.0) is below the league's minimum: hasadds 3
-    public void A_banned_app_or_blocked_version_hides_the_content_and_the_menu(string league, string lang)
+    [InlineData("BL1", "DE", "This App is no longer available in your Country, Please Uninstall, Thank You")] // banned in every language
+    [InlineData("FL1", "FR", "This App Version is no longer available ,Please Update, Thank You")] // version 1.0 is below the minimum: hasadds 3
+    public void A_banned_app_or_blocked_version_hides_the_content_and_the_menu_and_says_why(string league, string lang, string message)
     {
         var (_, page) = Start(league, lang);
-        StandIn.WaitFor(() => !Named<VisualElement>(page, "Mainform").IsVisible);
+        Phone.Platform.Show((Window)Microsoft.Maui.MauiApplication.Current!.Application!.CreateWindow(null!));
+        StandIn.WaitFor(() => Phone.Platform.Alerts.Count > 0);
+        Assert.Equal(("ATENTION", message, "OK"), (Phone.Platform.Alerts[0].Title, Phone.Platform.Alerts[0].Message, Phone.Platform.Alerts[0].Cancel));
+        Assert.False(Named<VisualElement>(page, "Mainform").IsVisible);
         Assert.False(Named<VisualElement>(page, "_Navigation").IsVisible);
+        Assert.Equal(0, Named<Layout>(page, "StackAds").Count);
+
+        // Once its button is tapped, LoadAdds goes on to the ad checks: no rule, so the banner.
+        Phone.Platform.CloseAlert(false);
+        StandIn.WaitFor(() => Named<Layout>(page, "StackAds").Count > 0);
+        Assert.Empty(Phone.Platform.Alerts);
     }
 
     [Fact]
