@@ -122,6 +122,8 @@ namespace League_edition.ViewModel
 					}
 				}
 
+				// A tip picked stays the tip until another is set, so a refresh keeps what the picker shows.
+				if (IsFromCombo) _Tips = _TipParam;
 				string _tip = IsFromCombo ? _TipParam : _Tips;
 
 				foreach (Fixture _jogo in _AllGames)

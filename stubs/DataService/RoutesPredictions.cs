@@ -1,7 +1,8 @@
 // Stands in for the prediction and match statistics services: GetMyPredictionsByDate (a day's
-// fixtures of a league with prediction, tip, odds and video link), GetAllGameStats (two teams'
-// form, averages and finished games in a league) and GetStatsGame (a match's outcome shares from
-// both teams' earlier games, and their meetings), all computed from the fixtures.
+// fixtures of a league, shifted by the caller's UTC offset, with prediction, tip, odds and video
+// link), GetAllGameStats (two teams' form, averages, values in euros and finished games in a
+// league) and GetStatsGame (a match's outcome shares from both teams' earlier games, and their
+// meetings), all computed from the fixtures.
 using System.Globalization;
 
 namespace DataService;
@@ -10,13 +11,15 @@ public static partial class DataServer
 {
     static void MapPredictions(WebApplication app, LeagueData data)
     {
-        app.MapGet("/api/Bet/GetMyPredictionsByDate", (string? _GameDate, string? LeagueId) =>
+        app.MapGet("/api/Bet/GetMyPredictionsByDate", (string? _GameDate, string? LeagueId, int? _Utc) =>
         {
             DateTime.TryParseExact(_GameDate, "dd-MM-yyyy", CultureInfo.InvariantCulture, DateTimeStyles.None, out var day);
             return Json(new
             {
-                fixtures = data.Fixtures.Where(f => f.League == LeagueId && data.DateOf(f) == day)
-                    .OrderBy(f => f.Time).Select(f => PredictionsArea.Prediction(data, f)),
+                fixtures = data.Fixtures.Where(f => f.League == LeagueId)
+                    .Select(f => (f, at: Standings.KickOff(data, f).AddHours(_Utc ?? 0)))
+                    .Where(g => g.at.Date == day).OrderBy(g => g.at)
+                    .Select(g => PredictionsArea.Prediction(data, g.f, g.at)),
             });
         });
 
@@ -47,7 +50,8 @@ public static partial class DataServer
             return Math.Sign(f.Home == team ? home - away : away - home);
         }
 
-        public static object Prediction(LeagueData data, Fixture f)
+        /// <summary>A fixture with its kick-off at the caller's time.</summary>
+        public static object Prediction(LeagueData data, Fixture f, DateTime at)
         {
             var league = data.Leagues.First(l => l.Code == f.League);
             // A game has statistics once both teams have played before its day.
@@ -62,8 +66,8 @@ public static partial class DataServer
                 leagueName = league.Name,
                 contry_img = league.Flag,
                 matchday = f.Round,
-                _date = data.DateOf(f).ToString("dd-MM-yyyy", Inv),
-                _time = f.Time,
+                _date = at.ToString("dd-MM-yyyy", Inv),
+                _time = at.ToString("HH:mm", Inv),
                 casa = f.Home.ToString(Inv),
                 fora = f.Away.ToString(Inv),
                 idcasa = f.Home,
@@ -84,7 +88,7 @@ public static partial class DataServer
                 status = f.Finished ? 1 : 2,
                 finalgolosmarcados = f.HomeGoals,
                 finalgolossofridos = f.AwayGoals,
-                gameStatus = f.Finished ? $"FT {f.HomeGoals}-{f.AwayGoals}" : f.Time,
+                gameStatus = f.Finished ? $"FT {f.HomeGoals}-{f.AwayGoals}" : at.ToString("HH:mm", Inv),
             };
         }
 
@@ -123,6 +127,14 @@ public static partial class DataServer
         static decimal Form(List<Fixture> games, int team) => games.Count == 0 ? 0
             : Math.Round(games.Sum(g => Result(g, team, false) switch { 1 => 3, 0 => 1, _ => 0 }) * 100m / (3 * games.Count));
 
+        /// <summary>The data holds values in millions; the service answers in euros.</summary>
+        const decimal Euros = 1_000_000m;
+
+        /// <summary>The value in euros of the side the team fielded in its last game: the starters and
+        /// those who came on, as the match sheet lists them.</summary>
+        static decimal LineUpValue(LeagueData data, Fixture? last, int team) => last == null ? 0
+            : ScheduleArea.Starters(data, team).Concat(data.PlayersOf(team).Where(p => ScheduleArea.CameOn(last, p))).Sum(p => p.Value) * Euros;
+
         public static object TwoTeams(LeagueData data, int home, int away, string? league)
         {
             var all = DateTime.MaxValue;
@@ -139,11 +151,10 @@ public static partial class DataServer
                 _ReturnAllHomeGames = h.Select(f => Game(data, f)),
                 _ReturnAllAwayGames = a.Select(f => Game(data, f)),
                 _ReturnHeadToHead = h.Where(f => f.Home == away || f.Away == away).Select(f => Game(data, f)),
-                home_team_value = data.Team(home).Value,
-                away_team_value = data.Team(away).Value,
-                // The squad the data holds for each team is the side it fields.
-                home_team_valuelast = data.PlayersOf(home).Sum(p => p.Value),
-                away_team_valuelast = data.PlayersOf(away).Sum(p => p.Value),
+                home_team_value = data.Team(home).Value * Euros,
+                away_team_value = data.Team(away).Value * Euros,
+                home_team_valuelast = LineUpValue(data, h.FirstOrDefault(), home),
+                away_team_valuelast = LineUpValue(data, a.FirstOrDefault(), away),
                 home_team_homePossesion = Average(hHome, f => Possession(f, home), "00.00"),
                 away_team_homePossesion = Average(aAway, f => Possession(f, away), "00.00"),
                 home_team_homePossesionTot = Average(h, f => Possession(f, home)),

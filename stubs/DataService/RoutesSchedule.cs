@@ -101,10 +101,10 @@ public static partial class DataServer
 
         /// <summary>Starters are shirt numbers 1-11, goalkeeper to attack; 12-14 sit on the bench
         /// and are "SU" once they come on.</summary>
-        static List<Player> Starters(LeagueData data, int team) => data.PlayersOf(team).Where(p => p.Number <= 11)
+        public static List<Player> Starters(LeagueData data, int team) => data.PlayersOf(team).Where(p => p.Number <= 11)
             .OrderBy(p => Array.IndexOf(Lines, p.Position)).ThenBy(p => p.Number).ToList();
 
-        static bool CameOn(Fixture f, Player p) => f.Events.Any(e => e.Type == "Substitution - In" && e.PlayerId == p.Id);
+        public static bool CameOn(Fixture f, Player p) => f.Events.Any(e => e.Type == "Substitution - In" && e.PlayerId == p.Id);
 
         /// <summary>The player's rating adjusted by his goals (+0.5) and cards (-0.5 yellow, -1.5 red) in the game.</summary>
         static decimal MatchRating(Fixture f, Player p) => Math.Clamp(p.Rating

@@ -1,6 +1,8 @@
 // Stand-in for the Microcharts package (not served here): the charts hold their entries and
-// settings; nothing is drawn, as there is no screen on this machine.
+// settings, and ChartView holds the chart a page binds to it; nothing is drawn, as there is no
+// screen on this machine.
 using System.Collections.Generic;
+using Microsoft.Maui.Controls;
 using SkiaSharp;
 
 namespace Microcharts
@@ -36,5 +38,21 @@ namespace Microcharts
     public class DonutChart : Chart
     {
         public Orientation LabelOrientation { get; set; }
+    }
+}
+
+namespace Microcharts.Maui
+{
+    /// <summary>The view that shows a chart on a MAUI page.</summary>
+    public class ChartView : View
+    {
+        public static readonly BindableProperty ChartProperty =
+            BindableProperty.Create(nameof(Chart), typeof(Chart), typeof(ChartView));
+
+        public Chart? Chart
+        {
+            get => (Chart?)GetValue(ChartProperty);
+            set => SetValue(ChartProperty, value);
+        }
     }
 }

@@ -187,6 +187,9 @@ public static class Program
             case ContentView { Content: null } other when other.GetType().Namespace?.StartsWith("Microsoft.Maui") != true:
                 tokens.Add($"<{other.GetType().Name}>");
                 return;
+            case Microcharts.Maui.ChartView chart:
+                tokens.Add($"<chart {string.Join(", ", chart.Chart?.Entries.Select(e => $"{e.Label} {e.ValueLabel ?? e.Value.ToString(CultureInfo.InvariantCulture)}") ?? [])}>");
+                return;
             case WebView web:
                 tokens.Add($"<web {(web.Source as UrlWebViewSource)?.Url}>");
                 return;

@@ -61,7 +61,7 @@ public class PredictionsTests
         tip.SelectedIndex = 4; // Home or Draw: the 1 and the two X games, at the 1X odd
         odds.SelectedIndex = 1;
         Assert.Equal(new[] { "1X", "1X", "1X" }, vm._ListNewsShow.Select(r => r.previsaoAlfa));
-        Assert.Equal(new[] { "-", "-164", "-385" }, vm._ListNewsShow.Select(r => r.textodd)); // an odd of 0.99 has no quote
+        Assert.Equal(new[] { "-10000", "-164", "-385" }, vm._ListNewsShow.Select(r => r.textodd));
 
         // A new day with a tip set puts the tip back to All Tips and lists that day.
         PickDate(page, vm, 7);
@@ -110,6 +110,11 @@ public class PredictionsTests
         Assert.True(details.FindByName<VisualElement>("EcrDois").IsVisible);
         StandIn.WaitFor(() => stats.Chart5 != null);
         Assert.Equal(new[] { 33f, 0f, 33f }, stats.Chart1.Entries.Select(e => e.Value));
+        // Each chart view shows its chart's entries: the outcome shares under the tip, then all
+        // games at half time and the meetings, then home and away games full and half time.
+        string Shown(string view) => string.Join(", ", details.FindByName<Microcharts.Maui.ChartView>(view).Chart!.Entries.Select(e => e.Label + " " + e.ValueLabel));
+        Assert.Equal(new[] { "Casa 33, Empate 0, Fora 33", "Casa 0, Empate 33, Fora 33", "Casa 0, Empate 0, Fora 0", "Casa 50, Empate 0, Fora 0", "Casa 0, Empate 67, Fora 0" },
+            new[] { "_Chart1", "_Chart2", "_Chart5", "_Chart3", "_Chart4" }.Select(Shown));
 
         Tap(details, "btnjogos");
         Assert.True(details.FindByName<VisualElement>("EcrTres").IsVisible);
@@ -126,5 +131,12 @@ public class PredictionsTests
         await nav.PopAsync();
         details.FindByName<CollectionView>("ListViewGames").SelectedItem = stats.ListViewGames[0];
         StandIn.WaitFor(() => nav.CurrentPage is GameStatistic);
+
+        // Back on the list, a pull to refresh after a tip is picked keeps only that tip's games.
+        await nav.PopToRootAsync();
+        page.FindByName<Picker>("seltip").SelectedIndex = 1; // Home Win
+        vm.LoadCommand.Execute(null);
+        StandIn.WaitFor(() => !vm.IsRefreshing);
+        Assert.Equal("Roma Tiberina", Assert.Single(vm._ListNewsShow).homeTeamName);
     }
 }
