@@ -10,6 +10,7 @@ namespace League_edition.Entities
         public string team_descri { get; set; }
         public int team_id { get; set; }
         public string team_name { get; set; }
+        public string team_stadium { get; set; }
         public string team_value { get; set; }
         public string team_value_date { get; set; }
     }

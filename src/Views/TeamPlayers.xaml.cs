@@ -26,6 +26,7 @@ public partial class TeamPlayers : ContentPage
         _FlagTop.BackgroundColor = App._ColorFlag1;
         _FlagMid.BackgroundColor = App._ColorFlag2;
         _FlagBot.BackgroundColor = App._ColorFlag3;
+        _LogoApp.Source = App._AppLogo;
 
         // BindingContext is only available after InitializeComponent has run. If it is not a
         // TeamPlayersViewModel, the club is never set and nothing loads.

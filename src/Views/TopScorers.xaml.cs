@@ -88,6 +88,9 @@ public partial class TopScorers : ContentPage
             cEntityTopPlayers entityPlayer = new cEntityTopPlayers{photo_url=current.imagem,player_name=current.nome,
             dateOfBirth_Alpha=current.idade,nationality=current.pais,POSITION=current.posicao,player_value=current.valor,
             team_logo=current.imagemclube,team_name=current.clube};
+
+            await Navigation.PushAsync(new PlayerPage(entityPlayer));
+            ListViewTopPlayer.SelectedItem = null;
         }
     }
 

@@ -64,6 +64,7 @@ public class Team
     public decimal Value { get; set; }
     public string ValueDate { get; set; } = "";
     public string Description { get; set; } = "";
+    public string Stadium { get; set; } = "";
 }
 
 public class Player

@@ -68,6 +68,7 @@ public static partial class DataServer
                 team_name = t.Name,
                 team_big_logo = t.BigLogo,
                 team_descri = t.Description,
+                team_stadium = t.Stadium,
                 team_value = t.Value.ToString("0.00", CultureInfo.InvariantCulture) + " M€",
                 team_value_date = t.ValueDate,
             })));

@@ -59,10 +59,11 @@ public class PlayersTests
     }
 
     [Fact]
-    public void Top_scorers_are_the_leagues_scorers_best_first_with_rank_goals_and_assists()
+    public void Top_scorers_are_the_leagues_scorers_best_first_with_rank_goals_and_assists_and_open_a_scorer()
     {
         StandIn.Start("SA", "IT");
-        var vm = (TopScorersViewModel)new TopScorers().BindingContext;
+        var page = Open<TopScorers>(out var nav);
+        var vm = (TopScorersViewModel)page.BindingContext;
         StandIn.WaitFor(() => !vm._Isbusy1);
         var list = vm.ListViewPlayer.ToList();
         Assert.NotEmpty(list);
@@ -76,6 +77,13 @@ public class PlayersTests
         });
         var best = StandIn.Data.Players.Where(p => p.TeamId <= 6).Max(p => p.Goals);
         Assert.Equal(best, list[0].num_throw_ins);
+
+        // The selection is cleared on the way, so the next tap opens a page again.
+        var scorers = page.FindByName<CollectionView>("ListViewTopPlayer");
+        Tap(scorers, list[1], nav);
+        StandIn.WaitFor(() => scorers.SelectedItem == null);
+        Assert.Contains(list[1].nome, Labels(nav.CurrentPage));
+        Assert.Contains(list[1].clube, Labels(nav.CurrentPage));
     }
 
     [Fact]

@@ -92,6 +92,9 @@ public class StandingsTests
         Assert.Equal(6, teams.Count);
         Assert.Equal(("Aurora Milano", "team1_big.png", "372.59 M€"), (teams[0].team_name, teams[0].team_big_logo, teams[0].team_value));
         Assert.Equal("Value of players on 2026-12-01", teams[0].team_descri);
+        var card = (View)clubs.ItemTemplate.CreateContent();
+        card.BindingContext = teams[1];
+        Assert.Contains("Stadio del Tevere", card.GetVisualTreeDescendants().OfType<Label>().Select(l => l.Text));
 
         clubs.SelectedItem = teams[0];
         StandIn.WaitFor(() => nav.CurrentPage is TeamPage);
