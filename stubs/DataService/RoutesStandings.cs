@@ -1,8 +1,10 @@
 // Stands in for the next games, standings and teams services: GetMyNextGamesByDate (a league's
-// games on a date, shifted by the caller's UTC offset), GetLeagueTable (total / home / away table
+// games from a date on, shifted by the caller's UTC offset, each with the fields
+// GetMyPredictionsByDate sends), GetLeagueTable (total / home / away table
 // with each team's form, from the finished fixtures), ListLigueTeams and GetAllTeamGames(Home|Away)
 // (a club's games of a season), all computed from data/*.json.
 using System.Globalization;
+using System.Text.Json;
 
 namespace DataService;
 
@@ -17,11 +19,11 @@ public static partial class DataServer
                 return Results.NotFound();
             var games = data.Fixtures.Where(f => f.League == league.Code)
                 .Select(f => (f, at: Standings.KickOff(data, f).AddHours(_Utc ?? 0)))
-                .Where(g => g.at.Date == day).OrderBy(g => g.at)
+                .Where(g => g.at.Date >= day).OrderBy(g => g.at)
                 .Select(g => Standings.Game(data, g.f, g.at)).ToList();
-            // The service answers a day without games with one fixture that carries the error.
+            // The service answers a date with no games from it on with one fixture that carries the error.
             if (games.Count == 0)
-                games.Add(new { HasError = true, ErrorDescription = "No games on " + _GameDate });
+                games.Add(new { HasError = true, ErrorDescription = "No games from " + _GameDate });
             return Json(new { fixtures = games });
         });
 
@@ -82,11 +84,15 @@ public static partial class DataServer
         public static DateTime KickOff(LeagueData data, Fixture f) =>
             data.DateOf(f).Add(TimeSpan.Parse(f.Time, CultureInfo.InvariantCulture));
 
-        /// <summary>A fixture in the form the next games list reads; status 1 finished, 2 not started.</summary>
+        /// <summary>
+        /// A fixture with every field GetMyPredictionsByDate sends (PredictionsDetails reads them), and
+        /// over them the form the next games list reads; status 1 finished, 2 not started.
+        /// </summary>
         public static object Game(LeagueData data, Fixture f, DateTime at)
         {
             Team home = data.Team(f.Home), away = data.Team(f.Away);
-            return new
+            var game = JsonSerializer.SerializeToNode(PredictionsArea.Prediction(data, f))!.AsObject();
+            foreach (var field in JsonSerializer.SerializeToNode(new
             {
                 idgame = f.Id, idcasa = f.Home, idfora = f.Away, liga = f.League,
                 leagueName = data.Leagues.First(l => l.Code == f.League).Name,
@@ -101,7 +107,12 @@ public static partial class DataServer
                 prevgolosa = f.Prediction.Away.ToString(CultureInfo.InvariantCulture),
                 games_percentprev = f.Prediction.Percent.ToString(CultureInfo.InvariantCulture),
                 Linkvideo = f.Video ?? "",
-            };
+                // The match sheet exists per half once a game is played.
+                isLoadHalf1 = f.Stats.ContainsKey("1") && f.Finished ? 1 : 0,
+                isLoadHalf2 = f.Stats.ContainsKey("2") && f.Finished ? 1 : 0,
+            })!.AsObject())
+                game[field.Key] = field.Value?.DeepClone();
+            return game;
         }
 
         /// <summary>A club's games of a season (0: the league's current one), oldest first.</summary>

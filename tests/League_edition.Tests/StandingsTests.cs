@@ -12,39 +12,72 @@ public class StandingsTests
 {
     static void Tap(Page page, string name) => ((IButtonController)page.FindByName<Button>(name)).SendClicked();
 
-    static NextGamesViewmodel NextGames()
+    static (NextGames page, NextGamesViewmodel vm) NextGames()
     {
         var page = new NextGames();
         var vm = (NextGamesViewmodel)page.BindingContext;
         StandIn.WaitFor(() => !vm._IsFirstRun);
-        return vm;
+        return (page, vm);
+    }
+
+    /// <summary>Taps the button of a game's row, the row drawn from the list's template.</summary>
+    static void TapRow(Page page, Fixture game, string text)
+    {
+        var row = (View)page.GetVisualTreeDescendants().OfType<CollectionView>().Single().ItemTemplate.CreateContent();
+        row.BindingContext = game;
+        ((IButtonController)row.GetVisualTreeDescendants().OfType<Button>().Single(b => b.Text == text)).SendClicked();
     }
 
     [Fact]
-    public void Next_games_list_todays_league_games_with_date_round_teams_and_prediction()
+    public void Next_games_list_the_league_games_from_today_on_and_open_a_games_odds_and_stats_and_its_sheet()
     {
         StandIn.Start("SA", "IT");
-        var games = NextGames()._ListGames;
-        Assert.Equal(new[] { "Napoli Vesuvio", "Roma Tiberina", "Genova Lanterna" }, games.Select(g => g.homeTeamName));
+        var (page, vm) = NextGames();
+        var nav = new NavigationPage(page);
+        var games = vm._ListGames;
+        Assert.Equal(new[] { "Napoli Vesuvio", "Roma Tiberina", "Genova Lanterna", "Aurora Milano", "Napoli Vesuvio", "Torino Granata" }, games.Select(g => g.homeTeamName));
         Assert.Equal("Aurora Milano", games[0].awayTeamName);
-        Assert.All(games, g => Assert.StartsWith(DateTime.Today.ToString("dd-MM-yyyy") + " ", g._date));
-        Assert.All(games, g => Assert.Equal("Giornata  4", g.resultado));
-        Assert.Equal(new[] { "22 - 41%", "10 - 53%", "11 - 67%" }, games.Select(g => g.textresult));
+        Assert.All(games.Take(3), g => Assert.StartsWith(DateTime.Today.ToString("dd-MM-yyyy") + " ", g._date));
+        Assert.All(games.Skip(3), g => Assert.StartsWith(DateTime.Today.AddDays(7).ToString("dd-MM-yyyy") + " ", g._date));
+        Assert.Equal(new[] { "Giornata  4", "Giornata  5" }, games.Select(g => g.resultado).Distinct());
+        Assert.Equal(new[] { "22 - 41%", "10 - 53%", "11 - 67%" }, games.Take(3).Select(g => g.textresult));
         Assert.All(games, g => Assert.Equal(("-", "-", ""), (g.finalgolosmarcadosalfa, g.finalgolossofridosalfa, g.gameBet)));
+
+        TapRow(page, games[4], "Statistiche/Quote");
+        StandIn.WaitFor(() => nav.CurrentPage is PredictionsDetails);
+        Assert.Equal("Napoli Vesuvio", nav.CurrentPage.FindByName<Label>("nometeam1").Text);
+        Assert.Equal(" 1 - " + StandIn.Data.Fixtures.Single(f => f.Id == games[4].idgame).Odds["1"], nav.CurrentPage.FindByName<Button>("_BtHomeWin").Text);
+        nav.PopAsync().Wait();
+
+        // A game still to play has no sheet. With the stand-in's today a week on, the phone's today holds round 3, played.
+        TapRow(page, games[0], "Riassunto");
+        Assert.Same(page, nav.CurrentPage);
+        StandIn.Data.Today = DateTime.Today.AddDays(7);
+        try { (page, vm) = NextGames(); }
+        finally { StandIn.Data.Today = DateTime.Today; }
+        nav = new NavigationPage(page);
+        Assert.Equal(1, vm._ListGames[0].isLoadHalf1);
+        TapRow(page, vm._ListGames[0], "Riassunto");
+        StandIn.WaitFor(() => nav.CurrentPage is GameStatistic);
     }
 
     [Fact]
-    public void Next_games_show_the_error_item_when_the_service_fails_and_nothing_on_a_day_without_games()
+    public void Next_games_show_the_error_item_when_the_service_fails_kick_offs_in_the_phones_time_and_nothing_after_the_last_game()
     {
         StandIn.Start("XX", "EN");
-        var failed = Assert.Single(NextGames()._ListGames);
+        var failed = Assert.Single(NextGames().vm._ListGames);
         Assert.Equal("Something went wrong !!!", failed.homeTeamName);
 
         // Nine hours ahead, today's kick-offs fall on tomorrow.
         StandIn.Start("SA", "EN");
         App._utctime = 9;
-        try { Assert.Empty(NextGames()._ListGames); }
+        try { var first = NextGames().vm._ListGames[0]; Assert.Equal((DateTime.Today.AddDays(1).ToString("yyyy-MM-dd"), "00:00"), (first._date[..10], first._time)); }
         finally { App._utctime = 0; }
+
+        // With the stand-in's today eight days back, its last round was yesterday.
+        StandIn.Data.Today = DateTime.Today.AddDays(-8);
+        try { Assert.Empty(NextGames().vm._ListGames); }
+        finally { StandIn.Data.Today = DateTime.Today; }
     }
 
     [Fact]
