@@ -91,23 +91,13 @@ public static partial class DataServer
         /// </summary>
         public static object Game(LeagueData data, Fixture f, DateTime at)
         {
-            Team home = data.Team(f.Home), away = data.Team(f.Away);
-            var game = JsonSerializer.SerializeToNode(PredictionsArea.Prediction(data, f))!.AsObject();
+            var game = JsonSerializer.SerializeToNode(PredictionsArea.Prediction(data, f, at))!.AsObject();
             foreach (var field in JsonSerializer.SerializeToNode(new
             {
-                idgame = f.Id, idcasa = f.Home, idfora = f.Away, liga = f.League,
-                leagueName = data.Leagues.First(l => l.Code == f.League).Name,
                 _date = at.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture),
-                _time = at.ToString("HH:mm", CultureInfo.InvariantCulture),
-                matchday = f.Round,
-                homeTeamName = home.Name, homeTeamName_Logo = home.Logo,
-                awayTeamName = away.Name, awayTeamName_Logo = away.Logo,
-                status = f.Finished ? 1 : 2,
-                finalgolosmarcados = f.HomeGoals, finalgolossofridos = f.AwayGoals,
-                prevgolosh = f.Prediction.Home.ToString(CultureInfo.InvariantCulture),
-                prevgolosa = f.Prediction.Away.ToString(CultureInfo.InvariantCulture),
+                homeTeamName_Logo = data.Team(f.Home).Logo,
+                awayTeamName_Logo = data.Team(f.Away).Logo,
                 games_percentprev = f.Prediction.Percent.ToString(CultureInfo.InvariantCulture),
-                Linkvideo = f.Video ?? "",
                 // The match sheet exists per half once a game is played.
                 isLoadHalf1 = f.Stats.ContainsKey("1") && f.Finished ? 1 : 0,
                 isLoadHalf2 = f.Stats.ContainsKey("2") && f.Finished ? 1 : 0,
