@@ -100,10 +100,10 @@ public class PredictionsTests
 
         Assert.Equal(("Napoli Vesuvio", "Aurora Milano"), (details.FindByName<Label>("nometeam1").Text, details.FindByName<Label>("nometeam2").Text));
         Assert.StartsWith("584", details.FindByName<Label>("_TeamHomeValue").Text);
-        Assert.Equal(("4-3", "46%", "48%"), (stats.HomeL1, stats.HomePossesion1, stats.AwayPossesion1));
+        Assert.Equal(("2-1", "47%", "49%"), (stats.HomeL1, stats.HomePossesion1, stats.AwayPossesion1));
         Assert.Equal(Colors.Green, stats.BoxHomeL1BackgroundColor);
-        Assert.Equal(2, stats.ListViewGames.Count);       // Napoli's home games
-        Assert.Single(stats.ListViewGamesAway);            // Aurora's away games
+        Assert.Equal(3, stats.ListViewGames.Count);       // Napoli's home games
+        Assert.Equal(2, stats.ListViewGamesAway.Count);   // Aurora's away games
         Assert.Equal(" 1 - " + 1.46m, details.FindByName<Button>("_BtHomeWin").Text);
 
         Tap(details, "btnodds");

@@ -167,7 +167,7 @@ public class ScheduleTests
 
         // Its "no results" alert waits for a window that this page is not in: nothing must wait for the page's load.
         SynchronizationContext.SetSynchronizationContext(null);
-        var unplayed = new PlayresOfWeek(4, "SA", 2026);
+        var unplayed = new PlayresOfWeek(5, "SA", 2026);
         StandIn.WaitFor(() => Named<CollectionView>(unplayed, "ListViewTopPlayer").ItemsSource != null);
         Assert.Empty(Items<cEntityTopPlayers>(unplayed, "ListViewTopPlayer"));
     }

@@ -41,7 +41,8 @@ public class StandingsTests
         Assert.All(games.Skip(3), g => Assert.StartsWith(DateTime.Today.AddDays(7).ToString("dd-MM-yyyy") + " ", g._date));
         Assert.Equal(new[] { "Giornata  4", "Giornata  5" }, games.Select(g => g.resultado).Distinct());
         Assert.Equal(new[] { "22 - 41%", "10 - 53%", "11 - 67%" }, games.Take(3).Select(g => g.textresult));
-        Assert.All(games, g => Assert.Equal(("-", "-", ""), (g.finalgolosmarcadosalfa, g.finalgolossofridosalfa, g.gameBet)));
+        Assert.Equal(("2", "1"), (games[0].finalgolosmarcadosalfa, games[0].finalgolossofridosalfa)); // played at 15:00
+        Assert.All(games.Skip(1), g => Assert.Equal(("-", "-", ""), (g.finalgolosmarcadosalfa, g.finalgolossofridosalfa, g.gameBet)));
 
         TapRow(page, games[4], "Statistiche/Quote");
         StandIn.WaitFor(() => nav.CurrentPage is PredictionsDetails);
@@ -49,15 +50,10 @@ public class StandingsTests
         Assert.Equal(" 1 - " + StandIn.Data.Fixtures.Single(f => f.Id == games[4].idgame).Odds["1"], nav.CurrentPage.FindByName<Button>("_BtHomeWin").Text);
         nav.PopAsync().Wait();
 
-        // A game still to play has no sheet. With the stand-in's today a week on, the phone's today holds round 3, played.
-        TapRow(page, games[0], "Riassunto");
+        // A game still to play has no sheet; today's played one opens it.
+        TapRow(page, games[1], "Riassunto");
         Assert.Same(page, nav.CurrentPage);
-        StandIn.Data.Today = DateTime.Today.AddDays(7);
-        try { (page, vm) = NextGames(); }
-        finally { StandIn.Data.Today = DateTime.Today; }
-        nav = new NavigationPage(page);
-        Assert.Equal(1, vm._ListGames[0].isLoadHalf1);
-        TapRow(page, vm._ListGames[0], "Riassunto");
+        TapRow(page, games[0], "Riassunto");
         StandIn.WaitFor(() => nav.CurrentPage is GameStatistic);
     }
 
@@ -90,8 +86,8 @@ public class StandingsTests
         List<Tables> Table() { StandIn.WaitFor(() => !vm.IsRefreshing && vm.ListViewPlayer.Count == 6); return vm.ListViewPlayer.ToList(); }
 
         var total = Table();
-        Assert.Equal(new[] { 6, 5, 4, 1, 2, 3 }, total.Select(t => t.team.id));
-        Assert.Equal(new[] { 7, 6, 4, 3, 3, 3 }, total.Select(t => t.points));
+        Assert.Equal(new[] { 6, 5, 3, 4, 2, 1 }, total.Select(t => t.team.id));
+        Assert.Equal(new[] { 7, 6, 6, 4, 3, 3 }, total.Select(t => t.points));
         var genova = total[0];
         Assert.Equal((3, 2, 1, 0, 8, 3), (genova.playedGames, genova.won, genova.draw, genova.lost, genova.goalsFor, genova.goalsAgainst));
         Assert.Equal(("W", "D", "W", null), (genova.result_1, genova.result_2, genova.result_3, genova.result_4));
@@ -99,7 +95,7 @@ public class StandingsTests
         Assert.Equal(new[] { 1, 3 }, total.Where(t => t.cBgColor == Colors.LightYellow).Select(t => t.team.id).Order());
 
         Tap(page, "_BtnHome");
-        Assert.Equal(new[] { 5, 6, 2, 3, 1, 4 }, Table().Select(t => t.team.id));
+        Assert.Equal(new[] { 5, 3, 6, 2, 1, 4 }, Table().Select(t => t.team.id));
         Tap(page, "_BtnAway");
         var away = Table();
         Assert.Equal(new[] { 6, 4, 5, 1, 3, 2 }, away.Select(t => t.team.id));
@@ -137,19 +133,19 @@ public class StandingsTests
 
         var all = Games();
         Assert.Equal(5, all.Count);
-        // Aurora lost 0-3 at home, lost 3-2 away, won 3-0 at home; the two to come have no letter.
-        Assert.Equal(new[] { "L", "L", "W", null, null }, all.Select(g => g.textodd));
+        // Aurora lost 0-3 at home, lost 3-2 away, won 3-0 at home, lost 2-1 away today; the one to come has no letter.
+        Assert.Equal(new[] { "L", "L", "W", "L", null }, all.Select(g => g.textodd));
         Assert.Equal(("0 - 3", "(0-3)", Colors.Red), (all[0].gameResult, all[0].textresult, all[0].corcasa));
         Assert.Equal(DateTime.Today.ToString("dd/MM"), all[3]._date);
-        Tap(page, "btnhomegames");
-        Assert.All(Games(), g => Assert.Equal(1, g.idcasa));
         Tap(page, "btnawaygames");
         Assert.Equal(new[] { 4, 10 }, Games().Select(g => g.idgame));
+        Tap(page, "btnhomegames");
+        Assert.All(Games(), g => Assert.Equal(1, g.idcasa));
 
         // A game still to play has no statistics; a played one opens them.
         var games = page.FindByName<CollectionView>("ListViewClubGames");
         // Off the test's context: the alert it awaits waits for a window that this page is not in, and xunit would wait for it.
-        Task.Run(() => games.SelectedItem = vm.ListViewClubGames[1]).Wait();
+        Task.Run(() => games.SelectedItem = vm.ListViewClubGames[2]).Wait();
         Thread.Sleep(200);
         Assert.IsType<TeamPage>(nav.CurrentPage);
         games.SelectedItem = vm.ListViewClubGames[0];
