@@ -16,9 +16,7 @@ public static partial class DataServer
             DateTime.TryParseExact(_GameDate, "dd-MM-yyyy", CultureInfo.InvariantCulture, DateTimeStyles.None, out var day);
             return Json(new
             {
-                fixtures = data.Fixtures.Where(f => f.League == LeagueId)
-                    .Select(f => (f, at: Standings.KickOff(data, f).AddHours(_Utc ?? 0)))
-                    .Where(g => g.at.Date == day).OrderBy(g => g.at)
+                fixtures = Standings.KickOffs(data, LeagueId, _Utc).Where(g => g.at.Date == day)
                     .Select(g => PredictionsArea.Prediction(data, g.f, g.at)),
             });
         });

@@ -17,9 +17,7 @@ public static partial class DataServer
             var league = data.Leagues.FirstOrDefault(l => l.Code == LeagueId);
             if (league == null || !DateTime.TryParseExact(_GameDate, "dd-MM-yyyy", CultureInfo.InvariantCulture, DateTimeStyles.None, out var day))
                 return Results.NotFound();
-            var games = data.Fixtures.Where(f => f.League == league.Code)
-                .Select(f => (f, at: Standings.KickOff(data, f).AddHours(_Utc ?? 0)))
-                .Where(g => g.at.Date >= day).OrderBy(g => g.at)
+            var games = Standings.KickOffs(data, league.Code, _Utc).Where(g => g.at.Date >= day)
                 .Select(g => Standings.Game(data, g.f, g.at)).ToList();
             // The service answers a date with no games from it on with one fixture that carries the error.
             if (games.Count == 0)
@@ -84,6 +82,11 @@ public static partial class DataServer
     {
         public static DateTime KickOff(LeagueData data, Fixture f) =>
             data.DateOf(f).Add(TimeSpan.Parse(f.Time, CultureInfo.InvariantCulture));
+
+        /// <summary>A league's fixtures with their kick-off in the caller's time (UTC offset in hours), in
+        /// kick-off order: the predictions and the next games agree on each game's day and time.</summary>
+        public static IEnumerable<(Fixture f, DateTime at)> KickOffs(LeagueData data, string? league, int? utc) =>
+            data.Fixtures.Where(f => f.League == league).Select(f => (f, at: KickOff(data, f).AddHours(utc ?? 0))).OrderBy(g => g.at);
 
         /// <summary>
         /// A fixture with every field GetMyPredictionsByDate sends (PredictionsDetails reads them), and
