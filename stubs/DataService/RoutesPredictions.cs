@@ -126,7 +126,7 @@ public static partial class DataServer
             : Math.Round(games.Sum(g => Result(g, team, false) switch { 1 => 3, 0 => 1, _ => 0 }) * 100m / (3 * games.Count));
 
         /// <summary>The data holds values in millions; the service answers in euros.</summary>
-        const decimal Euros = 1_000_000m;
+        internal const decimal Euros = 1_000_000m;
 
         /// <summary>The value in euros of the side the team fielded in its last game: the starters and
         /// those who came on, as the match sheet lists them.</summary>

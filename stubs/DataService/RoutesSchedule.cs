@@ -173,7 +173,7 @@ public static partial class DataServer
             playerStatus = status,
             country = p.Country,
             playervalue = Value(p.Value),
-            playervaluedecimal = p.Value,
+            playervaluedecimal = p.Value * PredictionsArea.Euros,
         };
 
         /// <summary>A period's figures: half "1" or "2", or both summed (possession averaged) for 0.</summary>

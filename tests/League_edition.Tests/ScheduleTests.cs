@@ -89,13 +89,13 @@ public class ScheduleTests
         Assert.Equal(away.Select(r => string.Join(",", r.Split(',').Reverse())), Rows("defensehome2"));
 
         var starters = data.PlayersOf(f.Home).Where(p => p.Number <= 11).ToList();
-        Assert.Equal(starters.Sum(p => p.Value).ToString("#,#.#") + "€", Named<Label>(page, "totalinitialText").Text);
+        Assert.Equal((starters.Sum(p => p.Value) * 1_000_000m).ToString("#,#.#") + "€", Named<Label>(page, "totalinitialText").Text);
         // Only the substitute who came on is listed, with his value as the total.
         var sub = data.Players.Single(p => p.TeamId == f.Home && f.Events.Any(e => e.PlayerId == p.Id && e.Type == "Substitution - In"));
         var subs = Texts(Named<StackLayout>(page, "subleft"));
         Assert.Equal(new[] { sub.Number.ToString(), sub.Name }, subs.Take(2));
         Assert.Equal(4, subs.Length);
-        Assert.Equal(sub.Value.ToString("#,#.#") + "€", Named<Label>(page, "totalsubuseText").Text);
+        Assert.Equal((sub.Value * 1_000_000m).ToString("#,#.#") + "€", Named<Label>(page, "totalsubuseText").Text);
 
         var events = Texts(Named<StackLayout>(page, "stackhistory"));
         var scorer = data.Players.Single(p => p.Id == f.Events[0].PlayerId).Name.Replace(" ", "");
