@@ -80,6 +80,8 @@ public partial class GameStatistic : ContentPage
         btnplayers.TextColor = App._ColorBtnUnSelText;
         btnstat.Background = App._ColorBtnSel;
         btnstat.TextColor = App._ColorBtnSelText;
+        btnsumary.TextColor = App._ColorBtnUnSelText;
+        btnsumary.Background = App._ColorBtnUnSel;
 
         DoLoadData(0);
     }
@@ -118,13 +120,17 @@ public partial class GameStatistic : ContentPage
 
     }
 
+    int _LoadParte;
+
     /// <summary>
     /// Loads one period's statistics into the labels. _Parte is 0 for the whole match, 1 for the
     /// first half and 2 for the second, matching the three period buttons. Being async void, any
-    /// failure must be caught here or it would escape to the UI thread.
+    /// failure must be caught here or it would escape to the UI thread. Only the reply to the
+    /// latest tap fills the labels and stops the indicator.
     /// </summary>
     async void DoLoadData(int _Parte)
     {
+        var _Load = ++_LoadParte;
         try
         {
             this.IsBusy = true;
@@ -140,6 +146,8 @@ public partial class GameStatistic : ContentPage
             string url = App._AppDataUrl + "api/Content/GetGameData?_IdGame=" + _LocalGameId.ToString() + "&_Parte=" + _Parte.ToString() + "&_Credencials=YOUR_CREDENTIALS";
 
             string content = await _Client.GetStringAsync(url);
+            if (_Load != _LoadParte)
+                return;
 
             // Null JSON values are skipped, so a property keeps its default instead of being set
             // from null.
@@ -196,7 +204,8 @@ public partial class GameStatistic : ContentPage
 
         finally
         {
-            ActivityIndicator3.IsRunning = false;
+            if (_Load == _LoadParte)
+                ActivityIndicator3.IsRunning = false;
         }
 
     }

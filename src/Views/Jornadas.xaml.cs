@@ -455,7 +455,7 @@ public partial class Jornadas : ContentPage
 
                 ListViewGames1.IsVisible = true;
 
-                _TextForm.Text = _TextJornada + "(" + actualDay + ")";
+                _TextForm.Text = _TextJornada + "(" + posts[0].seasonday + ")";
                 // Games are loaded for the service's current matchday, not for a matchday the user
                 // picked.
                 LoadGames(posts[0].seasonday, _WrkLiga, _StatEpoca);
@@ -473,6 +473,11 @@ public partial class Jornadas : ContentPage
         {
             var wrkerror = ex.ToString();
             await DisplayAlert("ATENÇÃO", wrkerror, "OK");
+
+            IsBusy = false;
+            ActivityIndicator2.IsRunning = false;
+            ActivityIndicator2.IsVisible = false;
+            ListViewGames1.IsVisible = true;
         }
 
     }
@@ -568,7 +573,7 @@ public partial class Jornadas : ContentPage
                     else
                     {
                         cjogosdia.fixtures[i].cBgColor = Colors.White;
-                        cjogosdia.fixtures[i].cFrColor = Colors.White;
+                        cjogosdia.fixtures[i].cFrColor = Colors.Black;
                         cjogosdia.fixtures[i].cBgBtnColor = Colors.WhiteSmoke;
 
                     }

@@ -56,12 +56,12 @@ public partial class PlayresOfWeek : ContentPage
         }
         if (App._AppLang == "FR")
         {
-            _TextForm.Text = "Journ" + (char)233 + "e";
+            _TextForm.Text = "Journ" + (char)233 + "e " + _StatJornada;
             _TextForm1.Text = "";
         }
         if (App._AppLang == "DE")
         {
-            _TextForm.Text = "Spieltags";
+            _TextForm.Text = "Spieltags " + _StatJornada;
             _TextForm1.Text = "";
         }
         if (App._AppLang == "IT")

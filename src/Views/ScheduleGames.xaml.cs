@@ -26,7 +26,7 @@ public partial class ScheduleGames : ContentPage
         var width = displayInfo.Width;
         var density = displayInfo.Density;
         var displayWidth = width / density;
-        cabecalho3.WidthRequest = width;
+        cabecalho3.WidthRequest = displayWidth;
 
         //Titulo da Página   
         if (_WrkLiga == "PL")
@@ -168,9 +168,9 @@ public partial class ScheduleGames : ContentPage
                 // cut the same way, so "20:45:00" becomes "20:45".
                 _ListGames.fixtures[i]._date = _ListGames.fixtures[i]._date.Substring(0, 5); //Altera formato data
                 _ListGames.fixtures[i]._time = _ListGames.fixtures[i]._time.Substring(0, 5); //Altera formato hora
-                // Both values are joined with "+", so two strings "2" and "1" give "21". Numbers
-                // would be added instead.
-                _ListGames.fixtures[i].gameResult = _ListGames.fixtures[i].prevgolosh + _ListGames.fixtures[i].prevgolosa;
+                // The predicted goals are joined as a score, with "-" between them, so "2" and "1"
+                // give "2-1".
+                _ListGames.fixtures[i].gameResult = _ListGames.fixtures[i].prevgolosh + "-" + _ListGames.fixtures[i].prevgolosa;
                 _ListGames.fixtures[i].textresult = "(" + _ListGames.fixtures[i].casagolossofridoshalf + ")";
                 //Opção REsumo
                 if (_ListGames.fixtures[i].Linkvideo == null || _ListGames.fixtures[i].Linkvideo == "")
@@ -191,7 +191,7 @@ public partial class ScheduleGames : ContentPage
                 else
                 {
                     _ListGames.fixtures[i].cBgColor = Colors.White;
-                    _ListGames.fixtures[i].cFrColor = Colors.White;
+                    _ListGames.fixtures[i].cFrColor = Colors.Black;
                 }
             }
 
@@ -231,7 +231,7 @@ public partial class ScheduleGames : ContentPage
             // Only the first call fills the season picker and takes the first listed season as
             // _StatEpoca. Later calls, made after a season change, reuse the existing picker
             // items.
-            if (_WrkInicio==true)
+            if (_WrkInicio==true && _ListGames.Count() > 0)
             {
                 // The picker's SelectedIndexChanged fires while its items are rebuilt here. It
                 // does nothing because _WrkInicio is still true, which keeps the handler from
@@ -240,8 +240,8 @@ public partial class ScheduleGames : ContentPage
                
                 _WrkInicio = true;
 
-                // The season list is read only from the first calendar entry. An empty response
-                // throws here, before the "Sem epocas" check below is reached.
+                // The season list is read only from the first calendar entry; an empty response
+                // skips this block and gets the "Sem epocas" alert below.
                 for (int i = 0; i < (_ListGames[0].seasons).Count(); i++)
                 {
                     epocas.Items.Add(_ListGames[0].seasons[i].season.ToString());
@@ -491,14 +491,14 @@ public partial class ScheduleGames : ContentPage
         Object day = ((Picker)sender).SelectedItem;
         if (day != null)
         {
-            // Season 0 is passed here, unlike the round strip and Games button, which use
+            // The chosen season is passed, as the round strip and Games button do with
             // _StatEpoca.
             var x = Int16.Parse(day.ToString());
             btngames.BackgroundColor = Colors.DeepSkyBlue;
             btngames.TextColor = Colors.White;
             btnplayers.BackgroundColor = Colors.WhiteSmoke;
             btnplayers.TextColor = Colors.DarkBlue;
-            LoadGames(x, _WrkLiga, 0);
+            LoadGames(x, _WrkLiga, _StatEpoca);
         }
     }
 }

@@ -218,9 +218,10 @@ public partial class TeamOfWeek : ContentPage
         }
         catch (Exception e)
         {
-            // Any failure ends silently with no message: a network error, bad JSON or a short
-            // list. The finally block still shows StackPlayers, so the placeholder images stay on
-            // screen.
+            // Any failure, a network error, bad JSON or a short list, shows the same message as an
+            // empty list. The finally block still shows StackPlayers, so the placeholder images stay
+            // on screen.
+            await DisplayAlert("Error", "No Data For Now", "OK");
             return;
         }
         finally

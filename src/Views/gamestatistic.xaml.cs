@@ -37,8 +37,8 @@ public partial class GameStatistic : ContentPage
         cEntityGamesForStat _Return = new cEntityGamesForStat();
 
         // The loading spinner is shown and the pitch controls are hidden while the request runs.
-        // They are shown again only after a successful download, so on any exception the spinner
-        // stays visible and the pitch stays hidden.
+        // They are shown again only after a successful download; on an exception the spinner
+        // stops, the pitch stays hidden and the error is shown in an alert.
         ActivityIndicator2.IsVisible = true;
         ActivityIndicator2.IsRunning = true;
         CirculoMeioCampo.IsVisible = false;
@@ -689,16 +689,16 @@ public partial class GameStatistic : ContentPage
                     }
                     // A goal description has "Goal" and every space removed, then a space is put
                     // back after the first three characters. For example, "Goal ABC def" becomes
-                    // "ABCdef" and then "ABC def". A remainder shorter than three characters makes
-                    // Substring throw.
+                    // "ABCdef" and then "ABC def". A remainder shorter than three characters is kept
+                    // whole, followed by the space.
                     if (_Player.action == "Goal")
                     {
                         _Player.description = _Player.description.Replace("Goal", "");
                         _Player.description = _Player.description.Replace(" ", "");
 
 
-                        _Description = _Player.description.Substring(0, 3);
-                        _Player.description = _Player.description.Remove(0, 3);
+                        _Description = _Player.description.Substring(0, Math.Min(3, _Player.description.Length));
+                        _Player.description = _Player.description.Remove(0, _Description.Length);
                         _Player.description = _Description + " " + _Player.description;
 
                         // Home events use the left columns (icon 0, text 1), away events mirror
@@ -808,23 +808,27 @@ public partial class GameStatistic : ContentPage
 
 
 
-                // The timeline is attached only after the loop finishes. Any exception inside the
-                // loop is swallowed by the inner catch, and then no timeline is shown at all,
-                // while the line-ups built above remain.
+                // The timeline is attached only after the loop finishes. An exception inside the
+                // loop attaches the entries built so far and goes on to the outer catch, which
+                // shows it, while the line-ups built above remain.
                 stackhistory.Add(gridhisotry);
 
             }
             catch (Exception)
             {
-
+                stackhistory.Add(gridhisotry);
+                throw;
             }
         }
         catch (Exception ex)
         {
-            // The error is only recorded on the local _Return. Nothing on the page reads it after
-            // this point.
+            // The error is recorded on the local _Return, the spinner stops and the error is
+            // shown, as the period statistics do.
             _Return.cErro = true;
             _Return.cerrodesc = ex.ToString();
+            ActivityIndicator2.IsVisible = false;
+            ActivityIndicator2.IsRunning = false;
+            await DisplayAlert("Alert", _Return.cerrodesc, "OK");
         }
     }
 }

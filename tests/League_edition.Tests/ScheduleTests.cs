@@ -51,6 +51,7 @@ public class ScheduleTests
             chip.GetVisualTreeDescendants().OfType<Label>().Select(l => l.Text));
         var today = Items<Fixture>(page, "ListViewGames1");
         Assert.Equal(data.Fixtures.Where(f => f.League == "SA" && f.Round == 4).Select(f => f.Id), today.Select(g => g.idgame));
+        Assert.All(today, g => Assert.NotEqual(g.cBgColor, g.cFrColor));
 
         var games = PickRound(page, 2);
         var expected = data.Fixtures.Where(f => f.League == "SA" && f.Round == 2).ToList();
@@ -117,6 +118,20 @@ public class ScheduleTests
     }
 
     [Fact]
+    public void A_sheet_that_cannot_be_loaded_stops_the_spinner_and_says_so()
+    {
+        StandIn.Start("SA", "IT");
+        App._AppDataUrl = "http://127.0.0.1:1/";
+        var page = new GameStatistic(1);
+        Phone.Platform.Show(new Window(page));
+        StandIn.WaitFor(() => Phone.Platform.Alerts.Count > 0);
+        var (title, running) = (Phone.Platform.Alerts[0].Title, Named<ActivityIndicator>(page, "ActivityIndicator2").IsRunning);
+        Phone.Platform.CloseAlert(false);
+        Assert.Equal("Alert", title);
+        Assert.False(running);
+    }
+
+    [Fact]
     public void A_game_without_lineups_shows_the_header_alone()
     {
         StandIn.Start("SA", "IT");
@@ -180,6 +195,10 @@ public class ScheduleTests
         var nav = new NavigationPage(page);
         StandIn.WaitFor(() => Items<Fixture>(page, "ListViewGames1").Count > 0 && Items<cEntityLeagueCalendar>(page, "Listbanner").Count > 0);
         Assert.All(Items<Fixture>(page, "ListViewGames1"), g => Assert.Equal(1, g.matchday));
+        // Each row's predicted score reads home-away, and its text colour differs from its background.
+        var predicted = StandIn.Data.Fixtures.ToDictionary(f => f.Id, f => f.Prediction);
+        Assert.All(Items<Fixture>(page, "ListViewGames1"), g => Assert.Equal($"{predicted[g.idgame].Home}-{predicted[g.idgame].Away}", g.gameResult));
+        Assert.All(Items<Fixture>(page, "ListViewGames1"), g => Assert.NotEqual(g.cBgColor, g.cFrColor));
         Assert.Equal("2026", Named<Picker>(page, "epocas").SelectedItem);
 
         Named<Button>(page, "btnplayers").SendClicked();
