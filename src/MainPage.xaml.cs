@@ -947,10 +947,17 @@ namespace League_edition
 
         private async void localadsimage_Clicked(object sender, EventArgs e)
         {
-            // new Uri throws if adslink is null or not an absolute URL. Unlike the news handler,
-            // this handler has no catch.
+            // new Uri throws if adslink is null or not an absolute URL; as in the news handler,
+            // the catch tells the user.
+            try
+            {
             Uri uri = new Uri(App._AdsLink);
             await Browser.Default.OpenAsync(uri, BrowserLaunchMode.SystemPreferred);
+            }
+            catch (Exception)
+            {
+                await DisplayAlert("ATENTION", "Please verify your Internet Browser", "OK");
+            }
         }
 
         /// <summary>

@@ -16,11 +16,12 @@ public partial class ViewStatA : ContentView
         }
     }
     /// <summary>
-    /// The _clube parameter is never stored; _Clube stays 0 unless set afterwards.
+    /// The _clube parameter is stored in _Clube.
     /// </summary>
     public ViewStatA(int _clube)
 	{
         InitializeComponent();
+        _Clube = _clube;
 
         // The XAML declares a ViewStatAViewModel as BindingContext, so after InitializeComponent
         // this check finds it and marks it running.

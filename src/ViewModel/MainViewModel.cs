@@ -384,7 +384,8 @@ namespace League_edition.ViewModel
             // The league blocks run in order, and a later match overwrites culturet and _Find. For
             // example, PD with ES and an empty theme first gets la liga, then es-ES parameters,
             // and finally _Find becomes EASPORTS. A league no block matches leaves culturet null,
-            // and null concatenates as an empty string.
+            // and null concatenates as an empty string, and _Find empty, so the plain feed is fetched.
+            _Find = "";
             if (App._AppLiga == "BSA" && _Theme == "")
             {
                 culturet = "hl=pt-BR&gl=BR&ceid=PT:PT-150"; _Find = "brasileirao";

@@ -61,6 +61,9 @@ namespace League_edition.ViewModel
 		}
 
 
+		// Counts the loads started; a load that another one has followed lists nothing.
+		int _load;
+
 		public NextGamesViewmodel()
 		{
 			_IsFirstRun = true;
@@ -108,6 +111,7 @@ namespace League_edition.ViewModel
 					this._IsRunning = false;
 				}
 				_ListGames.Clear();
+				var _thisload = ++_load;
 				IsRefreshing = true;
 				var culture = new System.Globalization.CultureInfo("pt-BR");
 				// Setting pt-BR here makes DateTime.Parse below read _date in day-month-year
@@ -188,6 +192,7 @@ namespace League_edition.ViewModel
 							}
 						}
 					}
+					if (_thisload != _load) return;
 
 					if (_jogos == null)
 					{
@@ -412,11 +417,10 @@ namespace League_edition.ViewModel
 
 
 								// The predicted home and away goals are joined with no separator,
-								// and only the first two characters of the percentage are kept.
-								// For example, "2", "1" and "65.3" give "21 - 65%". A percentage
-								// shorter than two characters throws and is handled by the catch
-								// block.
-								_jogos.fixtures[i].textresult = _jogos.fixtures[i].prevgolosh + _jogos.fixtures[i].prevgolosa + " - " + _jogos.fixtures[i].games_percentprev.Substring(0, 2) + "%";
+								// and only the whole part of the percentage is kept.
+								// For example, "2", "1" and "65.3" give "21 - 65%", and "7" gives
+								// "21 - 7%".
+								_jogos.fixtures[i].textresult = _jogos.fixtures[i].prevgolosh + _jogos.fixtures[i].prevgolosa + " - " + _jogos.fixtures[i].games_percentprev.Split('.')[0] + "%";
 
 								// A 0-0 prediction is shown as text instead. ES has no entry, so
 								// it keeps the "00 - xx%" form.

@@ -155,9 +155,9 @@ namespace League_edition.ViewModel
 
         private void StartAll()
         {
-            // While the first load has not finished, the command does nothing, so that load has to
-            // be started by setting _DoRun directly.
-            if (!_IsStaring)
+            // While the first load is running, the command does nothing, so that load has to be
+            // started by setting _DoRun directly; once it has failed, the command starts it again.
+            if (!_IsStaring || !_IsRunning)
             {
                 _DoRun = true;
             }
@@ -193,6 +193,9 @@ namespace League_edition.ViewModel
             this._DoRun = false;
             this._IsRunning = true;
             this.IsBusy = true;
+            // Raising IsBusy makes the RefreshView run LoadCommand, which asks for this same load
+            // again; that request is dropped here.
+            this._DoRun = false;
 
             await Task.Delay(1000);
             // The filters are read after the delay, so edits made during that second still apply
@@ -215,7 +218,7 @@ namespace League_edition.ViewModel
                         "&_Credencials=" + "YOUR_CREDENTIALS" +
                         "&_Position=" + _position +
                         "&_Country=" + _countries +
-                        "&_PlayerName=" + _playername +
+                        "&_PlayerName=" + Uri.EscapeDataString(_playername ?? "") +
                         "&_Ligue=" + _ligue;
 
                     var json = await client.GetStringAsync(uri);
@@ -277,7 +280,6 @@ namespace League_edition.ViewModel
 
 
                 IsBusy = false;
-                _DoRun = false;
                 _IsRunning = false;
 
             }
@@ -289,6 +291,8 @@ namespace League_edition.ViewModel
             finally
             {
                 IsBusy = false;
+                // A request queued while this load ran starts now.
+                if (_DoRun) LoadPlayers();
             }
 
         }

@@ -202,6 +202,9 @@ namespace League_edition.ViewModel
             }
         }
 
+        // Counts the loads started; a load that another one has followed lists nothing.
+        int _load;
+
         /// <summary>
         /// Nothing can await this method or see its exceptions, so failures inside the try are
         /// caught here and the busy flag is reset in finally.
@@ -213,6 +216,7 @@ namespace League_edition.ViewModel
             if (!_Isbusy1) { _Isbusy1 = true; return; }
             _DoSearch = false;
             ListViewClubGames.Clear();
+            var _thisload = ++_load;
 
             // When no filter has been chosen yet, all matches are shown.
             if (_Action == 0)
@@ -240,6 +244,7 @@ namespace League_edition.ViewModel
                     }
 
                     response = await client.GetStringAsync(_link);
+                    if (_thisload != _load) return;
                     // A body of "null" yields a null list, and the Count call below then throws
                     // into the catch.
                     var output = JsonConvert.DeserializeObject<List<Fixture>>(response, new JsonSerializerSettings

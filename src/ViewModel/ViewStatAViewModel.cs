@@ -789,7 +789,7 @@ namespace League_edition.ViewModel
 
                     TotWin = (WinW * 100) / TotWin;
 
-                    HomeForm = TotWin.ToString("##") + "%";
+                    HomeForm = TotWin.ToString("0") + "%";
 
                 }
 
@@ -896,7 +896,7 @@ namespace League_edition.ViewModel
 
                     Totlose = (losew * 100) / Totlose;
 
-                    AwayForm = Totlose.ToString("##") + "%";
+                    AwayForm = Totlose.ToString("0") + "%";
                 }
 
 
@@ -1312,6 +1312,11 @@ namespace League_edition.ViewModel
 
                 //Games Filter
 
+                ListViewGames.Clear();
+                ListViewGamesAway.Clear();
+                ListViewGamesHead.Clear();
+                _HomeGames.Clear();
+                _AwayGames.Clear();
                 int _IdCon = 0;
 
                 foreach (Fixture onefixtureaway in _GlobalGameStat._ReturnAllHomeGames)

@@ -54,4 +54,15 @@ public class NewsTests
         Assert.True(item.HasError);
         Assert.NotEqual("No Data", item.HasErrorDesc);
     }
+
+    [Fact]
+    public void A_league_with_no_search_of_its_own_gets_the_plain_feed_after_another_leagues_search()
+    {
+        var vm = LoadNews("PL", "EN");
+        Assert.Equal(2, vm._ListNewsShow.Count); // the premierleague search
+        StandIn.Start("FL1", "EN"); // no block covers it: the plain English feed
+        vm.LoadCommand.Execute(null);
+        StandIn.WaitFor(() => !vm.IsRefreshing && vm._ListNewsShow.Count > 0);
+        Assert.Equal(StandIn.Data.News.Count(n => n.Lang == "en"), vm._ListNewsShow.Count);
+    }
 }

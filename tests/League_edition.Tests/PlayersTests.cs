@@ -59,6 +59,27 @@ public class PlayersTests
     }
 
     [Fact]
+    public void A_failed_first_load_can_be_retried_and_a_search_asked_for_during_a_load_runs_after_it()
+    {
+        StandIn.Start("SA", "EN");
+        App._AppDataUrl = "http://127.0.0.1:1/";
+        var page = Open<PlayersDatabase>(out _);
+        var vm = (PlayersDatabaseViewModel)page.BindingContext;
+        StandIn.WaitFor(() => !vm._IsRunning);
+        StandIn.Start("SA", "EN");
+        vm.LoadCommand.Execute(null);
+        StandIn.WaitFor(() => !vm._IsRunning && vm.ListViewPlayer.Count > 0);
+
+        var loads = 0;
+        vm.ListViewPlayer.CollectionChanged += (_, e) => { if (e.Action == System.Collections.Specialized.NotifyCollectionChangedAction.Reset) loads++; };
+        vm.LoadCommand.Execute(null);
+        vm._PlayerName = "Ricci";
+        vm.LoadCommand.Execute(null);
+        StandIn.WaitFor(() => loads == 2 && !vm._IsRunning && vm.ListViewPlayer.Count > 0);
+        Assert.All(vm.ListViewPlayer, p => Assert.Contains("Ricci", p.nome));
+    }
+
+    [Fact]
     public void Top_scorers_are_the_leagues_scorers_best_first_with_rank_goals_and_assists_and_open_a_scorer()
     {
         StandIn.Start("SA", "IT");

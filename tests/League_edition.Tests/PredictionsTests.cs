@@ -139,4 +139,11 @@ public class PredictionsTests
         StandIn.WaitFor(() => !vm.IsRefreshing);
         Assert.Equal("Roma Tiberina", Assert.Single(vm._ListNewsShow).homeTeamName);
     }
+
+    [Fact]
+    public void The_stats_view_keeps_the_club_it_is_given()
+    {
+        StandIn.Start("SA", "IT");
+        Assert.Equal(3, new League_edition.ContentViews.ViewStatA(3)._Clube);
+    }
 }

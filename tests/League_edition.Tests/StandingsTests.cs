@@ -77,6 +77,29 @@ public class StandingsTests
     }
 
     [Fact]
+    public void Next_games_show_a_prediction_below_ten_percent_and_a_repeated_refresh_lists_each_game_once()
+    {
+        StandIn.Start("SA", "IT");
+        var fixture = StandIn.Data.Fixtures.Single(f => f.League == "SA" && StandIn.Data.DateOf(f) == StandIn.Data.Today && f.Home == 2);
+        var percent = fixture.Prediction.Percent;
+        fixture.Prediction.Percent = 7;
+        try
+        {
+            var (page, vm) = NextGames();
+            Assert.Equal(6, vm._ListGames.Count);
+            Assert.Equal("10 - 7%", vm._ListGames[1].textresult);
+
+            vm.LoadCommand.Execute(null);
+            vm.LoadCommand.Execute(null);
+            StandIn.WaitFor(() => !vm.IsRefreshing);
+            Thread.Sleep(300);
+            Assert.Equal(6, vm._ListGames.Count);
+            GC.KeepAlive(page);
+        }
+        finally { fixture.Prediction.Percent = percent; }
+    }
+
+    [Fact]
     public void Standings_are_ordered_by_points_for_total_home_and_away_mark_the_games_teams_and_open_a_team()
     {
         StandIn.Start("SA", "EN");
@@ -141,6 +164,11 @@ public class StandingsTests
         Assert.Equal(new[] { 4, 10 }, Games().Select(g => g.idgame));
         Tap(page, "btnhomegames");
         Assert.All(Games(), g => Assert.Equal(1, g.idcasa));
+        // Two filters tapped in quick succession: the list holds the last one's games, once each.
+        Tap(page, "btnawaygames");
+        Tap(page, "btnhomegames");
+        Thread.Sleep(300);
+        Assert.Equal(all.Where(g => g.idcasa == 1).Select(g => g.idgame), Games().Select(g => g.idgame));
 
         // A game still to play has no statistics; a played one opens them.
         var games = page.FindByName<CollectionView>("ListViewClubGames");

@@ -112,6 +112,14 @@ public class StartTests : IDisposable
         Assert.Equal("ads_allapps.png", ((FileImageSource)ad.Source).File);
         ad.SendClicked();
         StandIn.WaitFor(() => Phone.Platform.OpenedLinks.LastOrDefault() == "https://apps.example/league-edition/more");
+
+        // A house ad with no link: its tap tells the user, as a story's does, and the app goes on.
+        Phone.Platform.Show((Window)Microsoft.Maui.MauiApplication.Current!.Application!.CreateWindow(null!));
+        App._AdsLink = "";
+        ad.SendClicked();
+        StandIn.WaitFor(() => Phone.Platform.Alerts.Count > 0);
+        Assert.Equal(("ATENTION", "Please verify your Internet Browser"), (Phone.Platform.Alerts[0].Title, Phone.Platform.Alerts[0].Message));
+        Phone.Platform.CloseAlert(false);
     }
 
     [Fact]
