@@ -93,8 +93,8 @@ namespace League_edition.Views
         }
 
         /// <summary>
-        /// Fires only for a new selection. Because the selection is never cleared, tapping the same
-        /// app again raises no event.
+        /// Fires only for a new selection. The selection is cleared after the link opens, so the
+        /// same app can be tapped again; clearing raises this with an empty selection, skipped.
         /// </summary>
         async void ListNewsGrid_SelectionChanged(System.Object sender, Microsoft.Maui.Controls.SelectionChangedEventArgs e)
         {
@@ -120,6 +120,7 @@ namespace League_edition.Views
                 }
 
                 await Microsoft.Maui.ApplicationModel.Browser.OpenAsync(Countryname, BrowserLaunchMode.External);
+                ListNewsGrid.SelectedItem = null;
             }
         }
 
@@ -153,9 +154,10 @@ namespace League_edition.Views
 
                     if (_LOfRecords == null)
                     {
-                        // The activity indicator is left running on this path because only IsBusy
-                        // is reset.
+                        // The activity indicator is stopped as well as IsBusy.
                         this.IsBusy = false;
+                        ActivityIndicator1.IsRunning = false;
+                        ActivityIndicator1.IsVisible = false;
                         await DisplayAlert("No Data do Display, Please try later", "", "OK");
                         return;
                     }
@@ -170,6 +172,9 @@ namespace League_edition.Views
             catch (Exception exception)
             {
                 string exit = exception.ToString();
+                this.IsBusy = false;
+                ActivityIndicator1.IsRunning = false;
+                ActivityIndicator1.IsVisible = false;
                 await DisplayAlert("Alert", exit, "OK");
             }
         }

@@ -31,7 +31,7 @@ public partial class AllGoals : ContentPage
         }
         if (App._AppLang == "DE")
         {
-            _TextForm.Text = "Tabelle";
+            _TextForm.Text = "Europa Tore";
         }
         if (App._AppLang == "EN")
         {
@@ -39,7 +39,7 @@ public partial class AllGoals : ContentPage
         }
         if (App._AppLang == "FR")
         {
-            _TextForm.Text = "Classement";
+            _TextForm.Text = "Europe Buts";
         }
         if (App._AppLang == "IT")
         {
@@ -101,12 +101,12 @@ public partial class AllGoals : ContentPage
                 newsCollection = JsonConvert.DeserializeObject<List<Fixture>>(locationsJson, new JsonSerializerSettings { NullValueHandling = NullValueHandling.Ignore });
 
                 // DeserializeObject returns null when the body is the JSON literal null, so
-                // Count() would throw here and the catch would swallow it with the spinner still
-                // running.
+                // Count() throws here and the catch stops the spinner and says so.
                 if (newsCollection.Count() == 0)
                 {
-                    // An empty list returns before the spinner is stopped, so the indicator stays
-                    // visible and the list stays cleared.
+                    // An empty list stops the spinner and returns, so the list stays cleared.
+                    ActivityIndicator2.IsRunning = false;
+                    ActivityIndicator2.IsVisible = false;
                     return;
                 }
 
@@ -231,6 +231,9 @@ public partial class AllGoals : ContentPage
         }
         catch (System.Exception)
         {
+            ActivityIndicator2.IsRunning = false;
+            ActivityIndicator2.IsVisible = false;
+            await DisplayAlert("No Data do Display, Please try later", "", "OK");
         }
     }
 
@@ -248,9 +251,9 @@ public partial class AllGoals : ContentPage
         // depends on ItemsSource holding Fixture objects.
         tipster = (Fixture)imgbtn.BindingContext;
 
-        // Only an empty string is skipped; a null or relative link makes the Uri constructor
-        // throw, and nothing catches it in this async void handler.
-        if (tipster.Linkvideo != "")
+        // An empty, null or relative link is skipped, so the Uri is built only from an absolute
+        // address.
+        if (tipster.Linkvideo != "" && Uri.TryCreate(tipster.Linkvideo, UriKind.Absolute, out _))
         {
             Uri uri = new Uri(tipster.Linkvideo);
 

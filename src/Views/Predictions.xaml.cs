@@ -231,6 +231,8 @@ public partial class Predictions : ContentPage
                     await this.DisplayAlert("ATENCIÓN", "No hay informacion disponible", "OK");
                 }
 
+                // Cleared so that the same match can be tapped again.
+                ListViewtodaygames.SelectedItem = null;
                 return;
             }
 
@@ -251,8 +253,8 @@ public partial class Predictions : ContentPage
 
         string linkvideos = sel.Linkvideo;
 
-        // A null or empty link is skipped, so no Uri is built from it.
-        if (linkvideos != null && linkvideos != "")
+        // A null, empty or relative link is skipped, so no Uri is built from it.
+        if (linkvideos != null && linkvideos != "" && Uri.TryCreate(linkvideos, UriKind.Absolute, out _))
         {
             Uri uri = new Uri(linkvideos);
             await Browser.Default.OpenAsync(uri, BrowserLaunchMode.SystemPreferred);

@@ -293,8 +293,8 @@ public partial class PredictionsDetails : ContentPage
             AwayGamesBtn.Text = "Extériur";
             AllGamesBtn.Text = "Global";
 
-            HomeGamesBtn1.Text = "Domicile";
-            AwayGamesBtn1.Text = "Extériur";
+            HomeGamesBtn1.Text = "Extériur";
+            AwayGamesBtn1.Text = "Domicile";
             AllGamesBtn1.Text = "Global";
 
             _Last4GamesTxt.Text = "Quatre derniers matchs Domicile/Extérieur";
@@ -338,8 +338,8 @@ public partial class PredictionsDetails : ContentPage
             AwayGamesBtn.Text = "Auswärts";
             AllGamesBtn.Text = "Gesamt";
 
-            HomeGamesBtn1.Text = "Heim";
-            AwayGamesBtn1.Text = "Auswärts";
+            HomeGamesBtn1.Text = "Auswärts";
+            AwayGamesBtn1.Text = "Heim";
             AllGamesBtn1.Text = "Gesamt";
 
             _Last4GamesTxt.Text = "Die letzten vier Heim-/Auswärtsspiele";
@@ -497,9 +497,8 @@ public partial class PredictionsDetails : ContentPage
         ActivityIndicator3.IsRunning = true;
 
 
-        // The Matches screen becomes visible at once. The tab highlight and the spinner change
-        // only after this one-second pause, whichever screen is showing by then.
-        await Task.Delay(1000);
+        // The Matches screen and its tab highlight change at once; the spinner stops only after a
+        // one-second pause.
 
         
         btnstat.Background = App._ColorBtnUnSel;
@@ -515,6 +514,7 @@ public partial class PredictionsDetails : ContentPage
         btnjogos.TextColor = App._ColorBtnSelText;
         btnclassifica.TextColor = App._ColorBtnUnSelText;
 
+        await Task.Delay(1000);
         ActivityIndicator3.IsVisible = false;
         ActivityIndicator3.IsRunning = false;
     }
@@ -581,8 +581,8 @@ public partial class PredictionsDetails : ContentPage
 
     /// <summary>
     /// The second panel reverses the first. Its Home button sends _IsGameHomeAway 2 and its Away
-    /// button sends 1, while _IsHomeAway is 2 for both. The EN, ES and IT labels swap Home and Away
-    /// on this panel to follow that reversal.
+    /// button sends 1, while _IsHomeAway is 2 for both. The labels of every language swap Home and
+    /// Away on this panel to follow that reversal.
     /// </summary>
     private void HomeGamesBtn1_Clicked(object sender, EventArgs e)
     {
@@ -623,7 +623,7 @@ public partial class PredictionsDetails : ContentPage
             Entities.cEntityGames.Fixture _Datasend = e.CurrentSelection[0] as Entities.cEntityGames.Fixture;
             // When both half flags are 0 there is no match sheet to open. The alert exists only
             // for PT, BR, EN and ES, so in other languages the tap shows nothing. The selection is
-            // not cleared on this path.
+            // cleared on this path too, so the same match can be tapped again.
             if (_Datasend.isLoadHalf1 == 0 && _Datasend.isLoadHalf2 == 0)
             {
                 if (App._AppLang == "PT" || App._AppLang == "BR")
@@ -641,6 +641,7 @@ public partial class PredictionsDetails : ContentPage
                     await DisplayAlert("ATENCIÓN", "No hay destacados disponibles", "OK");
                 }
 
+                ((CollectionView)sender).SelectedItem = null;
 
             }
             else
@@ -652,9 +653,9 @@ public partial class PredictionsDetails : ContentPage
                 }
                
                 // Setting SelectedItem to null raises SelectionChanged again with an empty
-                // selection, and the Count check above ignores it. Clearing it also lets the same
-                // match be picked again after coming back.
-                ListViewGames.SelectedItem = null;
+                // selection, and the Count check above ignores it. Clearing it, in whichever of the
+                // two lists was tapped, also lets the same match be picked again after coming back.
+                ((CollectionView)sender).SelectedItem = null;
 
                 await Navigation.PushAsync(new Views.GameStatistic(_Datasend.idgame));
             }

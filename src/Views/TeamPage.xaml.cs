@@ -105,9 +105,9 @@ public partial class TeamPage : ContentPage
         cEntityGames.Fixture _Data = new cEntityGames.Fixture();
         _Data = (cEntityGames.Fixture)imageButton.BindingContext;
 
-        // Empty and "X" both mean the fixture has no highlight video. A non-empty link that is not
-        // an absolute URI makes the Uri constructor throw.
-        if (_Data.Linkvideo != "" && _Data.Linkvideo != "X")
+        // Empty and "X" both mean the fixture has no highlight video; a null link or one that is not
+        // an absolute URI is treated the same way.
+        if (_Data.Linkvideo != "" && _Data.Linkvideo != "X" && Uri.TryCreate(_Data.Linkvideo, UriKind.Absolute, out _))
         {
             var _link = new Uri(_Data.Linkvideo);
 
@@ -163,6 +163,8 @@ public partial class TeamPage : ContentPage
                     default:
                         break;
                 }
+                // Cleared so that the same match can be tapped again.
+                ListViewClubGames.SelectedItem = null;
             }
             else
             {

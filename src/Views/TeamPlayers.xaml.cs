@@ -78,6 +78,8 @@ public partial class TeamPlayers : ContentPage
             player.player_id = jogador.playerid;
 
             await Navigation.PushAsync(new PlayerPage(player));
+            // Cleared so that the same player can be tapped again after coming back.
+            ListViewPlayer.SelectedItem = null;
 
         }
     }

@@ -190,11 +190,13 @@ public partial class TeamsList : ContentPage
     {
         Entities.cEntityTeams _World = new Entities.cEntityTeams();
 
-        // Assumes a single item is selected; if the selection is cleared, CurrentSelection is
-        // empty and indexing it throws.
+        // Assumes a single item is selected; clearing the selection below raises this again with
+        // an empty CurrentSelection, which is skipped.
+        if (e.CurrentSelection.Count == 0) return;
         _World = (Entities.cEntityTeams)e.CurrentSelection[0];
 
-
+        // Cleared so that the same team can be tapped again after coming back.
+        ListViewPlayer.SelectedItem = null;
         await Navigation.PushAsync(new TeamPage(_World));
     }
 

@@ -62,14 +62,46 @@ public class GoalsTests
     }
 
     [Fact]
-    public void Goals_from_a_service_that_cannot_be_reached_leave_the_list_empty_with_the_spinner()
+    public void A_video_link_that_is_null_or_not_an_address_opens_nothing()
+    {
+        var goals = LoadGoals(out var page);
+        var list = page.FindByName<CollectionView>("_ListaJogos");
+        var opened = Phone.Platform.OpenedLinks.Count;
+        goals[0].Linkvideo = null;
+        goals[1].Linkvideo = "highlights/" + goals[1].idgame;
+        InRow<ImageButton>(list, goals[0]).SendClicked();
+        InRow<ImageButton>(list, goals[1]).SendClicked();
+        Thread.Sleep(200);
+        Assert.Equal(opened, Phone.Platform.OpenedLinks.Count);
+    }
+
+    [Fact]
+    public void Goals_from_a_service_that_drops_the_connection_leave_the_list_empty_stop_the_spinner_and_say_so()
     {
         StandIn.Start();
-        App._AppDataUrl = "http://127.0.0.1:1/";
+        var service = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+        service.Start();
+        App._AppDataUrl = "http://127.0.0.1:" + ((System.Net.IPEndPoint)service.LocalEndpoint).Port + "/";
         var page = new AllGoals();
-        Thread.Sleep(500);
+        Phone.Platform.Show(new Window(page));
+        service.AcceptSocket().Close();
+        service.Stop();
+        StandIn.WaitFor(() => Phone.Platform.Alerts.Count > 0);
+        Assert.Equal("No Data do Display, Please try later", Phone.Platform.Alerts[0].Title);
+        Phone.Platform.CloseAlert(false);
         Assert.Null(page.FindByName<CollectionView>("_ListaJogos").ItemsSource);
-        Assert.True(page.FindByName<ActivityIndicator>("ActivityIndicator2").IsRunning);
+        Assert.False(page.FindByName<ActivityIndicator>("ActivityIndicator2").IsRunning);
+
+        // With no finished game there are no highlights, and the spinner stops as well.
+        StandIn.Start();
+        var finished = StandIn.Data.Fixtures.Where(f => f.Finished).ToList();
+        finished.ForEach(f => f.Finished = false);
+        try
+        {
+            var spinner = new AllGoals().FindByName<ActivityIndicator>("ActivityIndicator2");
+            StandIn.WaitFor(() => !spinner.IsRunning);
+        }
+        finally { finished.ForEach(f => f.Finished = true); }
     }
 
     [Fact]

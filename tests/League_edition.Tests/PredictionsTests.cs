@@ -139,4 +139,21 @@ public class PredictionsTests
         StandIn.WaitFor(() => !vm.IsRefreshing);
         Assert.Equal("Roma Tiberina", Assert.Single(vm._ListNewsShow).homeTeamName);
     }
+
+    [Theory]
+    [InlineData("FR", "Domicile")]
+    [InlineData("DE", "Heim")]
+    public void The_second_panels_home_button_lists_the_away_teams_home_games(string lang, string home)
+    {
+        var (_, vm, _) = Open();
+        Fixture game = vm._ListNewsShow[0]; // Aurora Milano away
+        App._AppLang = lang;
+        var details = new PredictionsDetails(game);
+        var stats = (ViewStatAViewModel)details.BindingContext;
+        StandIn.WaitFor(() => !stats.IsBusy && stats.ListViewGamesAway.Count > 0);
+
+        Tap(details, new[] { "HomeGamesBtn1", "AwayGamesBtn1" }.Single(b => details.FindByName<Button>(b).Text == home));
+        Assert.NotEmpty(stats.ListViewGamesAway);
+        Assert.All(stats.ListViewGamesAway, g => Assert.Equal(int.Parse(game.fora), g.idcasa));
+    }
 }

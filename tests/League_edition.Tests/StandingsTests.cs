@@ -161,4 +161,52 @@ public class StandingsTests
         nav.CurrentPage.FindByName<CollectionView>("ListViewPlayer").SelectedItem = squad.ListViewPlayer[0];
         StandIn.WaitFor(() => nav.CurrentPage is PlayerPage);
     }
+
+    [Fact]
+    public void A_team_and_a_player_opened_and_left_open_again_on_the_same_tap()
+    {
+        StandIn.Start("SA", "EN");
+        var nav = new NavigationPage(new TeamsList());
+        void TapTwice(string list, object item, Type opens)
+        {
+            var rows = nav.CurrentPage.FindByName<CollectionView>(list);
+            for (int i = 0; i < 2; i++)
+            {
+                if (i == 1) nav.PopAsync().Wait();
+                rows.SelectedItem = item;
+                StandIn.WaitFor(() => opens.IsInstanceOfType(nav.CurrentPage));
+            }
+        }
+        var clubs = nav.CurrentPage.FindByName<CollectionView>("ListViewPlayer");
+        StandIn.WaitFor(() => clubs.ItemsSource != null);
+        TapTwice("ListViewPlayer", ((IEnumerable<cEntityTeams>)clubs.ItemsSource).First(), typeof(TeamPage));
+
+        Tap(nav.CurrentPage, "btnplayers");
+        StandIn.WaitFor(() => nav.CurrentPage is TeamPlayers);
+        var squad = (TeamPlayersViewModel)nav.CurrentPage.BindingContext;
+        StandIn.WaitFor(() => !squad.IsRefreshing && squad.ListViewPlayer.Count > 0);
+        TapTwice("ListViewPlayer", squad.ListViewPlayer[0], typeof(PlayerPage));
+    }
+
+    [Fact]
+    public void A_games_video_link_that_is_null_or_not_an_address_says_there_are_no_highlights()
+    {
+        StandIn.Start("SA", "EN");
+        var page = new TeamPage(new cEntityTeams { team_id = 1, team_name = "Aurora Milano" });
+        var vm = (TeamPageViewModel)page.BindingContext;
+        StandIn.WaitFor(() => !vm._Isbusy1 && vm.ListViewClubGames.Count > 0);
+        Phone.Platform.Show(new Window(page));
+        var opened = Phone.Platform.OpenedLinks.Count;
+        foreach (var link in new[] { null, "highlights/1" })
+        {
+            var row = (View)page.FindByName<CollectionView>("ListViewClubGames").ItemTemplate.CreateContent();
+            row.BindingContext = vm.ListViewClubGames[0];
+            vm.ListViewClubGames[0].Linkvideo = link;
+            row.GetVisualTreeDescendants().OfType<ImageButton>().Single().SendClicked();
+            StandIn.WaitFor(() => Phone.Platform.Alerts.Count > 0);
+            Assert.Equal("No HighLights Available", Phone.Platform.Alerts[0].Message);
+            Phone.Platform.CloseAlert(false);
+        }
+        Assert.Equal(opened, Phone.Platform.OpenedLinks.Count);
+    }
 }
