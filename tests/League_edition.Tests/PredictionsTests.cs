@@ -140,10 +140,20 @@ public class PredictionsTests
         Assert.Equal("Roma Tiberina", Assert.Single(vm._ListNewsShow).homeTeamName);
     }
 
-    [Fact]
-    public void The_stats_view_keeps_the_club_it_is_given()
+    [Theory]
+    [InlineData("FR", "Domicile")]
+    [InlineData("DE", "Heim")]
+    public void The_second_panels_home_button_lists_the_away_teams_home_games(string lang, string home)
     {
-        StandIn.Start("SA", "IT");
-        Assert.Equal(3, new League_edition.ContentViews.ViewStatA(3)._Clube);
+        var (_, vm, _) = Open();
+        Fixture game = vm._ListNewsShow[0]; // Aurora Milano away
+        App._AppLang = lang;
+        var details = new PredictionsDetails(game);
+        var stats = (ViewStatAViewModel)details.BindingContext;
+        StandIn.WaitFor(() => !stats.IsBusy && stats.ListViewGamesAway.Count > 0);
+
+        Tap(details, new[] { "HomeGamesBtn1", "AwayGamesBtn1" }.Single(b => details.FindByName<Button>(b).Text == home));
+        Assert.NotEmpty(stats.ListViewGamesAway);
+        Assert.All(stats.ListViewGamesAway, g => Assert.Equal(int.Parse(game.fora), g.idcasa));
     }
 }
