@@ -369,13 +369,11 @@ namespace League_edition
 
         }
 
-        private async void ImageButton_Clicked_1(object sender, EventArgs e)
+        private async void MenuButton_Clicked(object sender, EventArgs e)
         {
-            ImageButton _Button = new ImageButton();
-            _Button = (ImageButton)sender;
-            cEntityBanner _Jogo = new cEntityBanner();
-            _Jogo = (cEntityBanner)_Button.BindingContext;
-            if (_Jogo.cId == 1) //PREVISOES
+            ImageButton _Button = (ImageButton)sender;
+            cEntityBanner _Tile = (cEntityBanner)_Button.BindingContext;
+            if (_Tile.cId == 1) //PREVISOES
             {
                 // _FormToOpen must be set before any ad is shown, because
                 // Current_OnInterstitialClosed reads it later to choose the page. Ids 10, 11, 98
@@ -417,7 +415,7 @@ namespace League_edition
                 }
             }
 
-            if (_Jogo.cId == 2) //JOGOS
+            if (_Tile.cId == 2) //JOGOS
             {
                 _FormToOpen = 2;
                 if (App._AdsSpecial)
@@ -448,7 +446,7 @@ namespace League_edition
                 }
 
             }
-            if (_Jogo.cId == 3) //CLASSIFICA
+            if (_Tile.cId == 3) //CLASSIFICA
             {
                 _FormToOpen = 3;
                 if (App._AdsSpecial)
@@ -479,7 +477,7 @@ namespace League_edition
                 }
 
             }
-            if (_Jogo.cId == 4) // EQUIPAS
+            if (_Tile.cId == 4) // EQUIPAS
             {
                 _FormToOpen = 4;
                 if (App._AdsSpecial)
@@ -513,15 +511,15 @@ namespace League_edition
             // Ids 99 and 98 act as scroll arrows inside the bottom menu: they jump to item index 9
             // and 13 of _Bannerax instead of opening a page. These indexes depend on the order of
             // the banner list.
-            if (_Jogo.cId == 99)
+            if (_Tile.cId == 99)
             {
                 Listbanner.ScrollTo(9);
             }
-            if (_Jogo.cId == 98)
+            if (_Tile.cId == 98)
             {
                 Listbanner.ScrollTo(13);
             }
-            if (_Jogo.cId == 5) //CALENDÁRIO
+            if (_Tile.cId == 5) //CALENDÁRIO
             {
                 _FormToOpen = 5;
                 if (App._AdsSpecial)
@@ -540,24 +538,21 @@ namespace League_edition
                         {
                             // Passes the current league code so that the fixtures page loads that
                             // league's rounds.
-                            var _Closed = App._AppLiga;
-                            await Navigation.PushAsync(new Jornadas(_Closed));
+                            await Navigation.PushAsync(new Jornadas(App._AppLiga));
                         }
                     }
                     else
                     {
-                        var _Closed = App._AppLiga;
-                        await Navigation.PushAsync(new Jornadas(_Closed));
+                        await Navigation.PushAsync(new Jornadas(App._AppLiga));
                     }
                 }
                 else
                 {
-                    var _Closed = App._AppLiga;
-                    await Navigation.PushAsync(new Jornadas(_Closed));
+                    await Navigation.PushAsync(new Jornadas(App._AppLiga));
                 }
 
             }
-            if (_Jogo.cId == 6) //BASE DE DADOS
+            if (_Tile.cId == 6) //BASE DE DADOS
             {
                 _FormToOpen = 6;
                 if (App._AdsSpecial)
@@ -588,7 +583,7 @@ namespace League_edition
                 }
 
             }
-            if (_Jogo.cId == 7) //MARCADORES
+            if (_Tile.cId == 7) //MARCADORES
             {
                 _FormToOpen = 7;
                 if (App._AdsSpecial)
@@ -619,7 +614,7 @@ namespace League_edition
                 }
 
             }
-            if (_Jogo.cId == 8) //MELHORES JOGADORES
+            if (_Tile.cId == 8) //MELHORES JOGADORES
             {
                 _FormToOpen = 8;
                 if (App._AdsSpecial)
@@ -650,7 +645,7 @@ namespace League_edition
                 }
 
             }
-            if (_Jogo.cId == 9) //GOLOS
+            if (_Tile.cId == 9) //GOLOS
             {
                 _FormToOpen = 9;
                 if (App._AdsSpecial)
@@ -681,15 +676,15 @@ namespace League_edition
                 }
 
             }
-            if (_Jogo.cId == 10) //More Leagues
+            if (_Tile.cId == 10) //More Leagues
             {
                 await Navigation.PushAsync(new AllApps());
             }
-            if (_Jogo.cId == 11) //Rate this App Star
+            if (_Tile.cId == 11) //Rate this App Star
             {
                 await Navigation.PushAsync(new PageRate());
             }
-            if (_Jogo.cId == 20)
+            if (_Tile.cId == 20)
             {
                 // Id 20 is gated by opc_equipas rather than a setting of its own, so the remote
                 // teams option also controls whether an ad is shown before TopScorersEurope.
@@ -752,8 +747,7 @@ namespace League_edition
                 }
                 if (_FormToOpen == 5)
                 {
-                    var _Closed = App._AppLiga;
-                    await Navigation.PushAsync(new Jornadas(_Closed));
+                    await Navigation.PushAsync(new Jornadas(App._AppLiga));
                 }
                 if (_FormToOpen == 6)
                 {
@@ -790,8 +784,7 @@ namespace League_edition
             {
                 if (_FormToOpen == 5)
                 {
-                    var _Closed = App._AppLiga;
-                    await Navigation.PushAsync(new Jornadas(_Closed));
+                    await Navigation.PushAsync(new Jornadas(App._AppLiga));
                 }
                 if (_FormToOpen == 1)
                 {
@@ -824,8 +817,7 @@ namespace League_edition
             {
                 return;
             }
-            cEntityNews _SelectedNews = new cEntityNews();
-            _SelectedNews = (cEntityNews)e.CurrentSelection[0];
+            cEntityNews _SelectedNews = (cEntityNews)e.CurrentSelection[0];
 
             try
             {
@@ -961,16 +953,16 @@ namespace League_edition
         }
 
         /// <summary>
-        /// Handles a second menu list with the same routing as ImageButton_Clicked_1 but only for
+        /// Handles a second menu list with the same routing as MenuButton_Clicked but only for
         /// ids 5 to 11. It is not wired to any control in MainPage.xaml.
         /// </summary>
         private async void Listbannerfoot_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             if (e.CurrentSelection.Count > 0)
             {
-                cEntityBanner _Jogo = (cEntityBanner)e.CurrentSelection[0];
+                cEntityBanner _Tile = (cEntityBanner)e.CurrentSelection[0];
 
-                if (_Jogo.cId == 5) //CALENDÁRIO
+                if (_Tile.cId == 5) //CALENDÁRIO
                 {
                     _FormToOpen = 5;
                     if (App._AdsSpecial)
@@ -987,24 +979,21 @@ namespace League_edition
                             else
 
                             {
-                                var _Closed = App._AppLiga;
-                                await Navigation.PushAsync(new Jornadas(_Closed));
+                                await Navigation.PushAsync(new Jornadas(App._AppLiga));
                             }
                         }
                         else
                         {
-                            var _Closed = App._AppLiga;
-                            await Navigation.PushAsync(new Jornadas(_Closed));
+                            await Navigation.PushAsync(new Jornadas(App._AppLiga));
                         }
                     }
                     else
                     {
-                        var _Closed = App._AppLiga;
-                        await Navigation.PushAsync(new Jornadas(_Closed));
+                        await Navigation.PushAsync(new Jornadas(App._AppLiga));
                     }
 
                 }
-                if (_Jogo.cId == 6) //BASE DE DADOS
+                if (_Tile.cId == 6) //BASE DE DADOS
                 {
                     _FormToOpen = 6;
                     if (App._AdsSpecial)
@@ -1035,7 +1024,7 @@ namespace League_edition
                     }
 
                 }
-                if (_Jogo.cId == 7) //MARCADORES
+                if (_Tile.cId == 7) //MARCADORES
                 {
                     _FormToOpen = 7;
                     if (App._AdsSpecial)
@@ -1066,7 +1055,7 @@ namespace League_edition
                     }
 
                 }
-                if (_Jogo.cId == 8) //MELHORES JOGADORES
+                if (_Tile.cId == 8) //MELHORES JOGADORES
                 {
                     _FormToOpen = 8;
                     if (App._AdsSpecial)
@@ -1097,7 +1086,7 @@ namespace League_edition
                     }
 
                 }
-                if (_Jogo.cId == 9) //GOLOS
+                if (_Tile.cId == 9) //GOLOS
                 {
                     _FormToOpen = 9;
                     if (App._AdsSpecial)
@@ -1128,11 +1117,11 @@ namespace League_edition
                     }
 
                 }
-                if (_Jogo.cId == 10) //More Leagues
+                if (_Tile.cId == 10) //More Leagues
                 {
                     await Navigation.PushAsync(new AllApps());
                 }
-                if (_Jogo.cId == 11) //Rate this App Star
+                if (_Tile.cId == 11) //Rate this App Star
                 {
                     await Navigation.PushAsync(new PageRate());
                 }
