@@ -122,53 +122,53 @@ namespace League_edition.ViewModel
 				// Today's local date as day-month-year with dashes, which is the form the
 				// _GameDate query parameter is sent in.
 				var _now = DateTime.Now.ToString("dd-MM-yyyy");
-				var _algo = App._AppLiga;
+				var _liga = App._AppLiga;
 				var _utc = App._utctime;
 
 				try
 				{
 
-					string? _prevday = null;
+					string? _roundlabel = null;
 					if (App._AppLang == "PT")
 					{
-						_prevday = "Jornada ";
+						_roundlabel = "Jornada ";
 					}
 					if (App._AppLang == "ES")
 					{
-						_prevday = "Jornada ";
+						_roundlabel = "Jornada ";
 					}
 					if (App._AppLang == "BR")
 					{
-						_prevday = "Rodada ";
+						_roundlabel = "Rodada ";
 					}
 					if (App._AppLang == "EN")
 					{
-						_prevday = "Round ";
+						_roundlabel = "Round ";
 					}
 					if (App._AppLang == "FR")
 					{
-						_prevday = "JOURNÉE";
+						_roundlabel = "JOURNÉE";
 					}
 					if (App._AppLang == "DE")
 					{
-						_prevday = "SPIELTAG";
+						_roundlabel = "SPIELTAG";
 					}
 					if (App._AppLang == "IT")
 					{
-						_prevday = "Giornata ";
+						_roundlabel = "Giornata ";
 					}
 
 					using (var client = new HttpClient())
 					{
-						var uri = App._AppDataUrl + "api/Content/GetMyNextGamesByDate?_GameDate=" + _now + "&LeagueId=" + _algo + "&_Utc=" + _utc.ToString();
+						var uri = App._AppDataUrl + "api/Content/GetMyNextGamesByDate?_GameDate=" + _now + "&LeagueId=" + _liga + "&_Utc=" + _utc.ToString();
 						using (HttpResponseMessage response = await client.GetAsync(uri))
 						{
 							if (!response.IsSuccessStatusCode)
 							{
-								var _topleaguesecundario2 = new Fixture();
-								_topleaguesecundario2.homeTeamName = "Something went wrong !!!";
-								_topleaguesecundario2.ErrorDescription = "Something went wrong !!!";
-								_erros.fixtures.Add(_topleaguesecundario2);
+								var _erro = new Fixture();
+								_erro.homeTeamName = "Something went wrong !!!";
+								_erro.ErrorDescription = "Something went wrong !!!";
+								_erros.fixtures.Add(_erro);
 								// The finally block still runs on this return, so the busy and
 								// refreshing flags are reset even when the request fails.
 								return;
@@ -177,17 +177,17 @@ namespace League_edition.ViewModel
 							{
 								if(response.Content == null)
 								{
-									var _topleaguesecundario1 = new Fixture();
-									_topleaguesecundario1.homeTeamName = "Something went wrong !!!";
-									_topleaguesecundario1.ErrorDescription = "Something went wrong !!!";
-									_erros.fixtures.Add(_topleaguesecundario1);
+									var _erro = new Fixture();
+									_erro.homeTeamName = "Something went wrong !!!";
+									_erro.ErrorDescription = "Something went wrong !!!";
+									_erros.fixtures.Add(_erro);
 									return;
 								}
 								else
 								{
-									var json3 = await response.Content.ReadAsStringAsync();
+									var json = await response.Content.ReadAsStringAsync();
 
-									_jogos = JsonConvert.DeserializeObject<cjogosdia>(json3, new JsonSerializerSettings { NullValueHandling = NullValueHandling.Ignore });
+									_jogos = JsonConvert.DeserializeObject<cjogosdia>(json, new JsonSerializerSettings { NullValueHandling = NullValueHandling.Ignore });
 								}
 							}
 						}
@@ -196,10 +196,10 @@ namespace League_edition.ViewModel
 
 					if (_jogos == null)
 					{
-						var _topleaguesecundario = new Fixture();
-						_topleaguesecundario.homeTeamName = "Something went wrong !!!";
-						_topleaguesecundario.ErrorDescription = "Something went wrong !!!";
-						_erros.fixtures.Add(_topleaguesecundario);
+						var _erro = new Fixture();
+						_erro.homeTeamName = "Something went wrong !!!";
+						_erro.ErrorDescription = "Something went wrong !!!";
+						_erros.fixtures.Add(_erro);
 					}
 					else
 					{
@@ -509,11 +509,11 @@ namespace League_edition.ViewModel
 									}
 								}
 
-								// With a trailing space in _prevday this gives a double space. For
+								// With a trailing space in _roundlabel this gives a double space. For
 								// example, "Round " and 5 give "Round  5", while FR gives "JOURNÉE
-								// 5". If no language matched, _prevday is null and the text starts
+								// 5". If no language matched, _roundlabel is null and the text starts
 								// with a space.
-								_jogos.fixtures[i].resultado = _prevday + " " + _jogos.fixtures[i].matchday;
+								_jogos.fixtures[i].resultado = _roundlabel + " " + _jogos.fixtures[i].matchday;
 
 								// Rows alternate by fixture index, so odd rows get WhiteSmoke and
 								// even rows get White.
@@ -547,10 +547,10 @@ namespace League_edition.ViewModel
 				}
 				catch (Exception ex)
 				{
-					var _topleaguesecundario = new Fixture();
-					_topleaguesecundario.homeTeamName = "Erro";
-					_topleaguesecundario.ErrorDescription = ex.ToString();
-					_erros.fixtures.Add(_topleaguesecundario);
+					var _erro = new Fixture();
+					_erro.homeTeamName = "Erro";
+					_erro.ErrorDescription = ex.ToString();
+					_erros.fixtures.Add(_erro);
 				}
 				finally
 				{
