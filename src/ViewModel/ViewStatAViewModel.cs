@@ -664,8 +664,8 @@ namespace League_edition.ViewModel
             try
             {
                 using var client = new HttpClient();
-                var getemp = App._AppDataUrl + "Api/Report/GetAllGameStats?_Home=" + _Club + "&_Away=" + _Club2 +  "&_League=" + _Liga + "&_Credencials=";
-                var content = await client.GetStringAsync(getemp);
+                var uri = App._AppDataUrl + "Api/Report/GetAllGameStats?_Home=" + _Club + "&_Away=" + _Club2 +  "&_League=" + _Liga + "&_Credencials=";
+                var content = await client.GetStringAsync(uri);
                 _GlobalGameStat = JsonConvert.DeserializeObject<cEntityGlobalGameStatistics>(content, new JsonSerializerSettings { NullValueHandling = NullValueHandling.Ignore });
                 decimal _valueteam = _GlobalGameStat.home_team_value;
                 _HomeTeamValue = _valueteam.ToString("#,###,###,###.##") + "€";
@@ -1319,44 +1319,44 @@ namespace League_edition.ViewModel
                 _AwayGames.Clear();
                 int _IdCon = 0;
 
-                foreach (Fixture onefixtureaway in _GlobalGameStat._ReturnAllHomeGames)
+                foreach (Fixture onefixture in _GlobalGameStat._ReturnAllHomeGames)
                 {
 
-                    if (onefixtureaway.idcasa == _Club)
+                    if (onefixture.idcasa == _Club)
                     {
 
-                        onefixtureaway.finalgolosmarcadosalfa = onefixtureaway.casagolosmarcados + "-" + onefixtureaway.casagolossofridos;
-                        onefixtureaway.finalgolossofridosalfa = onefixtureaway.casagolosmarcadoshalf + "-" + onefixtureaway.casagolossofridoshalf;
+                        onefixture.finalgolosmarcadosalfa = onefixture.casagolosmarcados + "-" + onefixture.casagolossofridos;
+                        onefixture.finalgolossofridosalfa = onefixture.casagolosmarcadoshalf + "-" + onefixture.casagolossofridoshalf;
 
 
-                        if (int.Parse(onefixtureaway.casagolosmarcados) > onefixtureaway.casagolossofridos)
+                        if (int.Parse(onefixture.casagolosmarcados) > onefixture.casagolossofridos)
                         {
-                            onefixtureaway.cFr1Color = Colors.Green;
+                            onefixture.cFr1Color = Colors.Green;
                         }
-                        else if (int.Parse(onefixtureaway.casagolosmarcados) == onefixtureaway.casagolossofridos)
+                        else if (int.Parse(onefixture.casagolosmarcados) == onefixture.casagolossofridos)
                         {
-                            onefixtureaway.cFr1Color = Colors.DarkOrange;
+                            onefixture.cFr1Color = Colors.DarkOrange;
                         }
                         else
                         {
 
-                            onefixtureaway.cFr1Color = Colors.Red;
+                            onefixture.cFr1Color = Colors.Red;
                         }
 
                         if (_IdCon % 2 != 0)
                         {
-                            onefixtureaway.cBgColor = Colors.WhiteSmoke;
-                            onefixtureaway.cFrColor = Colors.Black;
+                            onefixture.cBgColor = Colors.WhiteSmoke;
+                            onefixture.cFrColor = Colors.Black;
                         }
                         else
                         {
-                            onefixtureaway.cBgColor = Colors.White;
-                            onefixtureaway.cFrColor = Colors.White;
+                            onefixture.cBgColor = Colors.White;
+                            onefixture.cFrColor = Colors.White;
                         }
                         _IdCon = _IdCon + 1;
-                        ListViewGames.Add(onefixtureaway);
+                        ListViewGames.Add(onefixture);
                     }
-                    _HomeGames.Add(onefixtureaway);
+                    _HomeGames.Add(onefixture);
 
                 }
 
@@ -1364,44 +1364,44 @@ namespace League_edition.ViewModel
                 _IdCon = 0;
 
 
-                foreach (Fixture onefixtureaway in _GlobalGameStat._ReturnAllAwayGames)
+                foreach (Fixture onefixture in _GlobalGameStat._ReturnAllAwayGames)
                 {
 
-                    if (onefixtureaway.idfora == _Club2)
+                    if (onefixture.idfora == _Club2)
                     {
 
-                        onefixtureaway.finalgolosmarcadosalfa = onefixtureaway.casagolossofridos + "-" + onefixtureaway.casagolosmarcados;
-                        onefixtureaway.finalgolossofridosalfa = onefixtureaway.casagolossofridoshalf+ "-" + onefixtureaway.casagolosmarcadoshalf;
+                        onefixture.finalgolosmarcadosalfa = onefixture.casagolossofridos + "-" + onefixture.casagolosmarcados;
+                        onefixture.finalgolossofridosalfa = onefixture.casagolossofridoshalf+ "-" + onefixture.casagolosmarcadoshalf;
 
-                        if (int.Parse(onefixtureaway.casagolosmarcados) > onefixtureaway.casagolossofridos)
+                        if (int.Parse(onefixture.casagolosmarcados) > onefixture.casagolossofridos)
                         {
-                            onefixtureaway.cFr1Color = Colors.Red;
+                            onefixture.cFr1Color = Colors.Red;
                         }
-                        else if (int.Parse(onefixtureaway.casagolosmarcados) == onefixtureaway.casagolossofridos)
+                        else if (int.Parse(onefixture.casagolosmarcados) == onefixture.casagolossofridos)
                         {
-                            onefixtureaway.cFr1Color = Colors.DarkOrange;
+                            onefixture.cFr1Color = Colors.DarkOrange;
                         }
                         else
                         {
-                            onefixtureaway.cFr1Color = Colors.Green;
+                            onefixture.cFr1Color = Colors.Green;
                         }
 
                         if (_IdCon % 2 != 0)
                         {
-                            onefixtureaway.cBgColor = Colors.WhiteSmoke;
-                            onefixtureaway.cFrColor = Colors.Black;
+                            onefixture.cBgColor = Colors.WhiteSmoke;
+                            onefixture.cFrColor = Colors.Black;
                         }
                         else
                         {
-                            onefixtureaway.cBgColor = Colors.White;
-                            onefixtureaway.cFrColor = Colors.White;
+                            onefixture.cBgColor = Colors.White;
+                            onefixture.cFrColor = Colors.White;
                         }
 
-                        ListViewGamesAway.Add(onefixtureaway);
+                        ListViewGamesAway.Add(onefixture);
                         _IdCon = _IdCon + 1;
 
                     }
-                    _AwayGames.Add(onefixtureaway);
+                    _AwayGames.Add(onefixture);
 
 
                 }
@@ -1409,36 +1409,36 @@ namespace League_edition.ViewModel
                 _IdCon = 0;
 
 
-                foreach (Fixture onefixtureaway in _GlobalGameStat._ReturnHeadToHead)
+                foreach (Fixture onefixture in _GlobalGameStat._ReturnHeadToHead)
                 {
-                        onefixtureaway.finalgolosmarcadosalfa = onefixtureaway.casagolosmarcados.ToString() + "-" + onefixtureaway.casagolossofridos;
-                        onefixtureaway.finalgolossofridosalfa = onefixtureaway.casagolosmarcadoshalf + "-" + onefixtureaway.casagolossofridoshalf;
+                        onefixture.finalgolosmarcadosalfa = onefixture.casagolosmarcados.ToString() + "-" + onefixture.casagolossofridos;
+                        onefixture.finalgolossofridosalfa = onefixture.casagolosmarcadoshalf + "-" + onefixture.casagolossofridoshalf;
 
-                        if (int.Parse(onefixtureaway.casagolosmarcados) > onefixtureaway.casagolossofridos)
+                        if (int.Parse(onefixture.casagolosmarcados) > onefixture.casagolossofridos)
                         {
-                            onefixtureaway.cFrColor = Colors.Green;
-                            onefixtureaway.cFr1Color = Colors.Red;
+                            onefixture.cFrColor = Colors.Green;
+                            onefixture.cFr1Color = Colors.Red;
                         }
-                        else if (int.Parse(onefixtureaway.casagolosmarcados) == onefixtureaway.casagolossofridos)
+                        else if (int.Parse(onefixture.casagolosmarcados) == onefixture.casagolossofridos)
                         {
-                            onefixtureaway.cFrColor = Colors.DarkOrange;
-                            onefixtureaway.cFr1Color = Colors.DarkOrange;
+                            onefixture.cFrColor = Colors.DarkOrange;
+                            onefixture.cFr1Color = Colors.DarkOrange;
                         }
                         else
                         {
-                            onefixtureaway.cFrColor = Colors.Red;
-                            onefixtureaway.cFr1Color = Colors.Green;
+                            onefixture.cFrColor = Colors.Red;
+                            onefixture.cFr1Color = Colors.Green;
                         }
 
                         if (_IdCon % 2 != 0)
                         {
-                            onefixtureaway.cBgColor = Colors.WhiteSmoke;
+                            onefixture.cBgColor = Colors.WhiteSmoke;
                         }
                         else
                         {
-                            onefixtureaway.cBgColor = Colors.White;
+                            onefixture.cBgColor = Colors.White;
                         }
-                        ListViewGamesHead.Add(onefixtureaway);
+                        ListViewGamesHead.Add(onefixture);
                         _IdCon = _IdCon + 1;
 
                 }
@@ -1482,8 +1482,8 @@ namespace League_edition.ViewModel
             try
             {
                 using var client = new HttpClient();
-                var getemp = App._AppDataUrl + "api/Report/GetStatsGame?_IdGame=" + this._IdGame;
-                var content = await client.GetStringAsync(getemp);
+                var uri = App._AppDataUrl + "api/Report/GetStatsGame?_IdGame=" + this._IdGame;
+                var content = await client.GetStringAsync(uri);
                 League_edition.Entities.cEntityGames.Fixture _fixture = JsonConvert.DeserializeObject<League_edition.Entities.cEntityGames.Fixture>(content, new JsonSerializerSettings { NullValueHandling = NullValueHandling.Ignore });
 
 
@@ -1528,16 +1528,16 @@ namespace League_edition.ViewModel
                 _OrdenaGrafico3._Tipo = "D";
                 ListOr.Add(_OrdenaGrafico3);
 
-                List<League_edition.Entities.cEntityGames.cOrdenaGrafico> _Pass = ListOr.OrderBy(o => o._Valor).ToList();
+                List<League_edition.Entities.cEntityGames.cOrdenaGrafico> _Sorted = ListOr.OrderBy(o => o._Valor).ToList();
 
-                _Pass[0]._ColorHome = "#FF8A33";
-                _Pass[1]._ColorHome = "#00CED1";
-                _Pass[2]._ColorHome = "#33FF83";
+                _Sorted[0]._ColorHome = "#FF8A33";
+                _Sorted[1]._ColorHome = "#00CED1";
+                _Sorted[2]._ColorHome = "#33FF83";
 
 
                 //Win
-                League_edition.Entities.cEntityGames.cOrdenaGrafico _Pass1 = _Pass.Where(i => (i._Tipo == "V")).First();
-                _Chart1.Color = SKColor.Parse(_Pass1._ColorHome);
+                League_edition.Entities.cEntityGames.cOrdenaGrafico _Home = _Sorted.Where(i => (i._Tipo == "V")).First();
+                _Chart1.Color = SKColor.Parse(_Home._ColorHome);
                 _Entradas1.Add(_Chart1);
 
                 Microcharts.ChartEntry _Chart2 = new Microcharts.ChartEntry((float)_fixture.Analise1E)
@@ -1567,8 +1567,8 @@ namespace League_edition.ViewModel
                 }
 
 
-                League_edition.Entities.cEntityGames.cOrdenaGrafico _Pass0 = _Pass.Where(i => (i._Tipo == "E")).First();
-                _Chart2.Color = SKColor.Parse(_Pass0._ColorHome);
+                League_edition.Entities.cEntityGames.cOrdenaGrafico _Draw = _Sorted.Where(i => (i._Tipo == "E")).First();
+                _Chart2.Color = SKColor.Parse(_Draw._ColorHome);
                 _Entradas1.Add(_Chart2);
 
                 Microcharts.ChartEntry _Chart3 = new Microcharts.ChartEntry((float)_fixture.Analise1D)
@@ -1592,8 +1592,8 @@ namespace League_edition.ViewModel
                     _Chart3.Label = "Auswärts";
                 }
 
-                League_edition.Entities.cEntityGames.cOrdenaGrafico _Pass2 = _Pass.Where(i => (i._Tipo == "D")).First();
-                _Chart3.Color = SKColor.Parse(_Pass2._ColorHome);
+                League_edition.Entities.cEntityGames.cOrdenaGrafico _Away = _Sorted.Where(i => (i._Tipo == "D")).First();
+                _Chart3.Color = SKColor.Parse(_Away._ColorHome);
                 _Entradas1.Add(_Chart3);
 
 
