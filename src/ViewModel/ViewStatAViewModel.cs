@@ -1484,7 +1484,7 @@ namespace League_edition.ViewModel
                 using var client = new HttpClient();
                 var uri = App._AppDataUrl + "api/Report/GetStatsGame?_IdGame=" + this._IdGame;
                 var content = await client.GetStringAsync(uri);
-                League_edition.Entities.cEntityGames.Fixture _fixture = JsonConvert.DeserializeObject<League_edition.Entities.cEntityGames.Fixture>(content, new JsonSerializerSettings { NullValueHandling = NullValueHandling.Ignore });
+                Fixture _fixture = JsonConvert.DeserializeObject<Fixture>(content, new JsonSerializerSettings { NullValueHandling = NullValueHandling.Ignore });
 
 
                 //Chart1
@@ -1511,24 +1511,24 @@ namespace League_edition.ViewModel
                 }
 
 
-                List<League_edition.Entities.cEntityGames.cOrdenaGrafico> ListOr = new List<League_edition.Entities.cEntityGames.cOrdenaGrafico>();
+                List<cOrdenaGrafico> ListOr = new List<cOrdenaGrafico>();
 
-                League_edition.Entities.cEntityGames.cOrdenaGrafico _OrdenaGrafico1 = new League_edition.Entities.cEntityGames.cOrdenaGrafico();
+                cOrdenaGrafico _OrdenaGrafico1 = new cOrdenaGrafico();
                 _OrdenaGrafico1._Valor = _fixture.Analise1V;
                 _OrdenaGrafico1._Tipo = "V";
                 ListOr.Add(_OrdenaGrafico1);
 
-                League_edition.Entities.cEntityGames.cOrdenaGrafico _OrdenaGrafico2 = new League_edition.Entities.cEntityGames.cOrdenaGrafico();
+                cOrdenaGrafico _OrdenaGrafico2 = new cOrdenaGrafico();
                 _OrdenaGrafico2._Valor = _fixture.Analise1E;
                 _OrdenaGrafico2._Tipo = "E";
                 ListOr.Add(_OrdenaGrafico2);
 
-                League_edition.Entities.cEntityGames.cOrdenaGrafico _OrdenaGrafico3 = new League_edition.Entities.cEntityGames.cOrdenaGrafico();
+                cOrdenaGrafico _OrdenaGrafico3 = new cOrdenaGrafico();
                 _OrdenaGrafico3._Valor = _fixture.Analise1D;
                 _OrdenaGrafico3._Tipo = "D";
                 ListOr.Add(_OrdenaGrafico3);
 
-                List<League_edition.Entities.cEntityGames.cOrdenaGrafico> _Sorted = ListOr.OrderBy(o => o._Valor).ToList();
+                List<cOrdenaGrafico> _Sorted = ListOr.OrderBy(o => o._Valor).ToList();
 
                 _Sorted[0]._ColorHome = "#FF8A33";
                 _Sorted[1]._ColorHome = "#00CED1";
@@ -1536,7 +1536,7 @@ namespace League_edition.ViewModel
 
 
                 //Win
-                League_edition.Entities.cEntityGames.cOrdenaGrafico _Home = _Sorted.Where(i => (i._Tipo == "V")).First();
+                cOrdenaGrafico _Home = _Sorted.Where(i => (i._Tipo == "V")).First();
                 _Chart1.Color = SKColor.Parse(_Home._ColorHome);
                 _Entradas1.Add(_Chart1);
 
@@ -1567,7 +1567,7 @@ namespace League_edition.ViewModel
                 }
 
 
-                League_edition.Entities.cEntityGames.cOrdenaGrafico _Draw = _Sorted.Where(i => (i._Tipo == "E")).First();
+                cOrdenaGrafico _Draw = _Sorted.Where(i => (i._Tipo == "E")).First();
                 _Chart2.Color = SKColor.Parse(_Draw._ColorHome);
                 _Entradas1.Add(_Chart2);
 
@@ -1592,7 +1592,7 @@ namespace League_edition.ViewModel
                     _Chart3.Label = "Auswärts";
                 }
 
-                League_edition.Entities.cEntityGames.cOrdenaGrafico _Away = _Sorted.Where(i => (i._Tipo == "D")).First();
+                cOrdenaGrafico _Away = _Sorted.Where(i => (i._Tipo == "D")).First();
                 _Chart3.Color = SKColor.Parse(_Away._ColorHome);
                 _Entradas1.Add(_Chart3);
 
