@@ -889,13 +889,10 @@ namespace League_edition.ViewModel
                 // list always ends up matching _ListNews.
                 _ListNewsShow.Clear();
                 // Items are added one at a time to the existing collection, so bound views get
-                // per-item notifications. The new object is replaced by i right away, so the same
-                // instances are shown.
+                // per-item notifications.
                 foreach(var i in _ListNews  )
                 {
-                    cEntityNews _newf = new cEntityNews();
-                    _newf = i;
-                    _ListNewsShow.Add( _newf );
+                    _ListNewsShow.Add( i );
                 }
 
 
