@@ -18,13 +18,13 @@ namespace League_edition.ViewModel
     internal partial class TeamPageViewModel
     {        
         /// <summary>
-        /// Bound to the All, Home and Away buttons. LoadCommand4 reloads with whatever filter
+        /// Bound to the All, Home and Away buttons. ReloadCommand reloads with whatever filter
         /// _Action already holds.
         /// </summary>
         public ICommand LoadCommand { get; private set; }
-        public ICommand LoadCommand2 { get; private set; }
-        public ICommand LoadCommand3 { get; private set; }
-        public ICommand LoadCommand4 { get; private set; }
+        public ICommand LoadHomeCommand { get; private set; }
+        public ICommand LoadAwayCommand { get; private set; }
+        public ICommand ReloadCommand { get; private set; }
         /// <summary>
         /// Emptied at the start of every load and filled one row at a time, so a load that fails
         /// partway leaves only the rows added before the failure.
@@ -127,9 +127,9 @@ namespace League_edition.ViewModel
         {
             _DoSearch = false;                  
             LoadCommand = new Command(LoadAll);
-            LoadCommand2 = new Command(LoadHome);
-            LoadCommand3 = new Command(LoadAway);
-            LoadCommand4 = new Command(LoadGames);
+            LoadHomeCommand = new Command(LoadHome);
+            LoadAwayCommand = new Command(LoadAway);
+            ReloadCommand = new Command(LoadGames);
 
             _BtnColor = App._ColorBtnSel;
             _BtnColorTxt = App._ColorBtnSelText;
@@ -211,7 +211,7 @@ namespace League_edition.ViewModel
         /// </summary>
         async void LoadGames()
         {
-            // Raising _Isbusy1 makes the RefreshView run LoadCommand4, which is then the one load;
+            // Raising _Isbusy1 makes the RefreshView run ReloadCommand, which is then the one load;
             // going on here as well listed the buttons' games twice.
             if (!_Isbusy1) { _Isbusy1 = true; return; }
             _DoSearch = false;

@@ -124,8 +124,8 @@ namespace League_edition.ViewModel
         }
 
         public ICommand LoadCommand { get; private set; }
-        public ICommand LoadCommand2 { get; private set; }
-        public ICommand LoadCommand3 { get; private set; }
+        public ICommand LoadChartsCommand { get; private set; }
+        public ICommand SelectGamesCommand { get; private set; }
         public double InitialRotation { get; private set; }
         public double GaugeTotal { get; private set; }
 
@@ -640,8 +640,8 @@ namespace League_edition.ViewModel
             IsVisible= false;
 
             LoadCommand = new Command(GetClubGames);
-            LoadCommand2 = new Command(RequestGamesStat);
-            LoadCommand3 = new Command(SelectGames);
+            LoadChartsCommand = new Command(RequestGamesStat);
+            SelectGamesCommand = new Command(SelectGames);
 
         }
 

@@ -448,7 +448,7 @@ public partial class PredictionsDetails : ContentPage
             if (viewModel != null)
             {
                 viewModel._IdGame = _PubGameId;
-                viewModel.LoadCommand2.Execute(null);
+                viewModel.LoadChartsCommand.Execute(null);
                 _IsLoadStat = 1;
             }
         }
@@ -545,7 +545,7 @@ public partial class PredictionsDetails : ContentPage
 
     /// <summary>
     /// In the first panel _IsHomeAway stays 1 for both buttons. Only _IsGameHomeAway differs: 2
-    /// here and 1 in HomeGamesBtn_Clicked. Both values are set before LoadCommand3 runs because the
+    /// here and 1 in HomeGamesBtn_Clicked. Both values are set before SelectGamesCommand runs because the
     /// command reads them.
     /// </summary>
     private void AwayGamesBtn_Clicked(object sender, EventArgs e)
@@ -559,7 +559,7 @@ public partial class PredictionsDetails : ContentPage
         {
             viewModel._IsHomeAway = 1;
             viewModel._IsGameHomeAway = 2;
-            viewModel.LoadCommand3.Execute(null);
+            viewModel.SelectGamesCommand.Execute(null);
         }
     }
 
@@ -575,7 +575,7 @@ public partial class PredictionsDetails : ContentPage
         {
             viewModel._IsHomeAway = 1;
             viewModel._IsGameHomeAway = 1;
-            viewModel.LoadCommand3.Execute(null);
+            viewModel.SelectGamesCommand.Execute(null);
         }
     }
 
@@ -596,7 +596,7 @@ public partial class PredictionsDetails : ContentPage
         {
             viewModel._IsHomeAway = 2;
             viewModel._IsGameHomeAway = 2;
-            viewModel.LoadCommand3.Execute(null);
+            viewModel.SelectGamesCommand.Execute(null);
         }
     }
 
@@ -612,7 +612,7 @@ public partial class PredictionsDetails : ContentPage
         {
             viewModel._IsHomeAway = 2;
             viewModel._IsGameHomeAway = 1;
-            viewModel.LoadCommand3.Execute(null);
+            viewModel.SelectGamesCommand.Execute(null);
         }
     }
 
