@@ -11,17 +11,17 @@ public partial class PredictionsDetails : ContentPage
 
         // The factory runs once for each row view the list creates, so every row gets its own
         // controls. All binding paths below resolve against that row's item.
-        PlayersList.ItemTemplate = new DataTemplate(() =>
+        MeetingsList.ItemTemplate = new DataTemplate(() =>
         {
             #region content
             StackLayout mainstack = new StackLayout();
-            NameScope feedbackNames = new NameScope();
+            NameScope rowNames = new NameScope();
 
-            NameScope.SetNameScope(mainstack, feedbackNames);
+            NameScope.SetNameScope(mainstack, rowNames);
             // Star widths 2:6:1:1 split the row into ten parts. The date takes 20%, the team names
             // 60%, and each goal figure 10%. The two rows are fixed at 25 each, so a row is 50
             // high.
-            Grid g1 = new Grid
+            Grid grid = new Grid
             {
                 Margin = new Thickness(5, 0, 5, 0),
                 ColumnDefinitions =
@@ -51,7 +51,7 @@ public partial class PredictionsDetails : ContentPage
             // property at its default without any error.
             bg.SetBinding(BoxView.ColorProperty, "cBgColor");
             
-            g1.Children.Add(bg);
+            grid.Children.Add(bg);
 
             Label lblDate = new Label()
             {
@@ -64,7 +64,7 @@ public partial class PredictionsDetails : ContentPage
             Grid.SetColumn(lblDate, 0);
             Grid.SetRow(lblDate, 0);
             lblDate.SetBinding(Label.TextProperty, "_date");
-            g1.Children.Add(lblDate);
+            grid.Children.Add(lblDate);
 
             // No fixed text colour here. It comes only from the bound value.
             Label lblMatchDay = new Label()
@@ -78,7 +78,7 @@ public partial class PredictionsDetails : ContentPage
             Grid.SetRow(lblMatchDay, 1);
             lblMatchDay.SetBinding(Label.TextProperty, "matchday");
             lblMatchDay.SetBinding(Label.TextColorProperty, "cColorClassificationText");
-            g1.Children.Add(lblMatchDay);
+            grid.Children.Add(lblMatchDay);
 
             Label lblHomeTeamName = new Label()
             {
@@ -93,10 +93,10 @@ public partial class PredictionsDetails : ContentPage
             Grid.SetRow(lblHomeTeamName, 0);
             lblHomeTeamName.SetBinding(Label.TextProperty, "homeTeamName");
             lblHomeTeamName.SetBinding(Label.TextColorProperty, "cFrColor");
-            g1.Children.Add(lblHomeTeamName);
+            grid.Children.Add(lblHomeTeamName);
 
 
-            Label lblGolf5 = new Label()
+            Label lblConceded = new Label()
             {
                 TextColor = new Color(65, 74, 132),
                 FontSize = 11,
@@ -106,12 +106,12 @@ public partial class PredictionsDetails : ContentPage
             };
             // Both goal figures sit in row 0, beside the home team, so row 1 stays empty under
             // these columns.
-            Grid.SetColumn(lblGolf5, 2);
-            Grid.SetRow(lblGolf5, 0);
-            lblGolf5.SetBinding(Label.TextProperty, "finalgolossofridosalfa");
-            g1.Children.Add(lblGolf5);
+            Grid.SetColumn(lblConceded, 2);
+            Grid.SetRow(lblConceded, 0);
+            lblConceded.SetBinding(Label.TextProperty, "finalgolossofridosalfa");
+            grid.Children.Add(lblConceded);
 
-            Label lblGolf6 = new Label()
+            Label lblScored = new Label()
             {
                 TextColor = new Color(65, 74, 132),
                 FontSize = 11,
@@ -119,10 +119,10 @@ public partial class PredictionsDetails : ContentPage
                 Margin = new Thickness(0, 5, 0, 0),
                 HorizontalTextAlignment = TextAlignment.Center
             };
-            Grid.SetColumn(lblGolf6, 3);
-            Grid.SetRow(lblGolf6, 0);
-            lblGolf6.SetBinding(Label.TextProperty, "finalgolosmarcadosalfa");
-            g1.Children.Add(lblGolf6);
+            Grid.SetColumn(lblScored, 3);
+            Grid.SetRow(lblScored, 0);
+            lblScored.SetBinding(Label.TextProperty, "finalgolosmarcadosalfa");
+            grid.Children.Add(lblScored);
 
             Label lblAwayTeamName = new Label()
             {
@@ -138,11 +138,11 @@ public partial class PredictionsDetails : ContentPage
             Grid.SetRow(lblAwayTeamName, 1);
             lblAwayTeamName.SetBinding(Label.TextProperty, "awayTeamName");
             lblAwayTeamName.SetBinding(Label.TextColorProperty, "cFr1Color");
-            g1.Children.Add(lblAwayTeamName);
+            grid.Children.Add(lblAwayTeamName);
             #endregion
             // The grid is nested in the stack that carries the row's name scope, and the stack is
             // what the template returns.
-            mainstack.Children.Add(g1);
+            mainstack.Children.Add(grid);
 
             return mainstack;
             #endregion
