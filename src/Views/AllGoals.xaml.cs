@@ -241,7 +241,7 @@ public partial class AllGoals : ContentPage
     {
     }
 
-    private async void ImageButton_Clicked_1(object sender, System.EventArgs e)
+    private async void VideoButton_Clicked(object sender, System.EventArgs e)
     {
         ImageButton imgbtn = new ImageButton();
         imgbtn = (Microsoft.Maui.Controls.ImageButton)sender;

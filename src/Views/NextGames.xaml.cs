@@ -55,7 +55,7 @@ public partial class NextGames : ContentPage
     /// Opens the game's sheet, as a game tapped in Jornadas does; with both halves unloaded only a
     /// message is shown, for PT, BR, EN and ES.
     /// </summary>
-    async void Button_Clicked_1(System.Object sender, System.EventArgs e)
+    async void SummaryButton_Clicked(System.Object sender, System.EventArgs e)
     {
         Button btn = (Button)sender;
         Fixture sel = (Fixture)btn.CommandParameter;
@@ -85,7 +85,7 @@ public partial class NextGames : ContentPage
     /// Opens the game's predictions and statistics, as the button of a Predictions row does, with
     /// the same rule for a game without statistics.
     /// </summary>
-    async void Button_Clicked(System.Object sender, System.EventArgs e)
+    async void PredictionsButton_Clicked(System.Object sender, System.EventArgs e)
     {
         Button btn = (Button)sender;
         Fixture sel = (Fixture)btn.CommandParameter;
@@ -115,7 +115,7 @@ public partial class NextGames : ContentPage
     /// Opens the game's highlight link in the browser, as Jornadas does; an empty link shows a
     /// message only for PT, BR, EN and ES.
     /// </summary>
-    private async void ImageButton_Clicked_1(object sender, EventArgs e)
+    private async void VideoButton_Clicked(object sender, EventArgs e)
     {
         var wrkbtn = sender as ImageButton;
         var selectedFixtureItem = wrkbtn.BindingContext as Fixture;

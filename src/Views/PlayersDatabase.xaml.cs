@@ -168,7 +168,7 @@ public partial class PlayersDatabase : ContentPage
 
     }
 
-    private void ImageButton_Clicked_1(object sender, EventArgs e)
+    private void ClearSearchButton_Clicked(object sender, EventArgs e)
     {
         // The Entry is two-way bound to _PlayerName, so clearing it also clears the name filter.
         _Pesquisa.Text = "";

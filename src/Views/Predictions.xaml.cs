@@ -184,7 +184,7 @@ public partial class Predictions : ContentPage
     }
 
 
-    private void _ComboEscolha_SelectedIndexChanged_1(object sender, EventArgs e)
+    private void _ComboEscolha_SelectedIndexChanged(object sender, EventArgs e)
     {
         if (_Start == true)
         {
@@ -245,7 +245,7 @@ public partial class Predictions : ContentPage
 
     }
 
-    async void ImageButton_Clicked_1(System.Object sender, System.EventArgs e)
+    async void VideoButton_Clicked(System.Object sender, System.EventArgs e)
     {
         ImageButton btn = (ImageButton)sender;
         string qst = btn.CommandParameter.ToString();
@@ -262,7 +262,7 @@ public partial class Predictions : ContentPage
 
     }
 
-    async void Button_Clicked(System.Object sender, System.EventArgs e)
+    async void PredictionsButton_Clicked(System.Object sender, System.EventArgs e)
     {
         Button btn = (Button)sender;
         string qst = btn.CommandParameter.ToString();

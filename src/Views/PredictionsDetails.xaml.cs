@@ -481,9 +481,9 @@ public partial class PredictionsDetails : ContentPage
     /// This opens the table page for this league and passes both team ids, so it can work with the
     /// two teams of this match.
     /// </summary>
-    private async void btnclassifica1_Clicked(object sender, EventArgs e)
+    private async void btnclassifica_Clicked(object sender, EventArgs e)
     {
-        // Odds
+        // Table
         await Navigation.PushAsync(new Views.Classification(_LocalLiga, _Team1, _Team2));
     }
 
@@ -663,7 +663,7 @@ public partial class PredictionsDetails : ContentPage
         }
     }
 
-    private async void btnclassifica1_Clicked_1(object sender, EventArgs e)
+    private async void btnclassifica1_Clicked(object sender, EventArgs e)
     {
         EcrDois.IsVisible = false;
         EcrUm.IsVisible = false;

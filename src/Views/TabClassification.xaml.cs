@@ -204,7 +204,7 @@ public partial class Classification : ContentPage
     /// <summary>
     /// All filter: returns the highlight to the All button and reloads with "TOTAL".
     /// </summary>
-    private void Button_Clicked(object sender, EventArgs e)
+    private void _BtnAll_Clicked(object sender, EventArgs e)
     {
         _BtnAll.Background = App._ColorBtnSel;
         _BtnHome.Background = App._ColorBtnUnSel;
@@ -229,7 +229,7 @@ public partial class Classification : ContentPage
     /// <summary>
     /// Home filter: highlights the Home button and reloads the table with _Action "HOME".
     /// </summary>
-    private void btnGol_Clicked(object sender, EventArgs e)
+    private void _BtnHome_Clicked(object sender, EventArgs e)
     {
         _BtnAll.Background = App._ColorBtnUnSel;
         _BtnHome.Background = App._ColorBtnSel;
@@ -253,7 +253,7 @@ public partial class Classification : ContentPage
     /// <summary>
     /// Away filter: highlights the Away button and reloads the table with _Action "AWAY".
     /// </summary>
-    private void btnDef_Clicked(object sender, EventArgs e)
+    private void _BtnAway_Clicked(object sender, EventArgs e)
     {
         _BtnAll.Background = App._ColorBtnUnSel;
         _BtnHome.Background = App._ColorBtnUnSel;
@@ -274,7 +274,7 @@ public partial class Classification : ContentPage
         }
     }
 
-    private async void btnMed_Clicked(object sender, EventArgs e)
+    private async void _BtnGames_Clicked(object sender, EventArgs e)
     {
         // The Games button opens the fixtures page instead of filtering the table, so the button
         // colours are left as they are.

@@ -98,7 +98,7 @@ public partial class TeamPage : ContentPage
     /// The fixture comes from the tapped button's BindingContext, which is the row's
     /// cEntityGames.Fixture.
     /// </summary>
-    private async void ImageButton_Clicked(object sender, EventArgs e)
+    private async void VideoButton_Clicked(object sender, EventArgs e)
     {
         var imageButton = new ImageButton();
         imageButton = (ImageButton)sender;
@@ -134,7 +134,7 @@ public partial class TeamPage : ContentPage
             }
         }
     }
-    private async void Button_Clicked(object sender, EventArgs e)
+    private async void btnplayers_Clicked(object sender, EventArgs e)
     {
         await Navigation.PushAsync(new TeamPlayers(_WrkData.team_id,_WrkData.team_name));
     }
@@ -185,7 +185,7 @@ public partial class TeamPage : ContentPage
         }
     }
 
-    private async void ImageButton_Clicked_1(object sender, EventArgs e)
+    private async void BackButton_Clicked(object sender, EventArgs e)
     {
         await Navigation.PopAsync();
     }

@@ -200,7 +200,7 @@ public partial class TeamsList : ContentPage
         await Navigation.PushAsync(new TeamPage(_World));
     }
 
-    private async void Button_Clicked(object sender, EventArgs e)
+    private async void TeamButton_Clicked(object sender, EventArgs e)
     {
         Button _Button = new Button();
 

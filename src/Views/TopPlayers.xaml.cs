@@ -123,7 +123,7 @@ public partial class TopPlayers : ContentPage
     {
     }
 
-    private void Button_Clicked(object sender, EventArgs e)
+    private void btnAll_Clicked(object sender, EventArgs e)
     {
 
         btnAll.Background = App._ColorBtnSel;
