@@ -95,14 +95,14 @@ public partial class AllGoals : ContentPage
                 // Thread.Sleep blocks the calling thread for a second before the request; since
                 // this runs from the constructor, it holds the page before the first await.
                 System.Threading.Thread.Sleep(1000);
-                List<Fixture> newsCollection = new List<Fixture>();
-                string strH2HURL = App._AppDataUrl + "api/Report/GetLatestHighLights?_Credencials=YOUR_CREDENTIALS&_League=0";
-                var locationsJson = await client.GetStringAsync(@strH2HURL);
-                newsCollection = JsonConvert.DeserializeObject<List<Fixture>>(locationsJson, new JsonSerializerSettings { NullValueHandling = NullValueHandling.Ignore });
+                List<Fixture> fixtures = new List<Fixture>();
+                string highlightsUrl = App._AppDataUrl + "api/Report/GetLatestHighLights?_Credencials=YOUR_CREDENTIALS&_League=0";
+                var json = await client.GetStringAsync(highlightsUrl);
+                fixtures = JsonConvert.DeserializeObject<List<Fixture>>(json, new JsonSerializerSettings { NullValueHandling = NullValueHandling.Ignore });
 
                 // DeserializeObject returns null when the body is the JSON literal null, so
                 // Count() throws here and the catch stops the spinner and says so.
-                if (newsCollection.Count() == 0)
+                if (fixtures.Count() == 0)
                 {
                     // An empty list stops the spinner and returns, so the list stays cleared.
                     ActivityIndicator2.IsRunning = false;
@@ -110,121 +110,121 @@ public partial class AllGoals : ContentPage
                     return;
                 }
 
-                if (newsCollection.Count() > 0)
+                if (fixtures.Count() > 0)
                 {
-                    for (int i = 0; i < newsCollection.Count(); i++)
+                    for (int i = 0; i < fixtures.Count(); i++)
                     {
                         // The liga checks are independent ifs, so a code that matches none keeps
                         // whatever league name and flag the service sent, and each mapping sets
                         // contry_img (bound in the row) and copies it to imagem.
-                        if (newsCollection[i].liga == ("PPL") || newsCollection[i].liga == ("PSL"))
+                        if (fixtures[i].liga == ("PPL") || fixtures[i].liga == ("PSL"))
                         {
-                            newsCollection[i].contry_img = "portugalflag.png";
-                            newsCollection[i].leagueName = ("Primeira Liga");
-                            newsCollection[i].imagem = newsCollection[i].contry_img;
+                            fixtures[i].contry_img = "portugalflag.png";
+                            fixtures[i].leagueName = ("Primeira Liga");
+                            fixtures[i].imagem = fixtures[i].contry_img;
                         }
-                        if (newsCollection[i].liga == ("PL"))
+                        if (fixtures[i].liga == ("PL"))
                         {
-                            newsCollection[i].contry_img = "englandflag.png";
-                            newsCollection[i].leagueName = ("Premier League");
-                            newsCollection[i].imagem = newsCollection[i].contry_img;
+                            fixtures[i].contry_img = "englandflag.png";
+                            fixtures[i].leagueName = ("Premier League");
+                            fixtures[i].imagem = fixtures[i].contry_img;
                         }
-                        if (newsCollection[i].liga == ("ELC"))
+                        if (fixtures[i].liga == ("ELC"))
                         {
-                            newsCollection[i].contry_img = "englandflag.png";
-                            newsCollection[i].leagueName = ("Championship");
-                            newsCollection[i].imagem = newsCollection[i].contry_img;
+                            fixtures[i].contry_img = "englandflag.png";
+                            fixtures[i].leagueName = ("Championship");
+                            fixtures[i].imagem = fixtures[i].contry_img;
                         }
-                        if (newsCollection[i].liga == ("EFL1"))
+                        if (fixtures[i].liga == ("EFL1"))
                         {
-                            newsCollection[i].contry_img = "englandflag.png";
-                            newsCollection[i].leagueName = ("League One");
-                            newsCollection[i].imagem = newsCollection[i].contry_img;
+                            fixtures[i].contry_img = "englandflag.png";
+                            fixtures[i].leagueName = ("League One");
+                            fixtures[i].imagem = fixtures[i].contry_img;
                         }
-                        if (newsCollection[i].liga == ("PD"))
+                        if (fixtures[i].liga == ("PD"))
                         {
-                            newsCollection[i].contry_img = "spainflag.png";
-                            newsCollection[i].leagueName = ("La Liga");
-                            newsCollection[i].imagem = newsCollection[i].contry_img;
+                            fixtures[i].contry_img = "spainflag.png";
+                            fixtures[i].leagueName = ("La Liga");
+                            fixtures[i].imagem = fixtures[i].contry_img;
                         }
-                        if (newsCollection[i].liga == ("PD2"))
+                        if (fixtures[i].liga == ("PD2"))
                         {
-                            newsCollection[i].contry_img = "spainflag.png";
-                            newsCollection[i].leagueName = ("La Liga 2");
-                            newsCollection[i].imagem = newsCollection[i].contry_img;
+                            fixtures[i].contry_img = "spainflag.png";
+                            fixtures[i].leagueName = ("La Liga 2");
+                            fixtures[i].imagem = fixtures[i].contry_img;
                         }
-                        if (newsCollection[i].liga == ("SA"))
+                        if (fixtures[i].liga == ("SA"))
                         {
-                            newsCollection[i].contry_img = "italyflag.png";
-                            newsCollection[i].leagueName = ("Italy - Serie A");
-                            newsCollection[i].imagem = newsCollection[i].contry_img;
+                            fixtures[i].contry_img = "italyflag.png";
+                            fixtures[i].leagueName = ("Italy - Serie A");
+                            fixtures[i].imagem = fixtures[i].contry_img;
                         }
-                        if (newsCollection[i].liga == ("BL1"))
+                        if (fixtures[i].liga == ("BL1"))
                         {
-                            newsCollection[i].contry_img = "germanyflag.png";
-                            newsCollection[i].leagueName = ("Bundesliga ");
-                            newsCollection[i].imagem = newsCollection[i].contry_img;
+                            fixtures[i].contry_img = "germanyflag.png";
+                            fixtures[i].leagueName = ("Bundesliga ");
+                            fixtures[i].imagem = fixtures[i].contry_img;
                         }
-                        if (newsCollection[i].liga == ("BSA") || newsCollection[i].liga == ("BSB"))
+                        if (fixtures[i].liga == ("BSA") || fixtures[i].liga == ("BSB"))
                         {
-                            newsCollection[i].contry_img = "brasil_R.gif";
-                            newsCollection[i].leagueName = ("Brazil - Série A");
-                            newsCollection[i].imagem = newsCollection[i].contry_img;
+                            fixtures[i].contry_img = "brasil_R.gif";
+                            fixtures[i].leagueName = ("Brazil - Série A");
+                            fixtures[i].imagem = fixtures[i].contry_img;
                         }
-                        if (newsCollection[i].liga == ("DED"))
+                        if (fixtures[i].liga == ("DED"))
                         {
-                            newsCollection[i].contry_img = "holanda_R.gif";
-                            newsCollection[i].leagueName = ("Holland - Eredivisie");
-                            newsCollection[i].imagem = newsCollection[i].contry_img;
+                            fixtures[i].contry_img = "holanda_R.gif";
+                            fixtures[i].leagueName = ("Holland - Eredivisie");
+                            fixtures[i].imagem = fixtures[i].contry_img;
                         }
-                        if (newsCollection[i].liga == ("FL1"))
+                        if (fixtures[i].liga == ("FL1"))
                         {
-                            newsCollection[i].contry_img = "franceflag.png";
-                            newsCollection[i].leagueName = ("Ligue 1 ");
-                            newsCollection[i].imagem = newsCollection[i].contry_img;
+                            fixtures[i].contry_img = "franceflag.png";
+                            fixtures[i].leagueName = ("Ligue 1 ");
+                            fixtures[i].imagem = fixtures[i].contry_img;
                         }
-                        if (newsCollection[i].liga == ("MLS"))
+                        if (fixtures[i].liga == ("MLS"))
                         {
-                            newsCollection[i].contry_img = "eua.png";
-                            newsCollection[i].leagueName = ("MLS - EUA/CAN");
-                            newsCollection[i].imagem = newsCollection[i].contry_img;
+                            fixtures[i].contry_img = "eua.png";
+                            fixtures[i].leagueName = ("MLS - EUA/CAN");
+                            fixtures[i].imagem = fixtures[i].contry_img;
                         }
-                        if (newsCollection[i].liga == ("MX1"))
+                        if (fixtures[i].liga == ("MX1"))
                         {
-                            newsCollection[i].contry_img = "mexico.png";
-                            newsCollection[i].leagueName = ("Mexico ");
-                            newsCollection[i].imagem = newsCollection[i].contry_img;
+                            fixtures[i].contry_img = "mexico.png";
+                            fixtures[i].leagueName = ("Mexico ");
+                            fixtures[i].imagem = fixtures[i].contry_img;
                         }
-                        if (newsCollection[i].liga == ("CHI"))
+                        if (fixtures[i].liga == ("CHI"))
                         {
-                            newsCollection[i].contry_img = "china.gif";
-                            newsCollection[i].leagueName = ("China ");
-                            newsCollection[i].imagem = newsCollection[i].contry_img;
+                            fixtures[i].contry_img = "china.gif";
+                            fixtures[i].leagueName = ("China ");
+                            fixtures[i].imagem = fixtures[i].contry_img;
                         }
-                        if (newsCollection[i].liga == ("SAP"))
+                        if (fixtures[i].liga == ("SAP"))
                         {
-                            newsCollection[i].contry_img = "saudi.gif";
-                            newsCollection[i].leagueName = ("S.Arabia ");
-                            newsCollection[i].imagem = newsCollection[i].contry_img;
+                            fixtures[i].contry_img = "saudi.gif";
+                            fixtures[i].leagueName = ("S.Arabia ");
+                            fixtures[i].imagem = fixtures[i].contry_img;
                         }
 
                         // Substring(0, 5) assumes every fixture has a time string of at least five
                         // characters; a shorter or null value throws, and the catch leaves the
                         // whole list unshown rather than skipping one fixture.
-                        newsCollection[i]._time = newsCollection[i]._time.Substring(0, 5);
+                        fixtures[i]._time = fixtures[i]._time.Substring(0, 5);
                         // For example a date "12/05" and a time "20:45:00" give "12/05 20:45"; the
                         // date label binds to _date, so the combined text is what the row shows.
-                        newsCollection[i]._date = newsCollection[i]._date + " " + newsCollection[i]._time;
+                        fixtures[i]._date = fixtures[i]._date + " " + fixtures[i]._time;
                         // The score is built from the two goal counts, for example 2 and 1 give
                         // "2-1", and is bound to the result label.
-                        newsCollection[i].gameResult = newsCollection[i].finalgolosmarcados.ToString() + "-" + newsCollection[i].finalgolossofridos.ToString();
+                        fixtures[i].gameResult = fixtures[i].finalgolosmarcados.ToString() + "-" + fixtures[i].finalgolossofridos.ToString();
                     }
                 }
 
                 // ItemsSource and the spinner are set after awaits without switching threads
                 // explicitly; the continuation relies on the awaited call resuming on the UI
                 // context.
-                _ListaJogos.ItemsSource = newsCollection;
+                _ListaJogos.ItemsSource = fixtures;
                 ActivityIndicator2.IsRunning = false;
                 ActivityIndicator2.IsVisible = false;
             }
@@ -243,19 +243,17 @@ public partial class AllGoals : ContentPage
 
     private async void VideoButton_Clicked(object sender, System.EventArgs e)
     {
-        ImageButton imgbtn = new ImageButton();
-        imgbtn = (Microsoft.Maui.Controls.ImageButton)sender;
+        ImageButton imgbtn = (ImageButton)sender;
 
-        Fixture tipster = new Fixture();
         // The row's binding context is the Fixture the item template was created for, so the cast
         // depends on ItemsSource holding Fixture objects.
-        tipster = (Fixture)imgbtn.BindingContext;
+        Fixture fixture = (Fixture)imgbtn.BindingContext;
 
         // An empty, null or relative link is skipped, so the Uri is built only from an absolute
         // address.
-        if (tipster.Linkvideo != "" && Uri.TryCreate(tipster.Linkvideo, UriKind.Absolute, out _))
+        if (fixture.Linkvideo != "" && Uri.TryCreate(fixture.Linkvideo, UriKind.Absolute, out _))
         {
-            Uri uri = new Uri(tipster.Linkvideo);
+            Uri uri = new Uri(fixture.Linkvideo);
 
             // These options are built but not passed; OpenAsync below uses SystemPreferred mode.
             BrowserLaunchOptions op = new BrowserLaunchOptions();
