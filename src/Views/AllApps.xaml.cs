@@ -102,7 +102,7 @@ namespace League_edition.Views
             {
                 cEntityAppSettings _Fields = (cEntityAppSettings)e.CurrentSelection[0];
 
-                string Countryname = string.Empty;
+                string storeLink = string.Empty;
                 // Lower-cased region name, such as "us" or "br", used as the path segment of the
                 // store link.
                 string country = RegionInfo.CurrentRegion.Name.ToLower();
@@ -111,15 +111,15 @@ namespace League_edition.Views
                 // to OpenAsync.
                 if (Microsoft.Maui.Controls.Device.RuntimePlatform == "Android")
                 {
-                    Countryname = "https://play.google.com/store/apps/details?id=" + _Fields.App_Package;
+                    storeLink = "https://play.google.com/store/apps/details?id=" + _Fields.App_Package;
                 }
                 else if (Microsoft.Maui.Controls.Device.RuntimePlatform == "iOS")
                 {
                     // Unlike the Android link, this one does not depend on the tapped app.
-                    Countryname = "https://itunes.apple.com/" + country + "/app/contractor-action-solution/id1039202852?mt=8";
+                    storeLink = "https://itunes.apple.com/" + country + "/app/contractor-action-solution/id1039202852?mt=8";
                 }
 
-                await Microsoft.Maui.ApplicationModel.Browser.OpenAsync(Countryname, BrowserLaunchMode.External);
+                await Microsoft.Maui.ApplicationModel.Browser.OpenAsync(storeLink, BrowserLaunchMode.External);
                 ListNewsGrid.SelectedItem = null;
             }
         }
@@ -139,9 +139,7 @@ namespace League_edition.Views
 
                 using (var client = new HttpClient())
                 {
-                    string FullLinkCall = "";
-
-                    FullLinkCall = App._AppDataUrl + "api/Content/GetAllApps?" + "_Credencials=YOUR_CREDENTIALS";
+                    string FullLinkCall = App._AppDataUrl + "api/Content/GetAllApps?" + "_Credencials=YOUR_CREDENTIALS";
 
                     string _AllApps = await client.GetStringAsync(FullLinkCall);
 

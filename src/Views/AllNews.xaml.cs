@@ -62,9 +62,6 @@ public partial class AllNews : ContentPage {
 
 	private async void ListNewsGrid_SelectionChanged(object sender, SelectionChangedEventArgs e)
 	{
-		cEntityNews _n = new cEntityNews();
-
-
 		// Assumes a single selection with a link that parses as an absolute URI; an empty or
 		// malformed link throws here.
 		Uri uri = new Uri(((cEntityNews)e.CurrentSelection[0]).NewsLink);
