@@ -118,7 +118,7 @@ public partial class Predictions : ContentPage
         if (vm != null)
         {
             //Loading ALL
-            vm._DataGame = calendario.Date?.ToString("dd-MM-yyyy"); ;
+            vm._DataGame = calendario.Date?.ToString("dd-MM-yyyy");
             vm._League = (string)selleague.SelectedItem;
             vm._Tips = (string)seltip.SelectedItem;
             vm._OddFormat = (string)selodds.SelectedItem;
@@ -168,13 +168,13 @@ public partial class Predictions : ContentPage
                 // here keeps one date change to a single reload.
                 if (seltip.SelectedIndex > 0)
                 {
-                    vm._DataGame = calendario.Date?.ToString("dd-MM-yyyy"); ;
+                    vm._DataGame = calendario.Date?.ToString("dd-MM-yyyy");
                     seltip.SelectedIndex = 0;
 
                     return;
                 }
 
-                vm._DataGame = calendario.Date?.ToString("dd-MM-yyyy"); ;
+                vm._DataGame = calendario.Date?.ToString("dd-MM-yyyy");
                 vm._Isbusy1 = true;
 
             }
@@ -248,7 +248,6 @@ public partial class Predictions : ContentPage
     async void VideoButton_Clicked(System.Object sender, System.EventArgs e)
     {
         ImageButton btn = (ImageButton)sender;
-        string qst = btn.CommandParameter.ToString();
         Fixture sel = (Fixture)btn.CommandParameter;
 
         string linkvideos = sel.Linkvideo;
@@ -265,7 +264,6 @@ public partial class Predictions : ContentPage
     async void PredictionsButton_Clicked(System.Object sender, System.EventArgs e)
     {
         Button btn = (Button)sender;
-        string qst = btn.CommandParameter.ToString();
         Fixture sel = (Fixture)btn.CommandParameter;
 
 
