@@ -100,10 +100,8 @@ public partial class TeamPage : ContentPage
     /// </summary>
     private async void VideoButton_Clicked(object sender, EventArgs e)
     {
-        var imageButton = new ImageButton();
-        imageButton = (ImageButton)sender;
-        cEntityGames.Fixture _Data = new cEntityGames.Fixture();
-        _Data = (cEntityGames.Fixture)imageButton.BindingContext;
+        var imageButton = (ImageButton)sender;
+        cEntityGames.Fixture _Data = (cEntityGames.Fixture)imageButton.BindingContext;
 
         // Empty and "X" both mean the fixture has no highlight video; a null link or one that is not
         // an absolute URI is treated the same way.

@@ -148,7 +148,7 @@ public partial class TeamsList : ContentPage
 
                     // team_descri is set after ItemsSource is assigned, so the text reaches the
                     // list only if cEntityTeams raises change notification for it; setting it
-                    // before line 317 would avoid depending on that.
+                    // before the ItemsSource assignment would avoid depending on that.
                     for (int p = 0; p < posts.Count(); p++)
                     {
 
@@ -169,8 +169,7 @@ public partial class TeamsList : ContentPage
             }
             catch (Exception e)
             {
-                String ddd = e.ToString();
-                await DisplayAlert("ATENÇÃO", ddd, "OK");
+                await DisplayAlert("ATENÇÃO", e.ToString(), "OK");
 
                 IsBusy = false;
                 ActivityIndicatorPlayer.IsRunning = false;
@@ -188,31 +187,25 @@ public partial class TeamsList : ContentPage
 
     private async void ListViewPlayer_SelectionChanged(object sender, SelectionChangedEventArgs e)
     {
-        Entities.cEntityTeams _World = new Entities.cEntityTeams();
-
         // Assumes a single item is selected; clearing the selection below raises this again with
         // an empty CurrentSelection, which is skipped.
         if (e.CurrentSelection.Count == 0) return;
-        _World = (Entities.cEntityTeams)e.CurrentSelection[0];
+        Entities.cEntityTeams _Team = (Entities.cEntityTeams)e.CurrentSelection[0];
 
         // Cleared so that the same team can be tapped again after coming back.
         ListViewPlayer.SelectedItem = null;
-        await Navigation.PushAsync(new TeamPage(_World));
+        await Navigation.PushAsync(new TeamPage(_Team));
     }
 
     private async void TeamButton_Clicked(object sender, EventArgs e)
     {
-        Button _Button = new Button();
-
-        _Button = ((Button)sender);
-
-        Entities.cEntityTeams _World = new Entities.cEntityTeams();
+        Button _Button = (Button)sender;
 
         // The button's BindingContext is the team of its row, inherited from the item template.
-        _World = (Entities.cEntityTeams)_Button.BindingContext;
+        Entities.cEntityTeams _Team = (Entities.cEntityTeams)_Button.BindingContext;
 
 
-        await Navigation.PushAsync(new TeamPage(_World));
+        await Navigation.PushAsync(new TeamPage(_Team));
     }
 
     private async void _MainLogo_Clicked_1(object sender, EventArgs e)
