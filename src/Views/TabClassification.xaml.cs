@@ -167,14 +167,12 @@ public partial class Classification : ContentPage
         var _DisplayInfo = Microsoft.Maui.Devices.DeviceDisplay.MainDisplayInfo;
         var _LocalDisplayDensity = _DisplayInfo.Density;
         var _LocalDisplayWidth = _DisplayInfo.Width;
-        var _LocalDisplayWidthFor389 = _DisplayInfo.Width;
-        var _LocalDeviceDisplayDensity = _DisplayInfo.Density;
         // Converts the screen width from physical pixels to device-independent units so the table
         // fills the screen; for example 1080 px at density 2.75 gives about 392.7 units.
-        var _LocalWidthForNullFor389_2 = _LocalDisplayWidthFor389 / _LocalDeviceDisplayDensity;
+        var _LocalWidthInUnits = _LocalDisplayWidth / _LocalDisplayDensity;
         ListViewGames.WidthRequest = (_LocalDisplayWidth / _LocalDisplayDensity);
-        GClassifica.WidthRequest = _LocalWidthForNullFor389_2;
-        ListViewGames.WidthRequest = _LocalWidthForNullFor389_2;
+        GClassifica.WidthRequest = _LocalWidthInUnits;
+        ListViewGames.WidthRequest = _LocalWidthInUnits;
         #endregion
 
         _Boxclassifica.Color = App._ColorFlag1;
@@ -300,7 +298,7 @@ public partial class Classification : ContentPage
         // cleared.
         if (e.CurrentSelection.Count > 0)
         {
-            // The cast assumes every item in ListViewPlayer is a Tables and throws for any other
+            // The cast assumes every item in ListViewGames is a Tables and throws for any other
             // type.
             var selectedItem = (Tables)e.CurrentSelection[0];
             // Copies only the id, name and crest URL that TeamPage gets from this row.

@@ -192,20 +192,20 @@ public partial class TopPlayers : ContentPage
 
             using (HttpClient client = new HttpClient())
             {
-                string _URI5 = App._AppDataUrl + "api/Content/GetLeagueSeasons?_League=" + _SelctedLeague + "&_Credencials=YOUR_CREDENTIALS";
-                var content = await client.GetStringAsync(_URI5);
-                var _contentPlayerTopInfo = JsonConvert.DeserializeObject<List<cEntityAvalilableSeasons>>(content);
+                string _URI = App._AppDataUrl + "api/Content/GetLeagueSeasons?_League=" + _SelctedLeague + "&_Credencials=YOUR_CREDENTIALS";
+                var content = await client.GetStringAsync(_URI);
+                var _Seasons = JsonConvert.DeserializeObject<List<cEntityAvalilableSeasons>>(content);
 
                 // Items are cleared before filling; with _Inicio still 1 the resulting selection
                 // events are ignored.
                 epocas.Items.Clear();
-                for (int i = 0; i < _contentPlayerTopInfo.Count(); i++)
+                for (int i = 0; i < _Seasons.Count(); i++)
                 {
-                    epocas.Items.Add(_contentPlayerTopInfo[i].season.ToString());
+                    epocas.Items.Add(_Seasons[i].season.ToString());
                 }
                 // With no seasons the method returns before _Inicio is cleared, so the picker
                 // never triggers loads and the view model is never given a season.
-                if (_contentPlayerTopInfo.Count() == 0)
+                if (_Seasons.Count() == 0)
                 {
                     await DisplayAlert("ATENÇÃO", "Sem epocas", "OK");
                     return;
@@ -213,7 +213,7 @@ public partial class TopPlayers : ContentPage
                 // The first season returned is taken as the default, so the service's order
                 // decides which season opens.
                 epocas.SelectedIndex = 0;
-                _StatEpoca = Int32.Parse(_contentPlayerTopInfo[0].season.ToString());
+                _StatEpoca = Int32.Parse(_Seasons[0].season.ToString());
 
                 // Cleared only after SelectedIndex = 0 above, so that programmatic selection does
                 // not count as a user choice; from here on picker changes set _DoLoad.
@@ -291,8 +291,7 @@ public partial class TopPlayers : ContentPage
         }
         catch (Exception ex)
         {
-            string err_mess = ex.ToString();
-            await DisplayAlert("ATENÇÃO", err_mess, "OK");
+            await DisplayAlert("ATENÇÃO", ex.ToString(), "OK");
         }
         finally
         {
