@@ -118,7 +118,7 @@ public partial class Predictions : ContentPage
         if (vm != null)
         {
             //Loading ALL
-            vm._DataGame = calendario.Date?.ToString("dd-MM-yyyy"); ;
+            vm._DataGame = calendario.Date?.ToString("dd-MM-yyyy");
             vm._League = (string)selleague.SelectedItem;
             vm._Tips = (string)seltip.SelectedItem;
             vm._OddFormat = (string)selodds.SelectedItem;
@@ -168,13 +168,13 @@ public partial class Predictions : ContentPage
                 // here keeps one date change to a single reload.
                 if (seltip.SelectedIndex > 0)
                 {
-                    vm._DataGame = calendario.Date?.ToString("dd-MM-yyyy"); ;
+                    vm._DataGame = calendario.Date?.ToString("dd-MM-yyyy");
                     seltip.SelectedIndex = 0;
 
                     return;
                 }
 
-                vm._DataGame = calendario.Date?.ToString("dd-MM-yyyy"); ;
+                vm._DataGame = calendario.Date?.ToString("dd-MM-yyyy");
                 vm._Isbusy1 = true;
 
             }
@@ -184,7 +184,7 @@ public partial class Predictions : ContentPage
     }
 
 
-    private void _ComboEscolha_SelectedIndexChanged_1(object sender, EventArgs e)
+    private void _ComboEscolha_SelectedIndexChanged(object sender, EventArgs e)
     {
         if (_Start == true)
         {
@@ -245,10 +245,9 @@ public partial class Predictions : ContentPage
 
     }
 
-    async void ImageButton_Clicked_1(System.Object sender, System.EventArgs e)
+    async void VideoButton_Clicked(System.Object sender, System.EventArgs e)
     {
         ImageButton btn = (ImageButton)sender;
-        string qst = btn.CommandParameter.ToString();
         Fixture sel = (Fixture)btn.CommandParameter;
 
         string linkvideos = sel.Linkvideo;
@@ -262,10 +261,9 @@ public partial class Predictions : ContentPage
 
     }
 
-    async void Button_Clicked(System.Object sender, System.EventArgs e)
+    async void PredictionsButton_Clicked(System.Object sender, System.EventArgs e)
     {
         Button btn = (Button)sender;
-        string qst = btn.CommandParameter.ToString();
         Fixture sel = (Fixture)btn.CommandParameter;
 
 

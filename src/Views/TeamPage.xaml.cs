@@ -98,12 +98,10 @@ public partial class TeamPage : ContentPage
     /// The fixture comes from the tapped button's BindingContext, which is the row's
     /// cEntityGames.Fixture.
     /// </summary>
-    private async void ImageButton_Clicked(object sender, EventArgs e)
+    private async void VideoButton_Clicked(object sender, EventArgs e)
     {
-        var imageButton = new ImageButton();
-        imageButton = (ImageButton)sender;
-        cEntityGames.Fixture _Data = new cEntityGames.Fixture();
-        _Data = (cEntityGames.Fixture)imageButton.BindingContext;
+        var imageButton = (ImageButton)sender;
+        cEntityGames.Fixture _Data = (cEntityGames.Fixture)imageButton.BindingContext;
 
         // Empty and "X" both mean the fixture has no highlight video; a null link or one that is not
         // an absolute URI is treated the same way.
@@ -134,7 +132,7 @@ public partial class TeamPage : ContentPage
             }
         }
     }
-    private async void Button_Clicked(object sender, EventArgs e)
+    private async void btnplayers_Clicked(object sender, EventArgs e)
     {
         await Navigation.PushAsync(new TeamPlayers(_WrkData.team_id,_WrkData.team_name));
     }
@@ -185,7 +183,7 @@ public partial class TeamPage : ContentPage
         }
     }
 
-    private async void ImageButton_Clicked_1(object sender, EventArgs e)
+    private async void BackButton_Clicked(object sender, EventArgs e)
     {
         await Navigation.PopAsync();
     }
