@@ -8,7 +8,7 @@ namespace League_edition.Views;
 
 public partial class GameStatistic : ContentPage
 {
-    async void ImageButton_Clicked(System.Object sender, System.EventArgs e)
+    async void BackButton_Clicked(System.Object sender, System.EventArgs e)
     {
         await this.Navigation.PopAsync();
     }
@@ -17,7 +17,7 @@ public partial class GameStatistic : ContentPage
     /// <summary>
     /// Each period button highlights itself, clears the other two and reloads only that period.
     /// </summary>
-    void Button_Clicked_2(System.Object sender, System.EventArgs e)
+    void btngame_Clicked(System.Object sender, System.EventArgs e)
     {
         btngame.Background = App._ColorBtnSel;
         btngame.TextColor = App._ColorBtnSelText;
@@ -28,7 +28,7 @@ public partial class GameStatistic : ContentPage
         DoLoadData(0);
     }
 
-    void Button_Clicked_1(System.Object sender, System.EventArgs e)
+    void btnparte1_Clicked(System.Object sender, System.EventArgs e)
     {
         btngame.Background = App._ColorBtnUnSel;
         btngame.TextColor = App._ColorBtnUnSelText;
@@ -39,7 +39,7 @@ public partial class GameStatistic : ContentPage
         DoLoadData(1);
     }
 
-    void Button_Clicked_3(System.Object sender, System.EventArgs e)
+    void btnparte2_Clicked(System.Object sender, System.EventArgs e)
     {
         btngame.Background = App._ColorBtnUnSel;
         btngame.TextColor = App._ColorBtnUnSelText;
@@ -54,7 +54,7 @@ public partial class GameStatistic : ContentPage
     /// Shows the statistics view and hides the lineup and summary views. The period buttons reset
     /// to the whole match so the highlight agrees with the period 0 reload below.
     /// </summary>
-    void btnplayers_Clicked(System.Object sender, System.EventArgs e)
+    void btnstat_Clicked(System.Object sender, System.EventArgs e)
     {
         btngame.Background = App._ColorBtnSel;
         btngame.TextColor = App._ColorBtnSelText;
@@ -89,7 +89,7 @@ public partial class GameStatistic : ContentPage
     /// <summary>
     /// Shows the lineup views without reloading, so the statistics labels keep their last values.
     /// </summary>
-    void btnplayers_Clicked_1(System.Object sender, System.EventArgs e)
+    void btnplayers_Clicked(System.Object sender, System.EventArgs e)
     {
 
 

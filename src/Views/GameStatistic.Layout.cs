@@ -120,7 +120,7 @@ namespace League_edition.Views
                 HorizontalOptions = LayoutOptions.Start,
                 Margin = new Thickness(0, 10, 0, 0)
             };
-            backButton.Clicked += ImageButton_Clicked;
+            backButton.Clicked += BackButton_Clicked;
             headerGrid.Add(backButton);
 
             _Horario = new Label
@@ -245,7 +245,7 @@ namespace League_edition.Views
                 TextColor = Colors.White,
                 CornerRadius = 5
             };
-            btnplayers.Clicked += btnplayers_Clicked_1;
+            btnplayers.Clicked += btnplayers_Clicked;
             tabGrid.Add(btnplayers, 1, 0);
 
             btnstat = new Button
@@ -257,7 +257,7 @@ namespace League_edition.Views
                 TextColor = Colors.Black,
                 CornerRadius = 10
             };
-            btnstat.Clicked += btnplayers_Clicked;
+            btnstat.Clicked += btnstat_Clicked;
             tabGrid.Add(btnstat, 2, 0);
 
             tabStack.Children.Add(tabGrid);
@@ -441,7 +441,7 @@ namespace League_edition.Views
                 TextColor = Colors.White,
                 CornerRadius = 10
             };
-            btngame.Clicked += Button_Clicked_2;
+            btngame.Clicked += btngame_Clicked;
             halfGrid.Add(btngame, 0, 0);
 
             btnparte1 = new Button
@@ -453,7 +453,7 @@ namespace League_edition.Views
                 TextColor = Colors.Black,
                 CornerRadius = 10
             };
-            btnparte1.Clicked += Button_Clicked_1;
+            btnparte1.Clicked += btnparte1_Clicked;
             halfGrid.Add(btnparte1, 1, 0);
 
             btnparte2 = new Button
@@ -465,7 +465,7 @@ namespace League_edition.Views
                 TextColor = Colors.Black,
                 CornerRadius = 10
             };
-            btnparte2.Clicked += Button_Clicked_3;
+            btnparte2.Clicked += btnparte2_Clicked;
             halfGrid.Add(btnparte2, 2, 0);
 
             stackestatisticas.Children.Add(halfGrid);
