@@ -69,7 +69,6 @@ public partial class GameStatistic : ContentPage
                 // the error flag set. The header below then renders from its default values.
                 if (_GamesForStat == null)
                 {
-                    cEntityGamesForStat _Error = new cEntityGamesForStat();
                     _Return.cErro = true;
                     _Return.cerrodesc = "Erro";
                 }
@@ -231,7 +230,7 @@ public partial class GameStatistic : ContentPage
             // Each formation element becomes one grid row of players on the pitch. Each row has
             // three rows inside it: rating (15), photo (40) and name (25).
             var _TaticVert = _Return.hometatic.Split("-");
-            int _teste = 0;
+            int _Column = 0;
 
             int _count1 = 0;
 
@@ -256,7 +255,7 @@ public partial class GameStatistic : ContentPage
                 grid2.RowDefinitions.Add(_Row3);
 
 
-                _teste = 0;
+                _Column = 0;
                 // int.Parse throws on any non-numeric formation element. That exception ends the
                 // whole method in the outer catch.
                 for (int _Hor = 0; _Hor < int.Parse(_TaticVert[i]); _Hor++)
@@ -276,10 +275,10 @@ public partial class GameStatistic : ContentPage
                     // The negative top margins scale with the pitch height and pull the labels and
                     // photo upward over the pitch background. A taller formation moves them
                     // further up.
-                    grid2.Add(new Label { Text = _FinalPlayers[_CountPlayers].playerRating, HorizontalOptions = LayoutOptions.Center, FontAttributes = FontAttributes.Bold, LineBreakMode = LineBreakMode.NoWrap, Margin = new Thickness(0, (_TaticPlayersHeight * -1), 0, 0), FontSize = 9 }, _teste, 0);
-                    grid2.Add(new Image { WidthRequest = 40, HeightRequest = 40, Margin = new Thickness(0, (_TaticPlayersHeight * 2 * -1), 0, 0), Source = _FinalPlayers[_CountPlayers].playerphoto, ZIndex = 991 }, _teste, 1);
-                    grid2.Add(new Label { Text = _FinalPlayers[_CountPlayers].participantName, HorizontalOptions = LayoutOptions.Center, FontAttributes = FontAttributes.Bold, LineBreakMode = LineBreakMode.NoWrap, Margin = new Thickness(0, (_TaticPlayersHeight * -1), 0, 0), FontSize = 10 }, _teste, 2);
-                    _teste = _teste + 1;
+                    grid2.Add(new Label { Text = _FinalPlayers[_CountPlayers].playerRating, HorizontalOptions = LayoutOptions.Center, FontAttributes = FontAttributes.Bold, LineBreakMode = LineBreakMode.NoWrap, Margin = new Thickness(0, (_TaticPlayersHeight * -1), 0, 0), FontSize = 9 }, _Column, 0);
+                    grid2.Add(new Image { WidthRequest = 40, HeightRequest = 40, Margin = new Thickness(0, (_TaticPlayersHeight * 2 * -1), 0, 0), Source = _FinalPlayers[_CountPlayers].playerphoto, ZIndex = 991 }, _Column, 1);
+                    grid2.Add(new Label { Text = _FinalPlayers[_CountPlayers].participantName, HorizontalOptions = LayoutOptions.Center, FontAttributes = FontAttributes.Bold, LineBreakMode = LineBreakMode.NoWrap, Margin = new Thickness(0, (_TaticPlayersHeight * -1), 0, 0), FontSize = 10 }, _Column, 2);
+                    _Column = _Column + 1;
                     _CountPlayers += 1;
                 }
 
@@ -301,40 +300,39 @@ public partial class GameStatistic : ContentPage
             // example, with home 330 and away 440, the home half is set to 440 − 110 = 330.
             if (_TaticPlayersHeight2 > _TaticPlayersHeight2Away)
             {
-                var _Teste = (_TaticPlayersHeight2 - _TaticPlayersHeight2Away);
-                defensehome2.HeightRequest = (_TaticPlayersHeightAway - _Teste);
+                var _Difference = (_TaticPlayersHeight2 - _TaticPlayersHeight2Away);
+                defensehome2.HeightRequest = (_TaticPlayersHeightAway - _Difference);
             }
 
             if (_TaticPlayersHeight2Away > _TaticPlayersHeight2)
             {
-                var _Teste = (_TaticPlayersHeight2Away - _TaticPlayersHeight2);
-                defensehome.HeightRequest = (_TaticPlayersHeight - _Teste);
+                var _Difference = (_TaticPlayersHeight2Away - _TaticPlayersHeight2);
+                defensehome.HeightRequest = (_TaticPlayersHeight - _Difference);
             }
 
 
             //Titulares
 
 
-            var gridXAPP = new Grid();
+            var homeStartersGrid = new Grid();
 
 
 
             var expdefense = new ColumnDefinition();
             expdefense.Width = new GridLength(20);
-            gridXAPP.ColumnDefinitions.Add(expdefense);
+            homeStartersGrid.ColumnDefinitions.Add(expdefense);
 
             var cdefense = new ColumnDefinition();
             cdefense.Width = new GridLength(1, GridUnitType.Star);
-            gridXAPP.ColumnDefinitions.Add(cdefense);
+            homeStartersGrid.ColumnDefinitions.Add(cdefense);
 
 
             var gdefense = new ColumnDefinition();
             gdefense.Width = new GridLength(30);
-            gridXAPP.ColumnDefinitions.Add(gdefense);
+            homeStartersGrid.ColumnDefinitions.Add(gdefense);
 
-            var gridX = gridXAPP;
-            int c1 = 0;
-            decimal xvalues = 0;
+            int homeStartersRow = 0;
+            decimal homeStartersValue = 0;
 
 
             foreach (var _Player in _Return.homeplayers)
@@ -342,118 +340,115 @@ public partial class GameStatistic : ContentPage
                 if (_Player.playerStatus == "I")
                 {
                         // Each starter takes two grid rows: a 20-high row with number, name and
-                        // rating, then a 15-high row with country and value. That is why c1
+                        // rating, then a 15-high row with country and value. That is why homeStartersRow
                         // advances by 2.
                         var rdefense = new RowDefinition();
                         rdefense.Height = new GridLength(20);
-                        gridX.RowDefinitions.Add(rdefense);
+                        homeStartersGrid.RowDefinitions.Add(rdefense);
 
 
-                        gridX.Add(new Label { Text = _Player.participantNumber, HorizontalOptions = LayoutOptions.Start, FontAttributes = FontAttributes.Bold, LineBreakMode = LineBreakMode.NoWrap, Margin = new Thickness(0, 5, 0, 0), TextColor = Color.FromArgb("#414a84"), BackgroundColor = Color.FromArgb("#f5f5f5"), FontSize = 11 }, 0, c1);
+                        homeStartersGrid.Add(new Label { Text = _Player.participantNumber, HorizontalOptions = LayoutOptions.Start, FontAttributes = FontAttributes.Bold, LineBreakMode = LineBreakMode.NoWrap, Margin = new Thickness(0, 5, 0, 0), TextColor = Color.FromArgb("#414a84"), BackgroundColor = Color.FromArgb("#f5f5f5"), FontSize = 11 }, 0, homeStartersRow);
 
-                        gridX.Add(new Label { Text = _Player.participantName, HorizontalOptions = LayoutOptions.Start, FontAttributes = FontAttributes.Bold, LineBreakMode = LineBreakMode.TailTruncation, Margin = new Thickness(0, 5, 0, 0), FontSize = 11, TextColor = Color.FromArgb("#414a84"), BackgroundColor = Color.FromArgb("#f5f5f5"), Background = Color.FromArgb("#f5f5f5") }, 1, c1);
+                        homeStartersGrid.Add(new Label { Text = _Player.participantName, HorizontalOptions = LayoutOptions.Start, FontAttributes = FontAttributes.Bold, LineBreakMode = LineBreakMode.TailTruncation, Margin = new Thickness(0, 5, 0, 0), FontSize = 11, TextColor = Color.FromArgb("#414a84"), BackgroundColor = Color.FromArgb("#f5f5f5"), Background = Color.FromArgb("#f5f5f5") }, 1, homeStartersRow);
 
 
-                        var allthre = gridX;
-                        allthre.Add(new Label { Text = " (" + _Player.playerRating + ")", HorizontalOptions = LayoutOptions.End, FontAttributes = FontAttributes.Bold, LineBreakMode = LineBreakMode.NoWrap, Margin = new Thickness(0, 5, 0, 0), TextColor = Color.FromArgb("#414a84"), BackgroundColor = Color.FromArgb("#f5f5f5"), FontSize = 11 }, 2, c1);
+                        homeStartersGrid.Add(new Label { Text = " (" + _Player.playerRating + ")", HorizontalOptions = LayoutOptions.End, FontAttributes = FontAttributes.Bold, LineBreakMode = LineBreakMode.NoWrap, Margin = new Thickness(0, 5, 0, 0), TextColor = Color.FromArgb("#414a84"), BackgroundColor = Color.FromArgb("#f5f5f5"), FontSize = 11 }, 2, homeStartersRow);
 
                         var r1 = new RowDefinition();
                         r1.Height = new GridLength(15);
-                        gridX.RowDefinitions.Add(r1);
+                        homeStartersGrid.RowDefinitions.Add(r1);
 
 
 
 
-                        gridX.Add(new Label { Text = _Player.country + " (" + _Player.playervalue + ")", HorizontalOptions = LayoutOptions.Start, FontAttributes = FontAttributes.Bold, LineBreakMode = LineBreakMode.NoWrap, Margin = new Thickness(0, 0, 0, 0), FontSize = 10 }, 1, c1 + 1);
+                        homeStartersGrid.Add(new Label { Text = _Player.country + " (" + _Player.playervalue + ")", HorizontalOptions = LayoutOptions.Start, FontAttributes = FontAttributes.Bold, LineBreakMode = LineBreakMode.NoWrap, Margin = new Thickness(0, 0, 0, 0), FontSize = 10 }, 1, homeStartersRow + 1);
 
-                        c1 = c1 + 2;
+                        homeStartersRow = homeStartersRow + 2;
 
                         // The total sums playervaluedecimal, while the row text shows playervalue.
                         // The two fields are separate.
-                        xvalues += _Player.playervaluedecimal;
+                        homeStartersValue += _Player.playervaluedecimal;
                 }
             }
 
-            initialleft.Add(gridX);
+            initialleft.Add(homeStartersGrid);
             // The "#,#.#" format gives an empty string for zero, so a team with no values shows
             // only "€". Group and decimal separators follow the current culture.
-            totalinitialText.Text = xvalues.ToString("#,#.#") + "€";
+            totalinitialText.Text = homeStartersValue.ToString("#,#.#") + "€";
 
-            var gridteste = new Grid();
+            var awayStartersGrid = new Grid();
 
             var exp12 = new ColumnDefinition();
             exp12.Width = new GridLength(40);
-            gridteste.ColumnDefinitions.Add(exp12);
+            awayStartersGrid.ColumnDefinitions.Add(exp12);
             var c1x = new ColumnDefinition();
             c1x.Width = new GridLength(1, GridUnitType.Star);
-            gridteste.ColumnDefinitions.Add(c1x);
+            awayStartersGrid.ColumnDefinitions.Add(c1x);
 
             var g1x = new ColumnDefinition();
             g1x.Width = new GridLength(20);
-            gridteste.ColumnDefinitions.Add(g1x);
+            awayStartersGrid.ColumnDefinitions.Add(g1x);
 
-            var gridY = gridteste;
 
             // Away starters mirror the home layout: the rating is in the left column and the shirt
             // number in the right.
-            int c1y = 0;
-            decimal xvaluex = 0;
+            int awayStartersRow = 0;
+            decimal awayStartersValue = 0;
             foreach (var _Player in _Return.awaylayers)
             {
                 if (_Player.playerStatus == "I")
                 {
                         var r1 = new RowDefinition();
                         r1.Height = new GridLength(20);
-                        gridY.RowDefinitions.Add(r1);
+                        awayStartersGrid.RowDefinitions.Add(r1);
 
 
 
 
-                        gridY.Add(new Label { Text = " (" + _Player.playerRating + ")", HorizontalOptions = LayoutOptions.End, FontAttributes = FontAttributes.Bold, LineBreakMode = LineBreakMode.NoWrap, Margin = new Thickness(0, 5, 0, 0), TextColor = Color.FromArgb("#414a84"), BackgroundColor = Color.FromArgb("#f5f5f5"), Background = Color.FromArgb("#f5f5f5"), FontSize = 11 }, 0, c1y);
+                        awayStartersGrid.Add(new Label { Text = " (" + _Player.playerRating + ")", HorizontalOptions = LayoutOptions.End, FontAttributes = FontAttributes.Bold, LineBreakMode = LineBreakMode.NoWrap, Margin = new Thickness(0, 5, 0, 0), TextColor = Color.FromArgb("#414a84"), BackgroundColor = Color.FromArgb("#f5f5f5"), Background = Color.FromArgb("#f5f5f5"), FontSize = 11 }, 0, awayStartersRow);
 
-                        gridY.Add(new Label { Text = _Player.participantName, HorizontalOptions = LayoutOptions.Start, FontAttributes = FontAttributes.Bold, LineBreakMode = LineBreakMode.TailTruncation, Margin = new Thickness(5, 5, 0, 0), FontSize = 11, TextColor = Color.FromArgb("#414a84"), BackgroundColor = Color.FromArgb("#f5f5f5"), Background = Color.FromArgb("#f5f5f5") }, 1, c1y);
-                        gridY.Add(new Label { Text = _Player.participantNumber, HorizontalOptions = LayoutOptions.Start, FontAttributes = FontAttributes.Bold, LineBreakMode = LineBreakMode.NoWrap, Margin = new Thickness(0, 5, 0, 0), TextColor = Color.FromArgb("#414a84"), BackgroundColor = Color.FromArgb("#f5f5f5"), Background = Color.FromArgb("#f5f5f5"), FontSize = 11 }, 2, c1y);
+                        awayStartersGrid.Add(new Label { Text = _Player.participantName, HorizontalOptions = LayoutOptions.Start, FontAttributes = FontAttributes.Bold, LineBreakMode = LineBreakMode.TailTruncation, Margin = new Thickness(5, 5, 0, 0), FontSize = 11, TextColor = Color.FromArgb("#414a84"), BackgroundColor = Color.FromArgb("#f5f5f5"), Background = Color.FromArgb("#f5f5f5") }, 1, awayStartersRow);
+                        awayStartersGrid.Add(new Label { Text = _Player.participantNumber, HorizontalOptions = LayoutOptions.Start, FontAttributes = FontAttributes.Bold, LineBreakMode = LineBreakMode.NoWrap, Margin = new Thickness(0, 5, 0, 0), TextColor = Color.FromArgb("#414a84"), BackgroundColor = Color.FromArgb("#f5f5f5"), Background = Color.FromArgb("#f5f5f5"), FontSize = 11 }, 2, awayStartersRow);
 
                         var r11 = new RowDefinition();
                         r11.Height = new GridLength(15);
-                        gridY.RowDefinitions.Add(r11);
+                        awayStartersGrid.RowDefinitions.Add(r11);
 
 
 
 
-                        gridY.Add(new Label { Text = _Player.country + " (" + _Player.playervalue + ")", HorizontalOptions = LayoutOptions.Start, FontAttributes = FontAttributes.Bold, LineBreakMode = LineBreakMode.NoWrap, Margin = new Thickness(5, 0, 0, 0), FontSize = 10 }, 1, c1y + 1);
-                        c1y = c1y + 2;
+                        awayStartersGrid.Add(new Label { Text = _Player.country + " (" + _Player.playervalue + ")", HorizontalOptions = LayoutOptions.Start, FontAttributes = FontAttributes.Bold, LineBreakMode = LineBreakMode.NoWrap, Margin = new Thickness(5, 0, 0, 0), FontSize = 10 }, 1, awayStartersRow + 1);
+                        awayStartersRow = awayStartersRow + 2;
 
-                        xvaluex = xvaluex + _Player.playervaluedecimal;
+                        awayStartersValue = awayStartersValue + _Player.playervaluedecimal;
                 }
             }
 
-            initialright.Add(gridY);
-            totalinitialText1.Text = xvaluex.ToString("#,#.#") + "€";
+            initialright.Add(awayStartersGrid);
+            totalinitialText1.Text = awayStartersValue.ToString("#,#.#") + "€";
 
 
-            var gridsub = new Grid();
+            var homeSubsGrid = new Grid();
 
 
             var exp = new ColumnDefinition();
             exp.Width = new GridLength(20);
-            gridsub.ColumnDefinitions.Add(exp);
+            homeSubsGrid.ColumnDefinitions.Add(exp);
 
             var column = new ColumnDefinition();
             column.Width = new GridLength(1, GridUnitType.Star);
-            gridsub.ColumnDefinitions.Add(column);
+            homeSubsGrid.ColumnDefinitions.Add(column);
 
 
             var gol = new ColumnDefinition();
             gol.Width = new GridLength(30);
-            gridsub.ColumnDefinitions.Add(gol);
+            homeSubsGrid.ColumnDefinitions.Add(gol);
 
 
 
-            var gold = gridsub;
 
-            var columnxx = 0;
-            decimal xvalueyy = 0;
+            var homeSubsRow = 0;
+            decimal homeSubsValue = 0;
 
 
             foreach (var _Player in _Return.homeplayers)
@@ -464,57 +459,55 @@ public partial class GameStatistic : ContentPage
                 {
                         var r1x = new RowDefinition();
                         r1x.Height = new GridLength(20);
-                        gold.RowDefinitions.Add(r1x);
+                        homeSubsGrid.RowDefinitions.Add(r1x);
 
 
 
 
-                        gold.Add(new Label { Text = _Player.participantNumber, HorizontalOptions = LayoutOptions.Start, FontAttributes = FontAttributes.Bold, LineBreakMode = LineBreakMode.NoWrap, Margin = new Thickness(0, 5, 0, 0), TextColor = Color.FromArgb("#414a84"), BackgroundColor = Color.FromArgb("#f5f5f5"), FontSize = 11 }, 0, columnxx);
-                        gold.Add(new Label { Text = _Player.participantName, HorizontalOptions = LayoutOptions.Start, FontAttributes = FontAttributes.Bold, LineBreakMode = LineBreakMode.TailTruncation, Margin = new Thickness(0, 5, 0, 0), FontSize = 11, TextColor = Color.FromArgb("#414a84"), BackgroundColor = Color.FromArgb("#f5f5f5"), Background = Color.FromArgb("#f5f5f5") }, 1, columnxx);
+                        homeSubsGrid.Add(new Label { Text = _Player.participantNumber, HorizontalOptions = LayoutOptions.Start, FontAttributes = FontAttributes.Bold, LineBreakMode = LineBreakMode.NoWrap, Margin = new Thickness(0, 5, 0, 0), TextColor = Color.FromArgb("#414a84"), BackgroundColor = Color.FromArgb("#f5f5f5"), FontSize = 11 }, 0, homeSubsRow);
+                        homeSubsGrid.Add(new Label { Text = _Player.participantName, HorizontalOptions = LayoutOptions.Start, FontAttributes = FontAttributes.Bold, LineBreakMode = LineBreakMode.TailTruncation, Margin = new Thickness(0, 5, 0, 0), FontSize = 11, TextColor = Color.FromArgb("#414a84"), BackgroundColor = Color.FromArgb("#f5f5f5"), Background = Color.FromArgb("#f5f5f5") }, 1, homeSubsRow);
 
-                        var gold2 = gold;
 
-                        gold2.Add(new Label { Text = " (" + _Player.playerRating + ")", HorizontalOptions = LayoutOptions.End, FontAttributes = FontAttributes.Bold, LineBreakMode = LineBreakMode.NoWrap, Margin = new Thickness(0, 5, 0, 0), TextColor = Color.FromArgb("#414a84"), BackgroundColor = Color.FromArgb("#f5f5f5"), FontSize = 11 }, 2, columnxx);
+                        homeSubsGrid.Add(new Label { Text = " (" + _Player.playerRating + ")", HorizontalOptions = LayoutOptions.End, FontAttributes = FontAttributes.Bold, LineBreakMode = LineBreakMode.NoWrap, Margin = new Thickness(0, 5, 0, 0), TextColor = Color.FromArgb("#414a84"), BackgroundColor = Color.FromArgb("#f5f5f5"), FontSize = 11 }, 2, homeSubsRow);
 
 
 
 
                         var r11x = new RowDefinition();
                         r11x.Height = new GridLength(15);
-                        gold.RowDefinitions.Add(r11x);
+                        homeSubsGrid.RowDefinitions.Add(r11x);
 
 
 
 
-                        gold.Add(new Label { Text = _Player.country + " (" + _Player.playervalue + ")", HorizontalOptions = LayoutOptions.Start, FontAttributes = FontAttributes.Bold, LineBreakMode = LineBreakMode.NoWrap, Margin = new Thickness(0, 0, 0, 0), FontSize = 10 }, 1, columnxx + 1);
-                        columnxx = columnxx + 2;
-                        xvalueyy = xvalueyy + _Player.playervaluedecimal;
+                        homeSubsGrid.Add(new Label { Text = _Player.country + " (" + _Player.playervalue + ")", HorizontalOptions = LayoutOptions.Start, FontAttributes = FontAttributes.Bold, LineBreakMode = LineBreakMode.NoWrap, Margin = new Thickness(0, 0, 0, 0), FontSize = 10 }, 1, homeSubsRow + 1);
+                        homeSubsRow = homeSubsRow + 2;
+                        homeSubsValue = homeSubsValue + _Player.playervaluedecimal;
                 }
             }
 
-            subleft.Add(gold);
-            totalsubuseText.Text = xvalueyy.ToString("#,#.#") + "€";
+            subleft.Add(homeSubsGrid);
+            totalsubuseText.Text = homeSubsValue.ToString("#,#.#") + "€";
 
-            var gridsubaway = new Grid();
+            var awaySubsGrid = new Grid();
 
 
             var exp1 = new ColumnDefinition();
             exp1.Width = new GridLength(40);
-            gridsubaway.ColumnDefinitions.Add(exp1);
+            awaySubsGrid.ColumnDefinitions.Add(exp1);
 
             var column1 = new ColumnDefinition();
             column1.Width = new GridLength(1, GridUnitType.Star);
-            gridsubaway.ColumnDefinitions.Add(column1);
+            awaySubsGrid.ColumnDefinitions.Add(column1);
 
 
             var gol1 = new ColumnDefinition();
             gol1.Width = new GridLength(20);
-            gridsubaway.ColumnDefinitions.Add(gol1);
+            awaySubsGrid.ColumnDefinitions.Add(gol1);
 
 
-            var gols = gridsubaway;
-            int columnxasx = 0;
-            decimal xvaluexxv = 0;
+            int awaySubsRow = 0;
+            decimal awaySubsValue = 0;
 
 
             foreach (var _Player in _Return.awaylayers)
@@ -523,59 +516,59 @@ public partial class GameStatistic : ContentPage
                 {
                         var r1x = new RowDefinition();
                         r1x.Height = new GridLength(20);
-                        gols.RowDefinitions.Add(r1x);
+                        awaySubsGrid.RowDefinitions.Add(r1x);
 
 
-                        gols.Add(new Label { Text = " (" + _Player.playerRating + ")", HorizontalOptions = LayoutOptions.End, FontAttributes = FontAttributes.Bold, LineBreakMode = LineBreakMode.NoWrap, Margin = new Thickness(10, 5, 0, 0), TextColor = Color.FromArgb("#414a84"), BackgroundColor = Color.FromArgb("#f5f5f5"), FontSize = 11 }, 0, columnxasx);
+                        awaySubsGrid.Add(new Label { Text = " (" + _Player.playerRating + ")", HorizontalOptions = LayoutOptions.End, FontAttributes = FontAttributes.Bold, LineBreakMode = LineBreakMode.NoWrap, Margin = new Thickness(10, 5, 0, 0), TextColor = Color.FromArgb("#414a84"), BackgroundColor = Color.FromArgb("#f5f5f5"), FontSize = 11 }, 0, awaySubsRow);
 
-                        gols.Add(new Label { Text = _Player.participantName, HorizontalOptions = LayoutOptions.Start, FontAttributes = FontAttributes.Bold, LineBreakMode = LineBreakMode.TailTruncation, Margin = new Thickness(5, 5, 0, 0), FontSize = 11, TextColor = Color.FromArgb("#414a84"), BackgroundColor = Color.FromArgb("#f5f5f5"), Background = Color.FromArgb("#f5f5f5") }, 1, columnxasx);
-                        gols.Add(new Label { Text = _Player.participantNumber, HorizontalOptions = LayoutOptions.Start, FontAttributes = FontAttributes.Bold, LineBreakMode = LineBreakMode.NoWrap, Margin = new Thickness(0, 5, 0, 0), TextColor = Color.FromArgb("#414a84"), BackgroundColor = Color.FromArgb("#f5f5f5"), FontSize = 11 }, 2, columnxasx);
+                        awaySubsGrid.Add(new Label { Text = _Player.participantName, HorizontalOptions = LayoutOptions.Start, FontAttributes = FontAttributes.Bold, LineBreakMode = LineBreakMode.TailTruncation, Margin = new Thickness(5, 5, 0, 0), FontSize = 11, TextColor = Color.FromArgb("#414a84"), BackgroundColor = Color.FromArgb("#f5f5f5"), Background = Color.FromArgb("#f5f5f5") }, 1, awaySubsRow);
+                        awaySubsGrid.Add(new Label { Text = _Player.participantNumber, HorizontalOptions = LayoutOptions.Start, FontAttributes = FontAttributes.Bold, LineBreakMode = LineBreakMode.NoWrap, Margin = new Thickness(0, 5, 0, 0), TextColor = Color.FromArgb("#414a84"), BackgroundColor = Color.FromArgb("#f5f5f5"), FontSize = 11 }, 2, awaySubsRow);
 
                         var r11x = new RowDefinition();
                         r11x.Height = new GridLength(15);
-                        gols.RowDefinitions.Add(r11x);
+                        awaySubsGrid.RowDefinitions.Add(r11x);
 
 
 
 
-                        gols.Add(new Label { Text = _Player.country + " (" + _Player.playervalue + ")", HorizontalOptions = LayoutOptions.Start, FontAttributes = FontAttributes.Bold, LineBreakMode = LineBreakMode.NoWrap, Margin = new Thickness(5, 0, 0, 0), FontSize = 10 }, 1, columnxasx + 1);
+                        awaySubsGrid.Add(new Label { Text = _Player.country + " (" + _Player.playervalue + ")", HorizontalOptions = LayoutOptions.Start, FontAttributes = FontAttributes.Bold, LineBreakMode = LineBreakMode.NoWrap, Margin = new Thickness(5, 0, 0, 0), FontSize = 10 }, 1, awaySubsRow + 1);
 
 
 
-                        columnxasx = columnxasx + 2;
-                        xvaluexxv = xvaluexxv + _Player.playervaluedecimal;
+                        awaySubsRow = awaySubsRow + 2;
+                        awaySubsValue = awaySubsValue + _Player.playervaluedecimal;
                 }
             }
 
-            subright.Add(gols);
-            totalsubuseText1.Text = xvaluexxv.ToString("#,#.#") + "€";
+            subright.Add(awaySubsGrid);
+            totalsubuseText1.Text = awaySubsValue.ToString("#,#.#") + "€";
 
 
 
-            var gridhisotry = new Grid();
+            var historyGrid = new Grid();
 
             var columnppp = new ColumnDefinition();
             columnppp.Width = new GridLength(30);
-            gridhisotry.ColumnDefinitions.Add(columnppp);
+            historyGrid.ColumnDefinitions.Add(columnppp);
 
             var column1hh = new ColumnDefinition();
             column1hh.Width = new GridLength(1, GridUnitType.Star);
-            gridhisotry.ColumnDefinitions.Add(column1hh);
+            historyGrid.ColumnDefinitions.Add(column1hh);
 
 
             var gol1hh = new ColumnDefinition();
             gol1hh.Width = new GridLength(30);
-            gridhisotry.ColumnDefinitions.Add(gol1hh);
+            historyGrid.ColumnDefinitions.Add(gol1hh);
 
 
             var column1hhss = new ColumnDefinition();
             column1hhss.Width = new GridLength(1, GridUnitType.Star);
-            gridhisotry.ColumnDefinitions.Add(column1hhss);
+            historyGrid.ColumnDefinitions.Add(column1hhss);
 
 
             var gol2hh = new ColumnDefinition();
             gol2hh.Width = new GridLength(30);
-            gridhisotry.ColumnDefinitions.Add(gol2hh);
+            historyGrid.ColumnDefinitions.Add(gol2hh);
 
 
             // One 30-high row is pre-added per history entry. Each entry uses at most one row, so
@@ -585,19 +578,19 @@ public partial class GameStatistic : ContentPage
 
                 var r1x = new RowDefinition();
                 r1x.Height = new GridLength(30);
-                gridhisotry.RowDefinitions.Add(r1x);
+                historyGrid.RowDefinitions.Add(r1x);
 
 
             }
 
 
-            int columnxasxx = 0;
+            int historyRow = 0;
 
 
-            // _homaway carries over between entries. If App._AppLang matches none of the codes, a
+            // _HalfText carries over between entries. If App._AppLang matches none of the codes, a
             // half marker shows the previous marker's text, or an empty label for the first one.
             string _Description = "";
-            string _homaway = "";
+            string _HalfText = "";
 
             try
             {
@@ -611,81 +604,81 @@ public partial class GameStatistic : ContentPage
                     {
 
                         if (App._AppLang == "PT") {
-                            _homaway = "1ª Parte";
+                            _HalfText = "1ª Parte";
                         }
                         if (App._AppLang == "EN")
                         {
-                            _homaway = "1 Half";
+                            _HalfText = "1 Half";
                         }
                         if (App._AppLang == "ES")
                         {
-                            _homaway = "1ER TIEMPO";
+                            _HalfText = "1ER TIEMPO";
                         }
                         if (App._AppLang == "FR")
                         {
-                            _homaway = "1. MI-TEMPS";
+                            _HalfText = "1. MI-TEMPS";
                         }
                         if (App._AppLang == "FR")
                         {
-                            _homaway = "1. MI-TEMPS";
+                            _HalfText = "1. MI-TEMPS";
                         }
                         if (App._AppLang == "DE")
                         {
-                            _homaway = "1. HÄLFTE";
+                            _HalfText = "1. HÄLFTE";
                         }
                         if (App._AppLang == "IT")
                         {
-                            _homaway = "1 TEMPO";
+                            _HalfText = "1 TEMPO";
                         }
 
 
-                        gridhisotry.Add(new BoxView { HorizontalOptions = LayoutOptions.Start, Margin = new Thickness(0, 0, 0, 0), Color = Color.FromArgb("#F5F5F5") }, 0, columnxasxx);
-                        gridhisotry.Add(new BoxView { HorizontalOptions = LayoutOptions.Start, Margin = new Thickness(0, 0, 0, 0), Color = Color.FromArgb("#F5F5F5") }, 1, columnxasxx);
-                        gridhisotry.Add(new BoxView { HorizontalOptions = LayoutOptions.Start, Margin = new Thickness(0, 0, 0, 0), Color = Color.FromArgb("#F5F5F5") }, 2, columnxasxx);
-                        gridhisotry.Add(new BoxView { HorizontalOptions = LayoutOptions.Start, Margin = new Thickness(0, 0, 0, 0), Color = Color.FromArgb("#F5F5F5") }, 3, columnxasxx);
-                        gridhisotry.Add(new BoxView { HorizontalOptions = LayoutOptions.Start, Margin = new Thickness(0, 0, 0, 0), Color = Color.FromArgb("#F5F5F5") }, 4, columnxasxx);
+                        historyGrid.Add(new BoxView { HorizontalOptions = LayoutOptions.Start, Margin = new Thickness(0, 0, 0, 0), Color = Color.FromArgb("#F5F5F5") }, 0, historyRow);
+                        historyGrid.Add(new BoxView { HorizontalOptions = LayoutOptions.Start, Margin = new Thickness(0, 0, 0, 0), Color = Color.FromArgb("#F5F5F5") }, 1, historyRow);
+                        historyGrid.Add(new BoxView { HorizontalOptions = LayoutOptions.Start, Margin = new Thickness(0, 0, 0, 0), Color = Color.FromArgb("#F5F5F5") }, 2, historyRow);
+                        historyGrid.Add(new BoxView { HorizontalOptions = LayoutOptions.Start, Margin = new Thickness(0, 0, 0, 0), Color = Color.FromArgb("#F5F5F5") }, 3, historyRow);
+                        historyGrid.Add(new BoxView { HorizontalOptions = LayoutOptions.Start, Margin = new Thickness(0, 0, 0, 0), Color = Color.FromArgb("#F5F5F5") }, 4, historyRow);
 
 
-                        gridhisotry.Add(new Label { Text = _homaway, HorizontalOptions = LayoutOptions.Start, FontAttributes = FontAttributes.Bold, LineBreakMode = LineBreakMode.NoWrap, Margin = new Thickness(5, 5, 0, 0), TextColor = Colors.Gray, FontSize = 14 }, 1, columnxasxx);
-                        columnxasxx = columnxasxx + 1;
+                        historyGrid.Add(new Label { Text = _HalfText, HorizontalOptions = LayoutOptions.Start, FontAttributes = FontAttributes.Bold, LineBreakMode = LineBreakMode.NoWrap, Margin = new Thickness(5, 5, 0, 0), TextColor = Colors.Gray, FontSize = 14 }, 1, historyRow);
+                        historyRow = historyRow + 1;
                     }
 
                     if (_Player.homeaway == "2 Half")
                     {
                         if (App._AppLang == "PT")
                         {
-                            _homaway = "2ª Parte";
+                            _HalfText = "2ª Parte";
                         }
                         if (App._AppLang == "EN")
                         {
-                            _homaway = "2 Half";
+                            _HalfText = "2 Half";
                         }
                         if (App._AppLang == "ES")
                         {
-                            _homaway = "2º TIEMPO";
+                            _HalfText = "2º TIEMPO";
                         }
                         if (App._AppLang == "FR")
                         {
-                            _homaway = "2. MI-TEMPS";
+                            _HalfText = "2. MI-TEMPS";
                         }
                         if (App._AppLang == "DE")
                         {
-                            _homaway = "2. HÄLFTE";
+                            _HalfText = "2. HÄLFTE";
                         }
                         if (App._AppLang == "IT")
                         {
-                            _homaway = "2 TEMPO";
+                            _HalfText = "2 TEMPO";
                         }
 
-                        gridhisotry.Add(new BoxView { HorizontalOptions = LayoutOptions.Start, Margin = new Thickness(0, 0, 0, 0), Color = Color.FromArgb("#F5F5F5") }, 0, columnxasxx);
-                        gridhisotry.Add(new BoxView { HorizontalOptions = LayoutOptions.Start, Margin = new Thickness(0, 0, 0, 0), Color = Color.FromArgb("#F5F5F5") }, 1, columnxasxx);
-                        gridhisotry.Add(new BoxView { HorizontalOptions = LayoutOptions.Start, Margin = new Thickness(0, 0, 0, 0), Color = Color.FromArgb("#F5F5F5") }, 2, columnxasxx);
-                        gridhisotry.Add(new BoxView { HorizontalOptions = LayoutOptions.Start, Margin = new Thickness(0, 0, 0, 0), Color = Color.FromArgb("#F5F5F5") }, 3, columnxasxx);
-                        gridhisotry.Add(new BoxView { HorizontalOptions = LayoutOptions.Start, Margin = new Thickness(0, 0, 0, 0), Color = Color.FromArgb("#F5F5F5") }, 4, columnxasxx);
+                        historyGrid.Add(new BoxView { HorizontalOptions = LayoutOptions.Start, Margin = new Thickness(0, 0, 0, 0), Color = Color.FromArgb("#F5F5F5") }, 0, historyRow);
+                        historyGrid.Add(new BoxView { HorizontalOptions = LayoutOptions.Start, Margin = new Thickness(0, 0, 0, 0), Color = Color.FromArgb("#F5F5F5") }, 1, historyRow);
+                        historyGrid.Add(new BoxView { HorizontalOptions = LayoutOptions.Start, Margin = new Thickness(0, 0, 0, 0), Color = Color.FromArgb("#F5F5F5") }, 2, historyRow);
+                        historyGrid.Add(new BoxView { HorizontalOptions = LayoutOptions.Start, Margin = new Thickness(0, 0, 0, 0), Color = Color.FromArgb("#F5F5F5") }, 3, historyRow);
+                        historyGrid.Add(new BoxView { HorizontalOptions = LayoutOptions.Start, Margin = new Thickness(0, 0, 0, 0), Color = Color.FromArgb("#F5F5F5") }, 4, historyRow);
 
 
-                        gridhisotry.Add(new Label { Text = _homaway, HorizontalOptions = LayoutOptions.Start, FontAttributes = FontAttributes.Bold, LineBreakMode = LineBreakMode.NoWrap, Margin = new Thickness(5, 5, 0, 0), TextColor = Colors.Gray, FontSize = 14 }, 1, columnxasxx);
-                        columnxasxx = columnxasxx + 1;
+                        historyGrid.Add(new Label { Text = _HalfText, HorizontalOptions = LayoutOptions.Start, FontAttributes = FontAttributes.Bold, LineBreakMode = LineBreakMode.NoWrap, Margin = new Thickness(5, 5, 0, 0), TextColor = Colors.Gray, FontSize = 14 }, 1, historyRow);
+                        historyRow = historyRow + 1;
                     }
                     // A goal description has "Goal" and every space removed, then a space is put
                     // back after the first three characters. For example, "Goal ABC def" becomes
@@ -708,20 +701,20 @@ public partial class GameStatistic : ContentPage
                         {
 
 
-                            gridhisotry.Add(new Image { WidthRequest = 25, HeightRequest = 25, Margin = new Thickness(0, 0, 0, 0), Source = "futgoal.png", ZIndex = 991 }, 0, columnxasxx);
-                            gridhisotry.Add(new Label { Text = _Player.description, HorizontalOptions = LayoutOptions.Start, FontAttributes = FontAttributes.Bold, LineBreakMode = LineBreakMode.NoWrap, Margin = new Thickness(5, 5, 0, 0), FontSize = 10 }, 1, columnxasxx);
-                            gridhisotry.Add(new Label { Text = _Player.minute, HorizontalOptions = LayoutOptions.Start, FontAttributes = FontAttributes.Bold, LineBreakMode = LineBreakMode.NoWrap, Margin = new Thickness(5, 5, 0, 0), TextColor = Colors.Green, FontSize = 12 }, 2, columnxasxx);
+                            historyGrid.Add(new Image { WidthRequest = 25, HeightRequest = 25, Margin = new Thickness(0, 0, 0, 0), Source = "futgoal.png", ZIndex = 991 }, 0, historyRow);
+                            historyGrid.Add(new Label { Text = _Player.description, HorizontalOptions = LayoutOptions.Start, FontAttributes = FontAttributes.Bold, LineBreakMode = LineBreakMode.NoWrap, Margin = new Thickness(5, 5, 0, 0), FontSize = 10 }, 1, historyRow);
+                            historyGrid.Add(new Label { Text = _Player.minute, HorizontalOptions = LayoutOptions.Start, FontAttributes = FontAttributes.Bold, LineBreakMode = LineBreakMode.NoWrap, Margin = new Thickness(5, 5, 0, 0), TextColor = Colors.Green, FontSize = 12 }, 2, historyRow);
 
-                            columnxasxx = columnxasxx + 1;
+                            historyRow = historyRow + 1;
                         }
 
 
                         if (_Player.homeaway == "Away")
                         {
-                            gridhisotry.Add(new Image { WidthRequest = 25, HeightRequest = 25, Margin = new Thickness(0, 0, 0, 0), Source = "futgoal.png", ZIndex = 991 }, 4, columnxasxx);
-                            gridhisotry.Add(new Label { Text = _Player.description, HorizontalOptions = LayoutOptions.Start, FontAttributes = FontAttributes.Bold, LineBreakMode = LineBreakMode.NoWrap, Margin = new Thickness(5, 5, 0, 0), FontSize = 10 }, 3, columnxasxx);
-                            gridhisotry.Add(new Label { Text = _Player.minute, HorizontalOptions = LayoutOptions.Start, FontAttributes = FontAttributes.Bold, LineBreakMode = LineBreakMode.NoWrap, Margin = new Thickness(5, 5, 0, 0), TextColor = Colors.Green, FontSize = 12 }, 2, columnxasxx);
-                            columnxasxx = columnxasxx + 1;
+                            historyGrid.Add(new Image { WidthRequest = 25, HeightRequest = 25, Margin = new Thickness(0, 0, 0, 0), Source = "futgoal.png", ZIndex = 991 }, 4, historyRow);
+                            historyGrid.Add(new Label { Text = _Player.description, HorizontalOptions = LayoutOptions.Start, FontAttributes = FontAttributes.Bold, LineBreakMode = LineBreakMode.NoWrap, Margin = new Thickness(5, 5, 0, 0), FontSize = 10 }, 3, historyRow);
+                            historyGrid.Add(new Label { Text = _Player.minute, HorizontalOptions = LayoutOptions.Start, FontAttributes = FontAttributes.Bold, LineBreakMode = LineBreakMode.NoWrap, Margin = new Thickness(5, 5, 0, 0), TextColor = Colors.Green, FontSize = 12 }, 2, historyRow);
+                            historyRow = historyRow + 1;
                         }
                     }
                     if (_Player.action == "Yellow Card")
@@ -733,21 +726,21 @@ public partial class GameStatistic : ContentPage
 
                         if (_Player.homeaway == "Home")
                         {
-                            gridhisotry.Add(new Image { WidthRequest = 25, HeightRequest = 25, Margin = new Thickness(0, 0, 0, 0), Source = "cartaoamarelo.png", ZIndex = 991 }, 0, columnxasxx);
-                            gridhisotry.Add(new Label { Text = _Player.description, HorizontalOptions = LayoutOptions.Start, FontAttributes = FontAttributes.Bold, LineBreakMode = LineBreakMode.NoWrap, Margin = new Thickness(5, 5, 0, 0), FontSize = 10 }, 1, columnxasxx);
-                            gridhisotry.Add(new Label { Text = _Player.minute, HorizontalOptions = LayoutOptions.Start, FontAttributes = FontAttributes.Bold, LineBreakMode = LineBreakMode.NoWrap, Margin = new Thickness(5, 5, 0, 0), TextColor = Colors.Green, FontSize = 12 }, 2, columnxasxx);
+                            historyGrid.Add(new Image { WidthRequest = 25, HeightRequest = 25, Margin = new Thickness(0, 0, 0, 0), Source = "cartaoamarelo.png", ZIndex = 991 }, 0, historyRow);
+                            historyGrid.Add(new Label { Text = _Player.description, HorizontalOptions = LayoutOptions.Start, FontAttributes = FontAttributes.Bold, LineBreakMode = LineBreakMode.NoWrap, Margin = new Thickness(5, 5, 0, 0), FontSize = 10 }, 1, historyRow);
+                            historyGrid.Add(new Label { Text = _Player.minute, HorizontalOptions = LayoutOptions.Start, FontAttributes = FontAttributes.Bold, LineBreakMode = LineBreakMode.NoWrap, Margin = new Thickness(5, 5, 0, 0), TextColor = Colors.Green, FontSize = 12 }, 2, historyRow);
 
-                            columnxasxx = columnxasxx + 1;
+                            historyRow = historyRow + 1;
                         }
 
 
 
                         if (_Player.homeaway == "Away")
                         {
-                            gridhisotry.Add(new Image { WidthRequest = 25, HeightRequest = 25, Margin = new Thickness(0, 0, 0, 0), Source = "cartaoamarelo.png", ZIndex = 991 }, 4, columnxasxx);
-                            gridhisotry.Add(new Label { Text = _Player.description, HorizontalOptions = LayoutOptions.Start, FontAttributes = FontAttributes.Bold, LineBreakMode = LineBreakMode.NoWrap, Margin = new Thickness(5, 5, 0, 0), FontSize = 10 }, 3, columnxasxx);
-                            gridhisotry.Add(new Label { Text = _Player.minute, HorizontalOptions = LayoutOptions.Start, FontAttributes = FontAttributes.Bold, LineBreakMode = LineBreakMode.NoWrap, Margin = new Thickness(5, 5, 0, 0), TextColor = Colors.Green, FontSize = 12 }, 2, columnxasxx);
-                            columnxasxx = columnxasxx + 1;
+                            historyGrid.Add(new Image { WidthRequest = 25, HeightRequest = 25, Margin = new Thickness(0, 0, 0, 0), Source = "cartaoamarelo.png", ZIndex = 991 }, 4, historyRow);
+                            historyGrid.Add(new Label { Text = _Player.description, HorizontalOptions = LayoutOptions.Start, FontAttributes = FontAttributes.Bold, LineBreakMode = LineBreakMode.NoWrap, Margin = new Thickness(5, 5, 0, 0), FontSize = 10 }, 3, historyRow);
+                            historyGrid.Add(new Label { Text = _Player.minute, HorizontalOptions = LayoutOptions.Start, FontAttributes = FontAttributes.Bold, LineBreakMode = LineBreakMode.NoWrap, Margin = new Thickness(5, 5, 0, 0), TextColor = Colors.Green, FontSize = 12 }, 2, historyRow);
+                            historyRow = historyRow + 1;
                         }
 
                     }
@@ -759,21 +752,21 @@ public partial class GameStatistic : ContentPage
 
                         if (_Player.homeaway == "Home")
                         {
-                            gridhisotry.Add(new Image { WidthRequest = 25, HeightRequest = 25, Margin = new Thickness(0, 0, 0, 0), Source = "cartaovermelho.png", ZIndex = 991 }, 0, columnxasxx);
-                            gridhisotry.Add(new Label { Text = _Player.description, HorizontalOptions = LayoutOptions.Start, FontAttributes = FontAttributes.Bold, LineBreakMode = LineBreakMode.NoWrap, Margin = new Thickness(5, 5, 0, 0), FontSize = 10 }, 1, columnxasxx);
-                            gridhisotry.Add(new Label { Text = _Player.minute, HorizontalOptions = LayoutOptions.Start, FontAttributes = FontAttributes.Bold, LineBreakMode = LineBreakMode.NoWrap, Margin = new Thickness(5, 5, 0, 0), TextColor = Colors.Green, FontSize = 12 }, 2, columnxasxx);
+                            historyGrid.Add(new Image { WidthRequest = 25, HeightRequest = 25, Margin = new Thickness(0, 0, 0, 0), Source = "cartaovermelho.png", ZIndex = 991 }, 0, historyRow);
+                            historyGrid.Add(new Label { Text = _Player.description, HorizontalOptions = LayoutOptions.Start, FontAttributes = FontAttributes.Bold, LineBreakMode = LineBreakMode.NoWrap, Margin = new Thickness(5, 5, 0, 0), FontSize = 10 }, 1, historyRow);
+                            historyGrid.Add(new Label { Text = _Player.minute, HorizontalOptions = LayoutOptions.Start, FontAttributes = FontAttributes.Bold, LineBreakMode = LineBreakMode.NoWrap, Margin = new Thickness(5, 5, 0, 0), TextColor = Colors.Green, FontSize = 12 }, 2, historyRow);
 
-                            columnxasxx = columnxasxx + 1;
+                            historyRow = historyRow + 1;
                         }
 
 
 
                         if (_Player.homeaway == "Away")
                         {
-                            gridhisotry.Add(new Image { WidthRequest = 25, HeightRequest = 25, Margin = new Thickness(0, 0, 0, 0), Source = "cartaovermelho.png", ZIndex = 991 }, 4, columnxasxx);
-                            gridhisotry.Add(new Label { Text = _Player.description, HorizontalOptions = LayoutOptions.Start, FontAttributes = FontAttributes.Bold, LineBreakMode = LineBreakMode.NoWrap, Margin = new Thickness(5, 5, 0, 0), FontSize = 10 }, 3, columnxasxx);
-                            gridhisotry.Add(new Label { Text = _Player.minute, HorizontalOptions = LayoutOptions.Start, FontAttributes = FontAttributes.Bold, LineBreakMode = LineBreakMode.NoWrap, Margin = new Thickness(5, 5, 0, 0), TextColor = Colors.Green, FontSize = 12 }, 2, columnxasxx);
-                            columnxasxx = columnxasxx + 1;
+                            historyGrid.Add(new Image { WidthRequest = 25, HeightRequest = 25, Margin = new Thickness(0, 0, 0, 0), Source = "cartaovermelho.png", ZIndex = 991 }, 4, historyRow);
+                            historyGrid.Add(new Label { Text = _Player.description, HorizontalOptions = LayoutOptions.Start, FontAttributes = FontAttributes.Bold, LineBreakMode = LineBreakMode.NoWrap, Margin = new Thickness(5, 5, 0, 0), FontSize = 10 }, 3, historyRow);
+                            historyGrid.Add(new Label { Text = _Player.minute, HorizontalOptions = LayoutOptions.Start, FontAttributes = FontAttributes.Bold, LineBreakMode = LineBreakMode.NoWrap, Margin = new Thickness(5, 5, 0, 0), TextColor = Colors.Green, FontSize = 12 }, 2, historyRow);
+                            historyRow = historyRow + 1;
                         }
 
                     }
@@ -785,21 +778,21 @@ public partial class GameStatistic : ContentPage
 
                         if (_Player.homeaway == "Home")
                         {
-                            gridhisotry.Add(new Image { WidthRequest = 25, HeightRequest = 25, Margin = new Thickness(0, 0, 0, 0), Source = "substitui.png", ZIndex = 991 }, 0, columnxasxx);
-                            gridhisotry.Add(new Label { Text = _Player.description, HorizontalOptions = LayoutOptions.Start, FontAttributes = FontAttributes.Bold, LineBreakMode = LineBreakMode.NoWrap, Margin = new Thickness(5, 5, 0, 0), FontSize = 10 }, 1, columnxasxx);
-                            gridhisotry.Add(new Label { Text = _Player.minute, HorizontalOptions = LayoutOptions.Start, FontAttributes = FontAttributes.Bold, LineBreakMode = LineBreakMode.NoWrap, Margin = new Thickness(5, 5, 0, 0), TextColor = Colors.Green, FontSize = 12 }, 2, columnxasxx);
+                            historyGrid.Add(new Image { WidthRequest = 25, HeightRequest = 25, Margin = new Thickness(0, 0, 0, 0), Source = "substitui.png", ZIndex = 991 }, 0, historyRow);
+                            historyGrid.Add(new Label { Text = _Player.description, HorizontalOptions = LayoutOptions.Start, FontAttributes = FontAttributes.Bold, LineBreakMode = LineBreakMode.NoWrap, Margin = new Thickness(5, 5, 0, 0), FontSize = 10 }, 1, historyRow);
+                            historyGrid.Add(new Label { Text = _Player.minute, HorizontalOptions = LayoutOptions.Start, FontAttributes = FontAttributes.Bold, LineBreakMode = LineBreakMode.NoWrap, Margin = new Thickness(5, 5, 0, 0), TextColor = Colors.Green, FontSize = 12 }, 2, historyRow);
 
-                            columnxasxx = columnxasxx + 1;
+                            historyRow = historyRow + 1;
                         }
 
 
 
                         if (_Player.homeaway == "Away")
                         {
-                            gridhisotry.Add(new Image { WidthRequest = 25, HeightRequest = 25, Margin = new Thickness(0, 0, 0, 0), Source = "substitui.png", ZIndex = 991 }, 4, columnxasxx);
-                            gridhisotry.Add(new Label { Text = _Player.description, HorizontalOptions = LayoutOptions.Start, FontAttributes = FontAttributes.Bold, LineBreakMode = LineBreakMode.NoWrap, Margin = new Thickness(5, 5, 0, 0), FontSize = 10 }, 3, columnxasxx);
-                            gridhisotry.Add(new Label { Text = _Player.minute, HorizontalOptions = LayoutOptions.Start, FontAttributes = FontAttributes.Bold, LineBreakMode = LineBreakMode.NoWrap, Margin = new Thickness(5, 5, 0, 0), TextColor = Colors.Green, FontSize = 12 }, 2, columnxasxx);
-                            columnxasxx = columnxasxx + 1;
+                            historyGrid.Add(new Image { WidthRequest = 25, HeightRequest = 25, Margin = new Thickness(0, 0, 0, 0), Source = "substitui.png", ZIndex = 991 }, 4, historyRow);
+                            historyGrid.Add(new Label { Text = _Player.description, HorizontalOptions = LayoutOptions.Start, FontAttributes = FontAttributes.Bold, LineBreakMode = LineBreakMode.NoWrap, Margin = new Thickness(5, 5, 0, 0), FontSize = 10 }, 3, historyRow);
+                            historyGrid.Add(new Label { Text = _Player.minute, HorizontalOptions = LayoutOptions.Start, FontAttributes = FontAttributes.Bold, LineBreakMode = LineBreakMode.NoWrap, Margin = new Thickness(5, 5, 0, 0), TextColor = Colors.Green, FontSize = 12 }, 2, historyRow);
+                            historyRow = historyRow + 1;
                         }
 
                     }
@@ -811,12 +804,12 @@ public partial class GameStatistic : ContentPage
                 // The timeline is attached only after the loop finishes. An exception inside the
                 // loop attaches the entries built so far and goes on to the outer catch, which
                 // shows it, while the line-ups built above remain.
-                stackhistory.Add(gridhisotry);
+                stackhistory.Add(historyGrid);
 
             }
             catch (Exception)
             {
-                stackhistory.Add(gridhisotry);
+                stackhistory.Add(historyGrid);
                 throw;
             }
         }
