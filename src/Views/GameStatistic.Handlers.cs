@@ -139,8 +139,6 @@ public partial class GameStatistic : ContentPage
 
             using HttpClient _Client = new HttpClient();
 
-            string _FilesPath = AppDomain.CurrentDomain.BaseDirectory;
-
             // The game id and period are both sent as query values, so the same endpoint serves
             // all three periods.
             string url = App._AppDataUrl + "api/Content/GetGameData?_IdGame=" + _LocalGameId.ToString() + "&_Parte=" + _Parte.ToString() + "&_Credencials=YOUR_CREDENTIALS";
