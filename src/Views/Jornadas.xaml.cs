@@ -635,7 +635,7 @@ public partial class Jornadas : ContentPage
     /// Ignored during the first calendar load; after that a picker change reloads the calendar for
     /// the chosen season and also loads matchday 1.
     /// </summary>
-    private void epovas_SelectedIndexChanged(object sender, EventArgs e)
+    private void epocas_SelectedIndexChanged(object sender, EventArgs e)
     {
         if (_WrkInicio == false)
         {
@@ -663,7 +663,7 @@ public partial class Jornadas : ContentPage
     /// Opens the fixture's highlight link in the browser; an empty link shows a message only for
     /// PT, BR, EN and ES.
     /// </summary>
-    private async void ImageButton_Clicked(object sender, EventArgs e)
+    private async void VideoButton_Clicked(object sender, EventArgs e)
     {
         var wrkbtn = sender as ImageButton;
 
@@ -774,7 +774,7 @@ public partial class Jornadas : ContentPage
     /// <summary>
     /// Reselects the Games button and reloads the games of the last recorded matchday.
     /// </summary>
-    private void Button_Clicked_1(object sender, EventArgs e)
+    private void btngames_Clicked(object sender, EventArgs e)
     {
 
         // Reset Colors 
@@ -797,7 +797,7 @@ public partial class Jornadas : ContentPage
         LoadGames(wrkJornada1, wrkLiga, _StatEpoca);
     }
 
-    private void Button_Clicked(object sender, EventArgs e)
+    private void btnplayers_Clicked(object sender, EventArgs e)
     {
         var wrkJornada = _StatJornada;
         var wrkLiga = _WrkLiga;
@@ -821,7 +821,7 @@ public partial class Jornadas : ContentPage
 
     }
 
-    private async void ImageButton_Clicked_1(object sender, EventArgs e)
+    private async void BackButton_Clicked(object sender, EventArgs e)
     {
         await Navigation.PopAsync();
     }
