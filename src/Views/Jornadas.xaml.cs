@@ -392,16 +392,13 @@ public partial class Jornadas : ContentPage
                 foreach (var post in posts)
                 {
 
-                    var post2 = new cEntityLeagueCalendar();
-                    post2 = post;
-
-                    if (post2.games_day == actualDay)
+                    if (post.games_day == actualDay)
                     {
-                        post2.bgcolor = Colors.White;
+                        post.bgcolor = Colors.White;
                     }
                     else
                     {
-                        post2.bgcolor = Colors.WhiteSmoke; ;
+                        post.bgcolor = Colors.WhiteSmoke; ;
                     }
 
 
@@ -487,8 +484,8 @@ public partial class Jornadas : ContentPage
     {
         if (e.CurrentSelection.Count > 0)
         {
-            var selectedFoodItem = e.CurrentSelection[0] as cEntityLeagueCalendar;
-            var cValue = selectedFoodItem.games_day;
+            var selectedDay = e.CurrentSelection[0] as cEntityLeagueCalendar;
+            var cValue = selectedDay.games_day;
             _StatJornada = cValue;
             var wrkliga = App._AppLiga;
 
@@ -667,9 +664,7 @@ public partial class Jornadas : ContentPage
     {
         var wrkbtn = sender as ImageButton;
 
-        var selectedFixtureItem = new cEntityGames.Fixture();
-
-        selectedFixtureItem = wrkbtn.BindingContext as Fixture;
+        var selectedFixtureItem = wrkbtn.BindingContext as Fixture;
 
 
 
@@ -682,19 +677,16 @@ public partial class Jornadas : ContentPage
         }
         else
         {
-            //[:::Translation.Language:::]
             if (App._AppLang == "PT" || App._AppLang == "BR")
             {
                 await DisplayAlert("ATENÇÃO", "Sem Video Disponivel", "OK");
             }
 
-            //[:::Translation.Language:::]
             if (App._AppLang == "EN")
             {
                 await DisplayAlert("ATENTION", "No HighLights Available", "OK");
             }
 
-            //[:::Translation.Language:::]
             if (App._AppLang == "ES")
             {
                 await DisplayAlert("ATENCIÓN", "No hay destacados disponibles", "OK");
@@ -720,19 +712,16 @@ public partial class Jornadas : ContentPage
             if (selectedFixtureItem.isLoadHalf1 == 0 && selectedFixtureItem.isLoadHalf2 == 0)
             {
 
-                //[:::Translation.Language:::]
                 if (App._AppLang == "PT" || App._AppLang == "BR")
                 {
                     await DisplayAlert("ATENÇÃO", "Sem Ficha de jogo Disponivel", "OK");
                 }
 
-                //[:::Translation.Language:::]
                 if (App._AppLang == "EN")
                 {
                     await DisplayAlert("ATENTION", "No summary available for now", "OK");
                 }
 
-                //[:::Translation.Language:::]
                 if (App._AppLang == "ES")
                 {
                     await DisplayAlert("ATENCIÓN", "No hay destacados disponibles", "OK");
