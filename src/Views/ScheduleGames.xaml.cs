@@ -311,7 +311,7 @@ public partial class ScheduleGames : ContentPage
             jornadasstarck.IsVisible = true;
         }
     }
-    private void epovas_SelectedIndexChanged(object sender, EventArgs e)
+    private void epocas_SelectedIndexChanged(object sender, EventArgs e)
     {
         // Changes are ignored until the first LoadCalendar has finished, because the picker gets
         // its initial items and selection there.
@@ -335,7 +335,7 @@ public partial class ScheduleGames : ContentPage
         }
     }
 
-    private async void ImageButton_Clicked(object sender, EventArgs e)
+    private async void VideoButton_Clicked(object sender, EventArgs e)
     {
 
         ImageButton Bt = new ImageButton();
@@ -405,7 +405,7 @@ public partial class ScheduleGames : ContentPage
         }
     }
     //Equipa da Jornada 
-    private void Button_Clicked(object sender, EventArgs e)
+    private void btnplayers_Clicked(object sender, EventArgs e)
     {
         int a = _StatJornada;
         btngames.BackgroundColor = Colors.WhiteSmoke;
@@ -458,7 +458,7 @@ public partial class ScheduleGames : ContentPage
         }
     }
    //Jogos  da Jornada 
-    private void Button_Clicked_1(object sender, EventArgs e)
+    private void btngames_Clicked(object sender, EventArgs e)
     {
         int a = _StatJornada;
         btngames.BackgroundColor = Colors.DeepSkyBlue;
