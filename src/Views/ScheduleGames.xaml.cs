@@ -227,11 +227,11 @@ public partial class ScheduleGames : ContentPage
             
             using HttpClient httpClient = new HttpClient();
             var jsonData = await httpClient.GetStringAsync($"{App._AppDataUrl}api/Content/GetLeagueCalendar?_League={_LigaAct}&_Epoca={_StatEpoca.ToString()}&_Credencials=YOUR_API_CREDENTIALS");
-            var _ListGames = JsonConvert.DeserializeObject<List<cEntityLeagueCalendar>>(jsonData);
+            var _Calendar = JsonConvert.DeserializeObject<List<cEntityLeagueCalendar>>(jsonData);
             // Only the first call fills the season picker and takes the first listed season as
             // _StatEpoca. Later calls, made after a season change, reuse the existing picker
             // items.
-            if (_WrkInicio==true && _ListGames.Count() > 0)
+            if (_WrkInicio==true && _Calendar.Count() > 0)
             {
                 // The picker's SelectedIndexChanged fires while its items are rebuilt here. It
                 // does nothing because _WrkInicio is still true, which keeps the handler from
@@ -242,19 +242,19 @@ public partial class ScheduleGames : ContentPage
 
                 // The season list is read only from the first calendar entry; an empty response
                 // skips this block and gets the "Sem epocas" alert below.
-                for (int i = 0; i < (_ListGames[0].seasons).Count(); i++)
+                for (int i = 0; i < (_Calendar[0].seasons).Count(); i++)
                 {
-                    epocas.Items.Add(_ListGames[0].seasons[i].season.ToString());
+                    epocas.Items.Add(_Calendar[0].seasons[i].season.ToString());
                 }
                 epocas.SelectedIndex = 0; 
-                _StatEpoca = int.Parse(_ListGames[0].seasons[0].season.ToString());
+                _StatEpoca = int.Parse(_Calendar[0].seasons[0].season.ToString());
             }
             // From this point, picking a season in the picker triggers a reload.
             _WrkInicio = false;
             // Each calendar entry is one round chip; its games_day is the round number passed to
             // LoadGames.
-            Listbanner.ItemsSource = _ListGames;
-            if (_ListGames.Count() == 0)
+            Listbanner.ItemsSource = _Calendar;
+            if (_Calendar.Count() == 0)
             {
                 await DisplayAlert("ATENÇÃO", "Sem epocas", "OK");
             }
@@ -338,10 +338,8 @@ public partial class ScheduleGames : ContentPage
     private async void VideoButton_Clicked(object sender, EventArgs e)
     {
 
-        ImageButton Bt = new ImageButton();
-        Bt = (ImageButton)sender;
-        cEntityGames.Fixture _LinhaActual = new cEntityGames.Fixture();
-        _LinhaActual = (cEntityGames.Fixture)Bt.BindingContext;
+        ImageButton Bt = (ImageButton)sender;
+        cEntityGames.Fixture _LinhaActual = (cEntityGames.Fixture)Bt.BindingContext;
         // The Linkvideo value in the data may be null; this test treats only "" as meaning no
         // video. A non-empty string that is not an absolute URI throws in the Uri constructor.
         if (_LinhaActual.Linkvideo != "")
@@ -394,12 +392,12 @@ public partial class ScheduleGames : ContentPage
             }
             else
             {
-                string _Estilo;
-                _Estilo = currentSelection.LinkSumario;
+                string _LinkSumario;
+                _LinkSumario = currentSelection.LinkSumario;
 
-                if (_Estilo.Contains("g_1_"))
+                if (_LinkSumario.Contains("g_1_"))
                 {
-                    _Estilo = _Estilo.Replace("g_1_", "");
+                    _LinkSumario = _LinkSumario.Replace("g_1_", "");
                 }
             }
         }
@@ -430,18 +428,18 @@ public partial class ScheduleGames : ContentPage
             ActivityIndicator2.IsRunning = true;
             using HttpClient httpClient = new HttpClient();
             var jsonData = await httpClient.GetStringAsync($"{App._AppDataUrl}api/Content/GetTopPlayersByDay?_League={_Liga}&_Day={_Day}&_RequestType=0&_Season={_Epoca}&_Credencials=YOUR_API_CREDENTIALS");
-            var _ListGames = JsonConvert.DeserializeObject<List<cEntityTopPlayers>>(jsonData);
-            for (int i = 0; i < _ListGames.Count(); i++)
+            var _ListPlayers = JsonConvert.DeserializeObject<List<cEntityTopPlayers>>(jsonData);
+            for (int i = 0; i < _ListPlayers.Count(); i++)
             {
-                if (_ListGames[i].photo_url != null)
+                if (_ListPlayers[i].photo_url != null)
                 {
                     // Every "small" in the photo address is replaced by "big". Null addresses are
                     // skipped.
-                    _ListGames[i].photo_url = _ListGames[i].photo_url.Replace("small", "big");
+                    _ListPlayers[i].photo_url = _ListPlayers[i].photo_url.Replace("small", "big");
                 }
             }
 
-            if (_ListGames.Count() == 0)
+            if (_ListPlayers.Count() == 0)
             {
                 await DisplayAlert("ATENÇÃO", "Sem resultados", "OK");
             }
