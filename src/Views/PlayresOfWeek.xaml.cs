@@ -79,18 +79,17 @@ public partial class PlayresOfWeek : ContentPage
         await Navigation.PopAsync();
     }
 
-    private async void ListViewPlayer_SelectionChanged(object sender, SelectionChangedEventArgs e)
+    private async void ListViewTopPlayer_SelectionChanged(object sender, SelectionChangedEventArgs e)
     {
         if (e.CurrentSelection.Count > 0)
         {
-            cEntityTopPlayers _StatGame= (cEntityTopPlayers)e.CurrentSelection[0];
-            cEntityTopPlayers _StatGames1 = new cEntityTopPlayers();
+            cEntityTopPlayers _Player= (cEntityTopPlayers)e.CurrentSelection[0];
 
             // Clearing the selection lets the same player be tapped again, because
             // SelectionChanged fires only when the selection changes.
             ListViewTopPlayer.SelectedItem = null;
 
-            await Navigation.PushAsync(new PlayerPage(_StatGame));
+            await Navigation.PushAsync(new PlayerPage(_Player));
         }
     }
 
@@ -112,8 +111,8 @@ public partial class PlayresOfWeek : ContentPage
 
             using HttpClient client = new HttpClient();
 
-            string __URL = App._AppDataUrl + "api/Content/GetTopPlayersByDay?_League=" +  _Liga + "&_Day=" + _Day + "&_RequestType=0&_Season=" + _Epoca + "&_Credencials=YOUR_CREDENTIALS";
-            var content = await client.GetStringAsync(__URL);
+            string _Url = App._AppDataUrl + "api/Content/GetTopPlayersByDay?_League=" +  _Liga + "&_Day=" + _Day + "&_RequestType=0&_Season=" + _Epoca + "&_Credencials=YOUR_CREDENTIALS";
+            var content = await client.GetStringAsync(_Url);
             List<cEntityTopPlayers> post = JsonConvert.DeserializeObject<List<cEntityTopPlayers>>(content);
             // Row parity sets the colours: odd indexes get a WhiteSmoke background and even ones
             // White, so row 0 is White, row 1 WhiteSmoke, row 2 White.
@@ -166,12 +165,11 @@ public partial class PlayresOfWeek : ContentPage
         }
     }
 
-    private async void Button_Clicked_1(object sender, EventArgs e)
+    private async void PlayerStatsButton_Clicked(object sender, EventArgs e)
     {
         var button = sender as Button;
         var contextItem = button.CommandParameter as cEntityTopPlayers;
-        cEntityTopPlayers _StatGames = contextItem;
 
-        await Navigation.PushAsync(new PlayerPage(_StatGames));
+        await Navigation.PushAsync(new PlayerPage(contextItem));
     }
 }
