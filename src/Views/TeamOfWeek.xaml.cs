@@ -94,19 +94,17 @@ public partial class TeamOfWeek : ContentPage
         {
             using HttpClient client = new HttpClient();
 
-            string APIResult = string.Empty;
             // Values are concatenated without URL encoding. For example, season 5, league "X" and
             // day 12 give "...GetWeekTeam?_Season=5&_League=X&_Day=12".
-            APIResult = $"{App._AppDataUrl}api/Report/GetWeekTeam?_Season=" + _Season + "&_League=" + _League + "&_Day=" + _Day;
-            string response = await client.GetStringAsync(APIResult);
+            string url = $"{App._AppDataUrl}api/Report/GetWeekTeam?_Season=" + _Season + "&_League=" + _League + "&_Day=" + _Day;
+            string response = await client.GetStringAsync(url);
 
             ////Get Array Json
-            List<cEntityTopPlayers> _LeagueJson = JsonConvert.DeserializeObject<List<cEntityTopPlayers>>(response);
+            List<cEntityTopPlayers> _TeamPlayers = JsonConvert.DeserializeObject<List<cEntityTopPlayers>>(response);
             // An empty list shows an alert and closes the page. The finally block still runs after
             // this return.
-            if (_LeagueJson.Count == 0)
+            if (_TeamPlayers.Count == 0)
             {
-                cEntityTopPlayers _teste = new cEntityTopPlayers();
                 ActivityIndicator2.IsVisible = false;
                 ActivityIndicator2.IsRunning = false;
                 await DisplayAlert("Error", "No Data For Now", "OK");
@@ -118,98 +116,98 @@ public partial class TeamOfWeek : ContentPage
             // The list is read by position: index 0 is the keeper, 1–3 the defenders, 4–7 the
             // midfielders and 8–10 the forwards. Any list with fewer than 11 entries throws at
             // this line, before any slot is filled, and ends in the catch below.
-            imagefromurl = _LeagueJson[10].photo_url.ToString();
+            imagefromurl = _TeamPlayers[10].photo_url.ToString();
 
-            AvcLeft.Source = _LeagueJson[10].photo_url.ToString();
-            AvcLeftName.Text = _LeagueJson[10].player_name.ToString();
-            AvcLefTeam.Text = _LeagueJson[10].team_name.ToString();
-            AvcLefPoints.Text = _LeagueJson[10].player_stats.ToString();
+            AvcLeft.Source = _TeamPlayers[10].photo_url.ToString();
+            AvcLeftName.Text = _TeamPlayers[10].player_name.ToString();
+            AvcLefTeam.Text = _TeamPlayers[10].team_name.ToString();
+            AvcLefPoints.Text = _TeamPlayers[10].player_stats.ToString();
 
             // This replaces the Goldenrod set in XAML for the points label, and the default colour
             // of the team label.
             AvcLefPoints.TextColor = App._ColorFlag1;
             AvcLefTeam.TextColor = App._ColorFlag1;
 
-            AvcCenter.Source = _LeagueJson[9].photo_url.ToString();
-            AvcCenterName.Text = _LeagueJson[9].player_name.ToString();
-            AvcCenterTeam.Text = _LeagueJson[9].team_name.ToString();
-            AvcCenterPoints.Text = _LeagueJson[9].player_stats.ToString();
+            AvcCenter.Source = _TeamPlayers[9].photo_url.ToString();
+            AvcCenterName.Text = _TeamPlayers[9].player_name.ToString();
+            AvcCenterTeam.Text = _TeamPlayers[9].team_name.ToString();
+            AvcCenterPoints.Text = _TeamPlayers[9].player_stats.ToString();
 
             AvcCenterPoints.TextColor = App._ColorFlag1;
             AvcCenterTeam.TextColor = App._ColorFlag1;
 
-            AvcRight.Source = _LeagueJson[8].photo_url.ToString();
-            AvcRightName.Text = _LeagueJson[8].player_name.ToString();
-            AvcRightTeam.Text = _LeagueJson[8].team_name.ToString();
-            AvcRightPoints.Text = _LeagueJson[8].player_stats.ToString();
+            AvcRight.Source = _TeamPlayers[8].photo_url.ToString();
+            AvcRightName.Text = _TeamPlayers[8].player_name.ToString();
+            AvcRightTeam.Text = _TeamPlayers[8].team_name.ToString();
+            AvcRightPoints.Text = _TeamPlayers[8].player_stats.ToString();
 
             AvcRightPoints.TextColor = App._ColorFlag1;
             AvcRightTeam.TextColor = App._ColorFlag1;
 
-            MedLeft.Source = _LeagueJson[7].photo_url.ToString();
-            MedLeftName.Text = _LeagueJson[7].player_name.ToString();
-            MedLefTeam.Text = _LeagueJson[7].team_name.ToString();
-            MedLefPoints.Text = _LeagueJson[7].player_stats.ToString();
+            MedLeft.Source = _TeamPlayers[7].photo_url.ToString();
+            MedLeftName.Text = _TeamPlayers[7].player_name.ToString();
+            MedLefTeam.Text = _TeamPlayers[7].team_name.ToString();
+            MedLefPoints.Text = _TeamPlayers[7].player_stats.ToString();
 
             MedLefPoints.TextColor = App._ColorFlag1;
             MedLefTeam.TextColor = App._ColorFlag1;
 
-            MedCenter.Source = _LeagueJson[6].photo_url.ToString();
-            MedCenterName.Text = _LeagueJson[6].player_name.ToString();
-            MedCenterTeam.Text = _LeagueJson[6].team_name.ToString();
-            MedCenterPoints.Text = _LeagueJson[6].player_stats.ToString();
+            MedCenter.Source = _TeamPlayers[6].photo_url.ToString();
+            MedCenterName.Text = _TeamPlayers[6].player_name.ToString();
+            MedCenterTeam.Text = _TeamPlayers[6].team_name.ToString();
+            MedCenterPoints.Text = _TeamPlayers[6].player_stats.ToString();
 
             MedCenterPoints.TextColor = App._ColorFlag1;
             MedCenterTeam.TextColor = App._ColorFlag1;
 
 
-            MedCenterC.Source = _LeagueJson[5].photo_url.ToString();
-            MedCenterCName.Text = _LeagueJson[5].player_name.ToString();
-            MedCenterCTeam.Text = _LeagueJson[5].team_name.ToString();
-            MedCenterCPoints.Text = _LeagueJson[5].player_stats.ToString();
+            MedCenterC.Source = _TeamPlayers[5].photo_url.ToString();
+            MedCenterCName.Text = _TeamPlayers[5].player_name.ToString();
+            MedCenterCTeam.Text = _TeamPlayers[5].team_name.ToString();
+            MedCenterCPoints.Text = _TeamPlayers[5].player_stats.ToString();
 
             MedCenterCPoints.TextColor = App._ColorFlag1;
             MedCenterCTeam.TextColor = App._ColorFlag1;
 
-            MedRight.Source = _LeagueJson[4].photo_url.ToString();
-            MedRightName.Text = _LeagueJson[4].player_name.ToString();
-            MedRightTeam.Text = _LeagueJson[4].team_name.ToString();
-            MedRightPoints.Text = _LeagueJson[4].player_stats.ToString();
+            MedRight.Source = _TeamPlayers[4].photo_url.ToString();
+            MedRightName.Text = _TeamPlayers[4].player_name.ToString();
+            MedRightTeam.Text = _TeamPlayers[4].team_name.ToString();
+            MedRightPoints.Text = _TeamPlayers[4].player_stats.ToString();
 
             MedRightPoints.TextColor = App._ColorFlag1;
             MedRightTeam.TextColor = App._ColorFlag1;
 
            
 
-            DefLeft.Source = _LeagueJson[3].photo_url.ToString();
-            DefLeftName.Text = _LeagueJson[3].player_name.ToString();
-            DefLeftTeam.Text = _LeagueJson[3].team_name.ToString();
-            DefLeftPoints.Text = _LeagueJson[3].player_stats.ToString();
+            DefLeft.Source = _TeamPlayers[3].photo_url.ToString();
+            DefLeftName.Text = _TeamPlayers[3].player_name.ToString();
+            DefLeftTeam.Text = _TeamPlayers[3].team_name.ToString();
+            DefLeftPoints.Text = _TeamPlayers[3].player_stats.ToString();
 
             DefLeftPoints.TextColor = App._ColorFlag1;
             DefLeftTeam.TextColor = App._ColorFlag1;
 
-            DefCenter.Source = _LeagueJson[2].photo_url.ToString();
-            DefCenterName.Text = _LeagueJson[2].player_name.ToString();
-            DefCenterTeam.Text = _LeagueJson[2].team_name.ToString();
-            DefCenterPoints.Text = _LeagueJson[2].player_stats.ToString();
+            DefCenter.Source = _TeamPlayers[2].photo_url.ToString();
+            DefCenterName.Text = _TeamPlayers[2].player_name.ToString();
+            DefCenterTeam.Text = _TeamPlayers[2].team_name.ToString();
+            DefCenterPoints.Text = _TeamPlayers[2].player_stats.ToString();
 
             DefCenterPoints.TextColor = App._ColorFlag1;
             DefCenterTeam.TextColor = App._ColorFlag1;
 
-            DefRight.Source = _LeagueJson[1].photo_url.ToString();
-            DefRightName.Text = _LeagueJson[1].player_name.ToString();
-            DefRightTeam.Text = _LeagueJson[1].team_name.ToString();
-            DefRightPoints.Text = _LeagueJson[1].player_stats.ToString();
+            DefRight.Source = _TeamPlayers[1].photo_url.ToString();
+            DefRightName.Text = _TeamPlayers[1].player_name.ToString();
+            DefRightTeam.Text = _TeamPlayers[1].team_name.ToString();
+            DefRightPoints.Text = _TeamPlayers[1].player_stats.ToString();
 
             DefRightPoints.TextColor = App._ColorFlag1;
             DefRightTeam.TextColor = App._ColorFlag1;
 
 
-            Keeper.Source = _LeagueJson[0].photo_url.ToString();
-            KeeperName.Text = _LeagueJson[0].player_name.ToString();
-            KeeperTeam.Text = _LeagueJson[0].team_name.ToString();
-            KeeperPoints.Text = _LeagueJson[0].player_stats.ToString();
+            Keeper.Source = _TeamPlayers[0].photo_url.ToString();
+            KeeperName.Text = _TeamPlayers[0].player_name.ToString();
+            KeeperTeam.Text = _TeamPlayers[0].team_name.ToString();
+            KeeperPoints.Text = _TeamPlayers[0].player_stats.ToString();
 
             KeeperPoints.TextColor = App._ColorFlag1;
             KeeperTeam.TextColor = App._ColorFlag1;
