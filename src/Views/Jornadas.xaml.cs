@@ -392,16 +392,13 @@ public partial class Jornadas : ContentPage
                 foreach (var post in posts)
                 {
 
-                    var post2 = new cEntityLeagueCalendar();
-                    post2 = post;
-
-                    if (post2.games_day == actualDay)
+                    if (post.games_day == actualDay)
                     {
-                        post2.bgcolor = Colors.White;
+                        post.bgcolor = Colors.White;
                     }
                     else
                     {
-                        post2.bgcolor = Colors.WhiteSmoke; ;
+                        post.bgcolor = Colors.WhiteSmoke; ;
                     }
 
 
@@ -487,8 +484,8 @@ public partial class Jornadas : ContentPage
     {
         if (e.CurrentSelection.Count > 0)
         {
-            var selectedFoodItem = e.CurrentSelection[0] as cEntityLeagueCalendar;
-            var cValue = selectedFoodItem.games_day;
+            var selectedDay = e.CurrentSelection[0] as cEntityLeagueCalendar;
+            var cValue = selectedDay.games_day;
             _StatJornada = cValue;
             var wrkliga = App._AppLiga;
 
@@ -635,7 +632,7 @@ public partial class Jornadas : ContentPage
     /// Ignored during the first calendar load; after that a picker change reloads the calendar for
     /// the chosen season and also loads matchday 1.
     /// </summary>
-    private void epovas_SelectedIndexChanged(object sender, EventArgs e)
+    private void epocas_SelectedIndexChanged(object sender, EventArgs e)
     {
         if (_WrkInicio == false)
         {
@@ -663,13 +660,11 @@ public partial class Jornadas : ContentPage
     /// Opens the fixture's highlight link in the browser; an empty link shows a message only for
     /// PT, BR, EN and ES.
     /// </summary>
-    private async void ImageButton_Clicked(object sender, EventArgs e)
+    private async void VideoButton_Clicked(object sender, EventArgs e)
     {
         var wrkbtn = sender as ImageButton;
 
-        var selectedFixtureItem = new cEntityGames.Fixture();
-
-        selectedFixtureItem = wrkbtn.BindingContext as Fixture;
+        var selectedFixtureItem = wrkbtn.BindingContext as Fixture;
 
 
 
@@ -682,19 +677,16 @@ public partial class Jornadas : ContentPage
         }
         else
         {
-            //[:::Translation.Language:::]
             if (App._AppLang == "PT" || App._AppLang == "BR")
             {
                 await DisplayAlert("ATENÇÃO", "Sem Video Disponivel", "OK");
             }
 
-            //[:::Translation.Language:::]
             if (App._AppLang == "EN")
             {
                 await DisplayAlert("ATENTION", "No HighLights Available", "OK");
             }
 
-            //[:::Translation.Language:::]
             if (App._AppLang == "ES")
             {
                 await DisplayAlert("ATENCIÓN", "No hay destacados disponibles", "OK");
@@ -720,19 +712,16 @@ public partial class Jornadas : ContentPage
             if (selectedFixtureItem.isLoadHalf1 == 0 && selectedFixtureItem.isLoadHalf2 == 0)
             {
 
-                //[:::Translation.Language:::]
                 if (App._AppLang == "PT" || App._AppLang == "BR")
                 {
                     await DisplayAlert("ATENÇÃO", "Sem Ficha de jogo Disponivel", "OK");
                 }
 
-                //[:::Translation.Language:::]
                 if (App._AppLang == "EN")
                 {
                     await DisplayAlert("ATENTION", "No summary available for now", "OK");
                 }
 
-                //[:::Translation.Language:::]
                 if (App._AppLang == "ES")
                 {
                     await DisplayAlert("ATENCIÓN", "No hay destacados disponibles", "OK");
@@ -774,7 +763,7 @@ public partial class Jornadas : ContentPage
     /// <summary>
     /// Reselects the Games button and reloads the games of the last recorded matchday.
     /// </summary>
-    private void Button_Clicked_1(object sender, EventArgs e)
+    private void btngames_Clicked(object sender, EventArgs e)
     {
 
         // Reset Colors 
@@ -797,7 +786,7 @@ public partial class Jornadas : ContentPage
         LoadGames(wrkJornada1, wrkLiga, _StatEpoca);
     }
 
-    private void Button_Clicked(object sender, EventArgs e)
+    private void btnplayers_Clicked(object sender, EventArgs e)
     {
         var wrkJornada = _StatJornada;
         var wrkLiga = _WrkLiga;
@@ -821,7 +810,7 @@ public partial class Jornadas : ContentPage
 
     }
 
-    private async void ImageButton_Clicked_1(object sender, EventArgs e)
+    private async void BackButton_Clicked(object sender, EventArgs e)
     {
         await Navigation.PopAsync();
     }
