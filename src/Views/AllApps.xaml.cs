@@ -73,7 +73,7 @@ namespace League_edition.Views
             DoLoadData();
         }
 
-        async void ImageButton_Clicked(System.Object sender, System.EventArgs e)
+        async void BackButton_Clicked(System.Object sender, System.EventArgs e)
         {
             await Navigation.PopAsync();
         }

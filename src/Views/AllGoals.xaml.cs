@@ -70,7 +70,7 @@ public partial class AllGoals : ContentPage
         StackAds.IsVisible = false;
         StackLocalAds.IsVisible = true;
     }
-    async void ImageButton_Clicked(System.Object sender, System.EventArgs e)
+    async void BackButton_Clicked(System.Object sender, System.EventArgs e)
     {
         await Navigation.PopAsync();
     }

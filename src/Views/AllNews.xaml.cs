@@ -70,7 +70,7 @@ public partial class AllNews : ContentPage {
 	}
 
 
-	private async void ImageButton_Clicked(object sender, EventArgs e)
+	private async void BackButton_Clicked(object sender, EventArgs e)
 	{
       await this.Navigation.PopAsync();
     }

@@ -143,7 +143,7 @@ public partial class NextGames : ContentPage
         }
     }
 
-    private async void ImageButton_Clicked(object sender, EventArgs e)
+    private async void BackButton_Clicked(object sender, EventArgs e)
     {
         await Navigation.PopAsync();
     }

@@ -40,7 +40,7 @@ public partial class PageRate : ContentPage
 		_AppVersion.Text = AppInfo.Current.VersionString;
 	}
 
-	async void ImageButton_Clicked(System.Object sender, System.EventArgs e)
+	async void BackButton_Clicked(System.Object sender, System.EventArgs e)
 	{
 		await Navigation.PopAsync();
 	}

@@ -13,7 +13,7 @@ public partial class PlayerPage : ContentPage
         BindingContext = _Player;
     }
 
-    private async void ImageButton_Clicked(object sender, EventArgs e)
+    private async void BackButton_Clicked(object sender, EventArgs e)
     {
         await Navigation.PopAsync();
     }

@@ -112,7 +112,7 @@ public partial class PlayersDatabase : ContentPage
         }
     }
 
-    private async void ImageButton_Clicked(object sender, EventArgs e)
+    private async void BackButton_Clicked(object sender, EventArgs e)
     {
         await Navigation.PopAsync();
     }

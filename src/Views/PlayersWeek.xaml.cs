@@ -23,7 +23,7 @@ public partial class PlayersWeek : ContentPage
 		_GamesDay.Text = _StatJornada.ToString();
 	}
 
-	private async void ImageButton_Clicked(object sender, EventArgs e)
+	private async void BackButton_Clicked(object sender, EventArgs e)
 	{
 		// Closes this page by popping the modal stack, so it must have been pushed modally.
 		await Navigation.PopModalAsync();

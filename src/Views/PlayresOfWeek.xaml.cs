@@ -74,7 +74,7 @@ public partial class PlayresOfWeek : ContentPage
     }
 
 
-    private async void ImageButton_Clicked(object sender, EventArgs e)
+    private async void BackButton_Clicked(object sender, EventArgs e)
     {
         await Navigation.PopAsync();
     }

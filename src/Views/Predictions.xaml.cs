@@ -291,7 +291,7 @@ public partial class Predictions : ContentPage
         await Navigation.PushAsync(new Views.PredictionsDetails(sel));
     }
 
-    private async void ImageButton_Clicked(object sender, EventArgs e)
+    private async void BackButton_Clicked(object sender, EventArgs e)
     {
         await Navigation.PopAsync();
     }

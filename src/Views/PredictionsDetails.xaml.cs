@@ -413,7 +413,7 @@ public partial class PredictionsDetails : ContentPage
 
     }
 
-    private async void ImageButton_Clicked(object sender, EventArgs e)
+    private async void BackButton_Clicked(object sender, EventArgs e)
 	{
         await Navigation.PopAsync();
     }

@@ -402,7 +402,7 @@ public partial class ScheduleGames : ContentPage
             }
         }
     }
-    //Equipa da Jornada 
+    //Jogadores da Jornada
     private void btnplayers_Clicked(object sender, EventArgs e)
     {
         int a = _StatJornada;

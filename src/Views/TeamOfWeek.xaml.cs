@@ -67,7 +67,7 @@ public partial class TeamOfWeek : ContentPage
     }
 
 
-    private async void ImageButton_Clicked(object sender, EventArgs e)
+    private async void BackButton_Clicked(object sender, EventArgs e)
     {
         // The back button assumes the page was pushed modally. PopModalAsync closes it.
         await Navigation.PopModalAsync();

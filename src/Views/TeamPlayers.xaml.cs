@@ -89,7 +89,7 @@ public partial class TeamPlayers : ContentPage
 
     }
 
-    private async void ImageButton_Clicked(object sender, EventArgs e)
+    private async void BackButton_Clicked(object sender, EventArgs e)
     {
         await Navigation.PopAsync();
     }

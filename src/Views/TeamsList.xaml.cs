@@ -213,7 +213,7 @@ public partial class TeamsList : ContentPage
         await Navigation.PopModalAsync();
     }
 
-    private async void ImageButton_Clicked(object sender, EventArgs e)
+    private async void BackButton_Clicked(object sender, EventArgs e)
     {
         await Navigation.PopAsync();
 

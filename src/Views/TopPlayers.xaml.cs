@@ -72,7 +72,7 @@ public partial class TopPlayers : ContentPage
 		// LoadEpocas.
 		LoadEpocas();
     }
-    private async void ImageButton_Clicked(object sender, EventArgs e)
+    private async void BackButton_Clicked(object sender, EventArgs e)
     {
         await Navigation.PopAsync();
     }
@@ -98,7 +98,7 @@ public partial class TopPlayers : ContentPage
     /// Runs only after the initial load (_Inicio == 0). Parses the picked item as an integer, so
     /// every picker entry must be numeric; the entries come from the service's season values.
     /// </summary>
-    private void epovas_SelectedIndexChanged(object sender, EventArgs e)
+    private void epocas_SelectedIndexChanged(object sender, EventArgs e)
     {
 		if (_Inicio == 0)
 		{

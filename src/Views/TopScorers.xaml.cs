@@ -71,7 +71,7 @@ public partial class TopScorers : ContentPage
     }
 
 
-    private async void ImageButton_Clicked(System.Object sender, System.EventArgs e)
+    private async void BackButton_Clicked(System.Object sender, System.EventArgs e)
     {
         await Navigation.PopAsync();
     }

@@ -68,7 +68,7 @@ public partial class TopScorersEurope : ContentPage
 
 
 
-    private async void ImageButton_Clicked(object sender, EventArgs e)
+    private async void BackButton_Clicked(object sender, EventArgs e)
     {
         await Navigation.PopAsync();
     }
