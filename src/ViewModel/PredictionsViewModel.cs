@@ -13,7 +13,7 @@ namespace League_edition.ViewModel
 	internal partial class PredictionsViewModel
 	{
 
-		public ObservableCollection<Fixture> _ListNewsShow { get; set; } = new ObservableCollection<Fixture>();
+		public ObservableCollection<Fixture> _ListGames { get; set; } = new ObservableCollection<Fixture>();
 
 		public ICommand LoadCommand { get; private set; }
 
@@ -99,7 +99,7 @@ namespace League_edition.ViewModel
 			_Isbusy1 = false;
 			_isloading = true;
 			IsRefreshing = true;
-			_ListNewsShow.Clear();
+			_ListGames.Clear();
 
 			try
 			{
@@ -179,7 +179,7 @@ namespace League_edition.ViewModel
 						_jogo.FgPrevisao = Microsoft.Maui.Graphics.Colors.Black;
 					}
 
-					_ListNewsShow.Add(_jogo);
+					_ListGames.Add(_jogo);
 				}
 			}
 			catch (Exception ex)

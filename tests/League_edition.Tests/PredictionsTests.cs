@@ -18,7 +18,7 @@ public class PredictionsTests
         var page = new Predictions();
         var nav = new NavigationPage(page);
         var vm = (PredictionsViewModel)page.BindingContext;
-        StandIn.WaitFor(() => !vm.IsRefreshing && vm._ListNewsShow.Count > 0);
+        StandIn.WaitFor(() => !vm.IsRefreshing && vm._ListGames.Count > 0);
         return (page, vm, nav);
     }
 
@@ -32,7 +32,7 @@ public class PredictionsTests
     public void A_day_lists_its_matches_with_league_time_teams_prediction_and_odds_and_a_day_without_is_empty()
     {
         var (page, vm, _) = Open();
-        var rows = vm._ListNewsShow.ToList();
+        var rows = vm._ListGames.ToList();
         Assert.Equal(new[] { "15:00", "18:00", "20:45" }, rows.Select(r => r._time));
         var first = rows[0];
         Assert.Equal(("Serie A", "italyflag.png"), (first.leagueName, first.contry_img));
@@ -40,7 +40,7 @@ public class PredictionsTests
         Assert.Equal(("2", "2", "X", "3.61"), (first.casagolosmarcadosAlfa, first.casagolossofridosAlfa, first.previsaoAlfa, first.textodd));
 
         PickDate(page, vm, 1);
-        Assert.Empty(vm._ListNewsShow);
+        Assert.Empty(vm._ListGames);
     }
 
     [Fact]
@@ -51,7 +51,7 @@ public class PredictionsTests
         var odds = page.FindByName<Picker>("selodds");
 
         tip.SelectedIndex = 1; // Home Win
-        var row = Assert.Single(vm._ListNewsShow);
+        var row = Assert.Single(vm._ListGames);
         Assert.Equal(("Roma Tiberina", "1", "3.63"), (row.homeTeamName, row.previsaoAlfa, row.textodd));
         odds.SelectedIndex = 1;
         Assert.Equal("+263", row.textodd);
@@ -60,15 +60,15 @@ public class PredictionsTests
 
         tip.SelectedIndex = 4; // Home or Draw: the 1 and the two X games, at the 1X odd
         odds.SelectedIndex = 1;
-        Assert.Equal(new[] { "1X", "1X", "1X" }, vm._ListNewsShow.Select(r => r.previsaoAlfa));
-        Assert.Equal(new[] { "-10000", "-164", "-385" }, vm._ListNewsShow.Select(r => r.textodd));
+        Assert.Equal(new[] { "1X", "1X", "1X" }, vm._ListGames.Select(r => r.previsaoAlfa));
+        Assert.Equal(new[] { "-10000", "-164", "-385" }, vm._ListGames.Select(r => r.textodd));
 
         // A new day with a tip set puts the tip back to All Tips and lists that day.
         PickDate(page, vm, 7);
         Assert.Equal(0, tip.SelectedIndex);
-        Assert.Equal(3, vm._ListNewsShow.Count);
-        Assert.All(vm._ListNewsShow, r => Assert.Equal(DateTime.Today.AddDays(7).ToString("dd-MM-yyyy"), r._date));
-        Assert.Equal(new[] { "1", "1", "1" }, vm._ListNewsShow.Select(r => r.previsaoAlfa));
+        Assert.Equal(3, vm._ListGames.Count);
+        Assert.All(vm._ListGames, r => Assert.Equal(DateTime.Today.AddDays(7).ToString("dd-MM-yyyy"), r._date));
+        Assert.Equal(new[] { "1", "1", "1" }, vm._ListGames.Select(r => r.previsaoAlfa));
     }
 
     [Fact]
@@ -78,12 +78,12 @@ public class PredictionsTests
         var list = page.FindByName<CollectionView>("ListViewtodaygames");
 
         PickDate(page, vm, -21); // the first round: no earlier games, so no statistics
-        Assert.All(vm._ListNewsShow, r => Assert.Equal(0, r.idExterno));
-        list.SelectedItem = vm._ListNewsShow[0];
+        Assert.All(vm._ListGames, r => Assert.Equal(0, r.idExterno));
+        list.SelectedItem = vm._ListGames[0];
         Assert.Same(page, nav.CurrentPage);
 
         PickDate(page, vm, -7);
-        list.SelectedItem = vm._ListNewsShow[0];
+        list.SelectedItem = vm._ListGames[0];
         StandIn.WaitFor(() => nav.CurrentPage is PredictionsDetails);
         Assert.Equal("Aurora Milano", nav.CurrentPage.FindByName<Label>("nometeam1").Text);
     }
@@ -92,7 +92,7 @@ public class PredictionsTests
     public async Task Details_show_form_averages_games_odds_and_statistics_and_open_table_team_and_game()
     {
         var (page, vm, nav) = Open();
-        Fixture game = vm._ListNewsShow[0]; // Napoli Vesuvio (3) - Aurora Milano (1)
+        Fixture game = vm._ListGames[0]; // Napoli Vesuvio (3) - Aurora Milano (1)
         var details = new PredictionsDetails(game);
         await nav.PushAsync(details);
         var stats = (ViewStatAViewModel)details.BindingContext;
@@ -137,7 +137,7 @@ public class PredictionsTests
         page.FindByName<Picker>("seltip").SelectedIndex = 1; // Home Win
         vm.LoadCommand.Execute(null);
         StandIn.WaitFor(() => !vm.IsRefreshing);
-        Assert.Equal("Roma Tiberina", Assert.Single(vm._ListNewsShow).homeTeamName);
+        Assert.Equal("Roma Tiberina", Assert.Single(vm._ListGames).homeTeamName);
     }
 
     [Theory]
@@ -146,7 +146,7 @@ public class PredictionsTests
     public void The_second_panels_home_button_lists_the_away_teams_home_games(string lang, string home)
     {
         var (_, vm, _) = Open();
-        Fixture game = vm._ListNewsShow[0]; // Aurora Milano away
+        Fixture game = vm._ListGames[0]; // Aurora Milano away
         App._AppLang = lang;
         var details = new PredictionsDetails(game);
         var stats = (ViewStatAViewModel)details.BindingContext;
