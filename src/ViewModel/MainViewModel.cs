@@ -633,48 +633,48 @@ namespace League_edition.ViewModel
 
                                 _new.NewsDateDateFormat = DateTime.Parse(_new.NewsDate);
                                 // The shown weekday comes from the parsed date, not from the
-                                // pubDate text. dl is the English DayOfWeek name, and dla keeps it
-                                // for languages without a table, such as EN.
-                                var d = _new.NewsDateDateFormat.DayOfWeek;
-                                var dl = d.ToString();
-                                var dla = dl;
+                                // pubDate text. _DayName is the English DayOfWeek name, and _DayText keeps
+                                // it for languages without a table, such as EN.
+                                var _Day = _new.NewsDateDateFormat.DayOfWeek;
+                                var _DayName = _Day.ToString();
+                                var _DayText = _DayName;
 
                                 if(App._AppLang == "PT" || App._AppLang == "BR")
                                 {
-                                    switch (dl)
+                                    switch (_DayName)
                                     {
                                         case "Monday":
-                                            dla = "Seg.";
+                                            _DayText = "Seg.";
                                             break;
 
                                         case "Tuesday":
-                                            dla = "Ter.";
+                                            _DayText = "Ter.";
                                             break;
 
                                         case "Wednesday":
-                                            dla = "Qua.";
+                                            _DayText = "Qua.";
                                             break;
 
                                         case "Thursday":
-                                            dla = "Qui.";
+                                            _DayText = "Qui.";
                                             break;
 
                                         case "Friday":
-                                            dla = "Sex.";
+                                            _DayText = "Sex.";
                                             break;
 
                                         case "Saturday":
-                                            dla = "Sab.";
+                                            _DayText = "Sab.";
                                             break;
 
                                         case "Sunday":
-                                            dla = "Dom.";
+                                            _DayText = "Dom.";
                                             break;
                                         // The seven cases cover every DayOfWeek value, so this
                                         // default is not reached.
                                         default:
 
-                                            dla = "???";
+                                            _DayText = "???";
                                             break;
 
                                     }
@@ -683,37 +683,37 @@ namespace League_edition.ViewModel
 
                                 if (App._AppLang == "ES")
                                 {
-                                    switch (dl)
+                                    switch (_DayName)
                                     {
                                         case "Monday":
-                                            dla = "Lunes";
+                                            _DayText = "Lunes";
                                             break;
 
                                         case "Tuesday":
-                                            dla = "Martes";
+                                            _DayText = "Martes";
                                             break;
 
                                         case "Wednesday":
-                                            dla = "Miércoles.";
+                                            _DayText = "Miércoles.";
                                             break;
 
                                         case "Thursday":
-                                            dla = "Jueves.";
+                                            _DayText = "Jueves.";
                                             break;
 
                                         case "Friday":
-                                            dla = "Viernes.";
+                                            _DayText = "Viernes.";
                                             break;
                                         case "Saturday":
-                                            dla = "Sabado";
+                                            _DayText = "Sabado";
                                             break;
 
                                         case "Sunday":
-                                            dla = "Domingo";
+                                            _DayText = "Domingo";
                                             break;
                                         default:
 
-                                            dla = "???";
+                                            _DayText = "???";
                                             break;
 
                                     }
@@ -722,37 +722,37 @@ namespace League_edition.ViewModel
 
                                 if (App._AppLang == "IT")
                                 {
-                                    switch (dl)
+                                    switch (_DayName)
                                     {
                                         case "Monday":
-                                            dla = "Lunedi";
+                                            _DayText = "Lunedi";
                                             break;
 
                                         case "Tuesday":
-                                            dla = "Martedì";
+                                            _DayText = "Martedì";
                                             break;
 
                                         case "Wednesday":
-                                            dla = "Mercoledì.";
+                                            _DayText = "Mercoledì.";
                                             break;
 
                                         case "Thursday":
-                                            dla = "Giovedì";
+                                            _DayText = "Giovedì";
                                             break;
 
                                         case "Friday":
-                                            dla = "Venerdì.";
+                                            _DayText = "Venerdì.";
                                             break;
                                         case "Saturday":
-                                            dla = "Sabato";
+                                            _DayText = "Sabato";
                                             break;
 
                                         case "Sunday":
-                                            dla = "Domenica";
+                                            _DayText = "Domenica";
                                             break;
                                         default:
 
-                                            dla = "???";
+                                            _DayText = "???";
                                             break;
 
                                     }
@@ -760,37 +760,37 @@ namespace League_edition.ViewModel
                                 }
                                 if (App._AppLang == "DE")
                                 {
-                                    switch (dl)
+                                    switch (_DayName)
                                     {
                                         case "Monday":
-                                            dla = "Montag";
+                                            _DayText = "Montag";
                                             break;
 
                                         case "Tuesday":
-                                            dla = "Dienstag";
+                                            _DayText = "Dienstag";
                                             break;
 
                                         case "Wednesday":
-                                            dla = "Mittwoch";
+                                            _DayText = "Mittwoch";
                                             break;
 
                                         case "Thursday":
-                                            dla = "Donnerstag";
+                                            _DayText = "Donnerstag";
                                             break;
 
                                         case "Friday":
-                                            dla = "Freitag";
+                                            _DayText = "Freitag";
                                             break;
                                         case "Saturday":
-                                            dla = "Samstag";
+                                            _DayText = "Samstag";
                                             break;
 
                                         case "Sunday":
-                                            dla = "Sonntag";
+                                            _DayText = "Sonntag";
                                             break;
                                         default:
 
-                                            dla = "???";
+                                            _DayText = "???";
                                             break;
 
                                     }
@@ -798,37 +798,37 @@ namespace League_edition.ViewModel
                                 }
                                 if (App._AppLang == "FR")
                                 {
-                                    switch (dl)
+                                    switch (_DayName)
                                     {
                                         case "Monday":
-                                            dla = "Lundi";
+                                            _DayText = "Lundi";
                                             break;
 
                                         case "Tuesday":
-                                            dla = "Mardi";
+                                            _DayText = "Mardi";
                                             break;
 
                                         case "Wednesday":
-                                            dla = "Mercredi";
+                                            _DayText = "Mercredi";
                                             break;
 
                                         case "Thursday":
-                                            dla = "Jeudi";
+                                            _DayText = "Jeudi";
                                             break;
 
                                         case "Friday":
-                                            dla = "Vendredi";
+                                            _DayText = "Vendredi";
                                             break;
                                         case "Saturday":
-                                            dla = "Samedi";
+                                            _DayText = "Samedi";
                                             break;
 
                                         case "Sunday":
-                                            dla = "Dimanche";
+                                            _DayText = "Dimanche";
                                             break;
                                         default:
 
-                                            dla = "???";
+                                            _DayText = "???";
                                             break;
 
                                     }
@@ -838,7 +838,7 @@ namespace League_edition.ViewModel
 
                                 // Example: a Saturday item in PT gives "Sab. " followed by the
                                 // date and time formatted by the thread culture.
-                                _new.NewsShow = dla + " " + _new.NewsDateDateFormat.ToString();
+                                _new.NewsShow = _DayText + " " + _new.NewsDateDateFormat.ToString();
                                 // The publisher name is removed from the title, then every hyphen
                                 // becomes a dot, including hyphens inside words. For example,
                                 // "Club wins - Source" from publisher "Source" becomes "Club wins
