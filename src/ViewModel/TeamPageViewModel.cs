@@ -443,11 +443,10 @@ namespace League_edition.ViewModel
                     }
                 };
             }
-            catch (Exception x)
+            catch (Exception)
             {
                 // The error text is neither shown nor stored, and the list keeps the rows added
                 // before the failure.
-                var zz = x.ToString();
                 _Isbusy1 = false;
                 return;
             }

@@ -63,9 +63,8 @@ namespace League_edition.ViewModel
                     }
                 }
             }
-            catch (Exception x)
+            catch (Exception)
             {
-                var zz = x.ToString();
             }
             finally
             {

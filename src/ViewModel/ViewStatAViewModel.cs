@@ -1916,9 +1916,8 @@ namespace League_edition.ViewModel
 
 
             }
-            catch(Exception ex)
+            catch(Exception)
             {
-                var msg = ex.ToString();
             }
  
         }

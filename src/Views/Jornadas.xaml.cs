@@ -468,8 +468,7 @@ public partial class Jornadas : ContentPage
         }
         catch (Exception ex)
         {
-            var wrkerror = ex.ToString();
-            await DisplayAlert("ATENÇÃO", wrkerror, "OK");
+            await DisplayAlert("ATENÇÃO", ex.ToString(), "OK");
 
             IsBusy = false;
             ActivityIndicator2.IsRunning = false;
@@ -614,8 +613,7 @@ public partial class Jornadas : ContentPage
         }
         catch (Exception ex)
         {
-            var wrkerror = ex.ToString();
-            await DisplayAlert("ATENÇÃO", wrkerror, "OK");
+            await DisplayAlert("ATENÇÃO", ex.ToString(), "OK");
         }
         finally
         {

@@ -204,8 +204,7 @@ public partial class ScheduleGames : ContentPage
         }
         catch (Exception ex)
         {
-            var message = ex.ToString();
-            await DisplayAlert("ATENÇÃO", message, "OK");
+            await DisplayAlert("ATENÇÃO", ex.ToString(), "OK");
         }
         finally
         {
@@ -261,8 +260,7 @@ public partial class ScheduleGames : ContentPage
         }
         catch (Exception ex)
         {
-            var message = ex.ToString();
-            await DisplayAlert("ATENÇÃO", message, "OK");
+            await DisplayAlert("ATENÇÃO", ex.ToString(), "OK");
         }
         finally
         {
@@ -446,8 +444,7 @@ public partial class ScheduleGames : ContentPage
         }
         catch (Exception ex)
         {
-            var message = ex.ToString();
-            await DisplayAlert("ATENÇÃO", message, "OK");
+            await DisplayAlert("ATENÇÃO", ex.ToString(), "OK");
         }
         finally
         {
