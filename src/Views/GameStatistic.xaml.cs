@@ -318,18 +318,18 @@ public partial class GameStatistic : ContentPage
 
 
 
-            var expdefense = new ColumnDefinition();
-            expdefense.Width = new GridLength(20);
-            homeStartersGrid.ColumnDefinitions.Add(expdefense);
+            var homeNumberColumn = new ColumnDefinition();
+            homeNumberColumn.Width = new GridLength(20);
+            homeStartersGrid.ColumnDefinitions.Add(homeNumberColumn);
 
-            var cdefense = new ColumnDefinition();
-            cdefense.Width = new GridLength(1, GridUnitType.Star);
-            homeStartersGrid.ColumnDefinitions.Add(cdefense);
+            var homeNameColumn = new ColumnDefinition();
+            homeNameColumn.Width = new GridLength(1, GridUnitType.Star);
+            homeStartersGrid.ColumnDefinitions.Add(homeNameColumn);
 
 
-            var gdefense = new ColumnDefinition();
-            gdefense.Width = new GridLength(30);
-            homeStartersGrid.ColumnDefinitions.Add(gdefense);
+            var homeRatingColumn = new ColumnDefinition();
+            homeRatingColumn.Width = new GridLength(30);
+            homeStartersGrid.ColumnDefinitions.Add(homeRatingColumn);
 
             int homeStartersRow = 0;
             decimal homeStartersValue = 0;
@@ -342,9 +342,9 @@ public partial class GameStatistic : ContentPage
                         // Each starter takes two grid rows: a 20-high row with number, name and
                         // rating, then a 15-high row with country and value. That is why homeStartersRow
                         // advances by 2.
-                        var rdefense = new RowDefinition();
-                        rdefense.Height = new GridLength(20);
-                        homeStartersGrid.RowDefinitions.Add(rdefense);
+                        var playerRow = new RowDefinition();
+                        playerRow.Height = new GridLength(20);
+                        homeStartersGrid.RowDefinitions.Add(playerRow);
 
 
                         homeStartersGrid.Add(new Label { Text = _Player.participantNumber, HorizontalOptions = LayoutOptions.Start, FontAttributes = FontAttributes.Bold, LineBreakMode = LineBreakMode.NoWrap, Margin = new Thickness(0, 5, 0, 0), TextColor = Color.FromArgb("#414a84"), BackgroundColor = Color.FromArgb("#f5f5f5"), FontSize = 11 }, 0, homeStartersRow);
@@ -354,9 +354,9 @@ public partial class GameStatistic : ContentPage
 
                         homeStartersGrid.Add(new Label { Text = " (" + _Player.playerRating + ")", HorizontalOptions = LayoutOptions.End, FontAttributes = FontAttributes.Bold, LineBreakMode = LineBreakMode.NoWrap, Margin = new Thickness(0, 5, 0, 0), TextColor = Color.FromArgb("#414a84"), BackgroundColor = Color.FromArgb("#f5f5f5"), FontSize = 11 }, 2, homeStartersRow);
 
-                        var r1 = new RowDefinition();
-                        r1.Height = new GridLength(15);
-                        homeStartersGrid.RowDefinitions.Add(r1);
+                        var detailsRow = new RowDefinition();
+                        detailsRow.Height = new GridLength(15);
+                        homeStartersGrid.RowDefinitions.Add(detailsRow);
 
 
 
@@ -378,16 +378,16 @@ public partial class GameStatistic : ContentPage
 
             var awayStartersGrid = new Grid();
 
-            var exp12 = new ColumnDefinition();
-            exp12.Width = new GridLength(40);
-            awayStartersGrid.ColumnDefinitions.Add(exp12);
-            var c1x = new ColumnDefinition();
-            c1x.Width = new GridLength(1, GridUnitType.Star);
-            awayStartersGrid.ColumnDefinitions.Add(c1x);
+            var awayRatingColumn = new ColumnDefinition();
+            awayRatingColumn.Width = new GridLength(40);
+            awayStartersGrid.ColumnDefinitions.Add(awayRatingColumn);
+            var awayNameColumn = new ColumnDefinition();
+            awayNameColumn.Width = new GridLength(1, GridUnitType.Star);
+            awayStartersGrid.ColumnDefinitions.Add(awayNameColumn);
 
-            var g1x = new ColumnDefinition();
-            g1x.Width = new GridLength(20);
-            awayStartersGrid.ColumnDefinitions.Add(g1x);
+            var awayNumberColumn = new ColumnDefinition();
+            awayNumberColumn.Width = new GridLength(20);
+            awayStartersGrid.ColumnDefinitions.Add(awayNumberColumn);
 
 
             // Away starters mirror the home layout: the rating is in the left column and the shirt
@@ -398,9 +398,9 @@ public partial class GameStatistic : ContentPage
             {
                 if (_Player.playerStatus == "I")
                 {
-                        var r1 = new RowDefinition();
-                        r1.Height = new GridLength(20);
-                        awayStartersGrid.RowDefinitions.Add(r1);
+                        var playerRow = new RowDefinition();
+                        playerRow.Height = new GridLength(20);
+                        awayStartersGrid.RowDefinitions.Add(playerRow);
 
 
 
@@ -410,9 +410,9 @@ public partial class GameStatistic : ContentPage
                         awayStartersGrid.Add(new Label { Text = _Player.participantName, HorizontalOptions = LayoutOptions.Start, FontAttributes = FontAttributes.Bold, LineBreakMode = LineBreakMode.TailTruncation, Margin = new Thickness(5, 5, 0, 0), FontSize = 11, TextColor = Color.FromArgb("#414a84"), BackgroundColor = Color.FromArgb("#f5f5f5"), Background = Color.FromArgb("#f5f5f5") }, 1, awayStartersRow);
                         awayStartersGrid.Add(new Label { Text = _Player.participantNumber, HorizontalOptions = LayoutOptions.Start, FontAttributes = FontAttributes.Bold, LineBreakMode = LineBreakMode.NoWrap, Margin = new Thickness(0, 5, 0, 0), TextColor = Color.FromArgb("#414a84"), BackgroundColor = Color.FromArgb("#f5f5f5"), Background = Color.FromArgb("#f5f5f5"), FontSize = 11 }, 2, awayStartersRow);
 
-                        var r11 = new RowDefinition();
-                        r11.Height = new GridLength(15);
-                        awayStartersGrid.RowDefinitions.Add(r11);
+                        var detailsRow = new RowDefinition();
+                        detailsRow.Height = new GridLength(15);
+                        awayStartersGrid.RowDefinitions.Add(detailsRow);
 
 
 
@@ -431,18 +431,18 @@ public partial class GameStatistic : ContentPage
             var homeSubsGrid = new Grid();
 
 
-            var exp = new ColumnDefinition();
-            exp.Width = new GridLength(20);
-            homeSubsGrid.ColumnDefinitions.Add(exp);
+            var homeSubsNumberColumn = new ColumnDefinition();
+            homeSubsNumberColumn.Width = new GridLength(20);
+            homeSubsGrid.ColumnDefinitions.Add(homeSubsNumberColumn);
 
-            var column = new ColumnDefinition();
-            column.Width = new GridLength(1, GridUnitType.Star);
-            homeSubsGrid.ColumnDefinitions.Add(column);
+            var homeSubsNameColumn = new ColumnDefinition();
+            homeSubsNameColumn.Width = new GridLength(1, GridUnitType.Star);
+            homeSubsGrid.ColumnDefinitions.Add(homeSubsNameColumn);
 
 
-            var gol = new ColumnDefinition();
-            gol.Width = new GridLength(30);
-            homeSubsGrid.ColumnDefinitions.Add(gol);
+            var homeSubsRatingColumn = new ColumnDefinition();
+            homeSubsRatingColumn.Width = new GridLength(30);
+            homeSubsGrid.ColumnDefinitions.Add(homeSubsRatingColumn);
 
 
 
@@ -457,9 +457,9 @@ public partial class GameStatistic : ContentPage
                 // neither list.
                 if (_Player.playerStatus == "SU")
                 {
-                        var r1x = new RowDefinition();
-                        r1x.Height = new GridLength(20);
-                        homeSubsGrid.RowDefinitions.Add(r1x);
+                        var playerRow = new RowDefinition();
+                        playerRow.Height = new GridLength(20);
+                        homeSubsGrid.RowDefinitions.Add(playerRow);
 
 
 
@@ -473,9 +473,9 @@ public partial class GameStatistic : ContentPage
 
 
 
-                        var r11x = new RowDefinition();
-                        r11x.Height = new GridLength(15);
-                        homeSubsGrid.RowDefinitions.Add(r11x);
+                        var detailsRow = new RowDefinition();
+                        detailsRow.Height = new GridLength(15);
+                        homeSubsGrid.RowDefinitions.Add(detailsRow);
 
 
 
@@ -492,18 +492,18 @@ public partial class GameStatistic : ContentPage
             var awaySubsGrid = new Grid();
 
 
-            var exp1 = new ColumnDefinition();
-            exp1.Width = new GridLength(40);
-            awaySubsGrid.ColumnDefinitions.Add(exp1);
+            var awaySubsRatingColumn = new ColumnDefinition();
+            awaySubsRatingColumn.Width = new GridLength(40);
+            awaySubsGrid.ColumnDefinitions.Add(awaySubsRatingColumn);
 
-            var column1 = new ColumnDefinition();
-            column1.Width = new GridLength(1, GridUnitType.Star);
-            awaySubsGrid.ColumnDefinitions.Add(column1);
+            var awaySubsNameColumn = new ColumnDefinition();
+            awaySubsNameColumn.Width = new GridLength(1, GridUnitType.Star);
+            awaySubsGrid.ColumnDefinitions.Add(awaySubsNameColumn);
 
 
-            var gol1 = new ColumnDefinition();
-            gol1.Width = new GridLength(20);
-            awaySubsGrid.ColumnDefinitions.Add(gol1);
+            var awaySubsNumberColumn = new ColumnDefinition();
+            awaySubsNumberColumn.Width = new GridLength(20);
+            awaySubsGrid.ColumnDefinitions.Add(awaySubsNumberColumn);
 
 
             int awaySubsRow = 0;
@@ -514,9 +514,9 @@ public partial class GameStatistic : ContentPage
             {
                 if (_Player.playerStatus == "SU")
                 {
-                        var r1x = new RowDefinition();
-                        r1x.Height = new GridLength(20);
-                        awaySubsGrid.RowDefinitions.Add(r1x);
+                        var playerRow = new RowDefinition();
+                        playerRow.Height = new GridLength(20);
+                        awaySubsGrid.RowDefinitions.Add(playerRow);
 
 
                         awaySubsGrid.Add(new Label { Text = " (" + _Player.playerRating + ")", HorizontalOptions = LayoutOptions.End, FontAttributes = FontAttributes.Bold, LineBreakMode = LineBreakMode.NoWrap, Margin = new Thickness(10, 5, 0, 0), TextColor = Color.FromArgb("#414a84"), BackgroundColor = Color.FromArgb("#f5f5f5"), FontSize = 11 }, 0, awaySubsRow);
@@ -524,9 +524,9 @@ public partial class GameStatistic : ContentPage
                         awaySubsGrid.Add(new Label { Text = _Player.participantName, HorizontalOptions = LayoutOptions.Start, FontAttributes = FontAttributes.Bold, LineBreakMode = LineBreakMode.TailTruncation, Margin = new Thickness(5, 5, 0, 0), FontSize = 11, TextColor = Color.FromArgb("#414a84"), BackgroundColor = Color.FromArgb("#f5f5f5"), Background = Color.FromArgb("#f5f5f5") }, 1, awaySubsRow);
                         awaySubsGrid.Add(new Label { Text = _Player.participantNumber, HorizontalOptions = LayoutOptions.Start, FontAttributes = FontAttributes.Bold, LineBreakMode = LineBreakMode.NoWrap, Margin = new Thickness(0, 5, 0, 0), TextColor = Color.FromArgb("#414a84"), BackgroundColor = Color.FromArgb("#f5f5f5"), FontSize = 11 }, 2, awaySubsRow);
 
-                        var r11x = new RowDefinition();
-                        r11x.Height = new GridLength(15);
-                        awaySubsGrid.RowDefinitions.Add(r11x);
+                        var detailsRow = new RowDefinition();
+                        detailsRow.Height = new GridLength(15);
+                        awaySubsGrid.RowDefinitions.Add(detailsRow);
 
 
 
@@ -547,28 +547,28 @@ public partial class GameStatistic : ContentPage
 
             var historyGrid = new Grid();
 
-            var columnppp = new ColumnDefinition();
-            columnppp.Width = new GridLength(30);
-            historyGrid.ColumnDefinitions.Add(columnppp);
+            var homeIconColumn = new ColumnDefinition();
+            homeIconColumn.Width = new GridLength(30);
+            historyGrid.ColumnDefinitions.Add(homeIconColumn);
 
-            var column1hh = new ColumnDefinition();
-            column1hh.Width = new GridLength(1, GridUnitType.Star);
-            historyGrid.ColumnDefinitions.Add(column1hh);
-
-
-            var gol1hh = new ColumnDefinition();
-            gol1hh.Width = new GridLength(30);
-            historyGrid.ColumnDefinitions.Add(gol1hh);
+            var homeEventColumn = new ColumnDefinition();
+            homeEventColumn.Width = new GridLength(1, GridUnitType.Star);
+            historyGrid.ColumnDefinitions.Add(homeEventColumn);
 
 
-            var column1hhss = new ColumnDefinition();
-            column1hhss.Width = new GridLength(1, GridUnitType.Star);
-            historyGrid.ColumnDefinitions.Add(column1hhss);
+            var minuteColumn = new ColumnDefinition();
+            minuteColumn.Width = new GridLength(30);
+            historyGrid.ColumnDefinitions.Add(minuteColumn);
 
 
-            var gol2hh = new ColumnDefinition();
-            gol2hh.Width = new GridLength(30);
-            historyGrid.ColumnDefinitions.Add(gol2hh);
+            var awayEventColumn = new ColumnDefinition();
+            awayEventColumn.Width = new GridLength(1, GridUnitType.Star);
+            historyGrid.ColumnDefinitions.Add(awayEventColumn);
+
+
+            var awayIconColumn = new ColumnDefinition();
+            awayIconColumn.Width = new GridLength(30);
+            historyGrid.ColumnDefinitions.Add(awayIconColumn);
 
 
             // One 30-high row is pre-added per history entry. Each entry uses at most one row, so
@@ -576,9 +576,9 @@ public partial class GameStatistic : ContentPage
             foreach (var _Player in _Return.gamehistory)
             {
 
-                var r1x = new RowDefinition();
-                r1x.Height = new GridLength(30);
-                historyGrid.RowDefinitions.Add(r1x);
+                var entryRow = new RowDefinition();
+                entryRow.Height = new GridLength(30);
+                historyGrid.RowDefinitions.Add(entryRow);
 
 
             }
